@@ -1,0 +1,867 @@
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace DisplayWidgetCenter
+{
+    /// <summary>
+    /// Interaction logic for GameVisualPage.xaml
+    /// </summary>
+    public partial class GameVisualPage : BasePage
+    {
+        //New Compare Function
+        private void Compare_Down(object sender, MouseButtonEventArgs e)
+        {
+            double tempValue = 0.0;
+            bool tempBoolean = false;
+            uint selectedIndex = 0;
+
+            appEvent.SendCountEvent(DateType.Month, "click", "CompareButton", "GameVisual", "", "", 1);
+            if (e.LeftButton == e.ButtonState)
+            {
+                if (isNewCompare)
+                {
+                    #region NewCompare
+
+                    if (DeviceStatus.Series == ProductLine.ProArt)
+                    {
+                        #region ProArt
+
+                        tempValue = ProArtSharpnessSlider.Value;
+                        ProArtSharpnessSlider.Value = PrevoiusSettings.Sharpness;
+                        PrevoiusSettings.Sharpness = tempValue;
+
+                        tempValue = ProArtODSlider.Value;
+                        ProArtODSlider.Value = PrevoiusSettings.OD;
+                        PrevoiusSettings.OD = tempValue;
+
+                        tempValue = ProArtBlueFilterSlider.Value;
+                        ProArtBlueFilterSlider.Value = PrevoiusSettings.BlueFilter;
+                        PrevoiusSettings.BlueFilter = tempValue;
+
+                        //INPUT RANGE: 0~4 COMBOBOX SELECT FUNCTION
+                        #region INPUT RANGE COMBOBOX INDEX
+                        if (ProArtInputRangeCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtInputRangeCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        else if (ProArtInputRangeCombo.SelectedIndex == 2)
+                            selectedIndex = 2;
+                        else if (ProArtInputRangeCombo.SelectedIndex == 3)
+                            selectedIndex = 3;
+                        else if (ProArtInputRangeCombo.SelectedIndex == 4)
+                            selectedIndex = 4;
+                        #endregion
+                        switch (PrevoiusSettings.InputRange)
+                        {
+                            case 0:
+                                ProArtInputRangeCombo.SelectedIndex = 0;
+                                break;
+                            case 1:
+                                ProArtInputRangeCombo.SelectedIndex = 1;
+                                break;
+                            case 2:
+                                ProArtInputRangeCombo.SelectedIndex = 2;
+                                break;
+                            case 3:
+                                ProArtInputRangeCombo.SelectedIndex = 3;
+                                break;
+                            case 4:
+                                ProArtInputRangeCombo.SelectedIndex = 4;
+                                break;
+                        }
+                        PrevoiusSettings.InputRange = selectedIndex;
+
+                        //ROTATION: 0~4 COMBOBOX SELECT FUNCTION
+                        #region ROTATION COMBOBOX INDEX
+                        if (ProArtRotationCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtRotationCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        else if (ProArtRotationCombo.SelectedIndex == 2)
+                            selectedIndex = 2;
+                        else if (ProArtRotationCombo.SelectedIndex == 3)
+                            selectedIndex = 3;
+                        else if (ProArtRotationCombo.SelectedIndex == 4)
+                            selectedIndex = 4;
+                        #endregion
+                        switch (PrevoiusSettings.Orient)
+                        {
+                            case 0:
+                                ProArtRotationCombo.SelectedIndex = 0;
+                                break;
+                            case 1:
+                                ProArtRotationCombo.SelectedIndex = 1;
+                                break;
+                            case 2:
+                                ProArtRotationCombo.SelectedIndex = 2;
+                                break;
+                            case 3:
+                                ProArtRotationCombo.SelectedIndex = 3;
+                                break;
+                            case 4:
+                                ProArtRotationCombo.SelectedIndex = 4;
+                                break;
+                        }
+                        PrevoiusSettings.Orient = selectedIndex;
+
+                        tempValue = ProArtBrightnessSlider.Value;
+                        ProArtBrightnessSlider.Value = PrevoiusSettings.Brightness;
+                        PrevoiusSettings.Brightness = tempValue;
+
+                        tempValue = ProArtContrastSlider.Value;
+                        ProArtContrastSlider.Value = PrevoiusSettings.Contrast;
+                        PrevoiusSettings.Contrast = tempValue;
+
+                        tempValue = ProArtSaturationSlider.Value;
+                        ProArtSaturationSlider.Value = PrevoiusSettings.Saturation;
+                        PrevoiusSettings.Saturation = tempValue;
+
+                        tempValue = ProArtHueSlider.Value;
+                        ProArtHueSlider.Value = PrevoiusSettings.Hue;
+                        PrevoiusSettings.Hue = tempValue;
+
+                        //COLOR TEMPERATURE: 0~5 COMBOBOX SELECT FUNCTION
+                        #region COLOR TEMPERATURE COMBOBOX INDEX
+                        if (ProArtColorTempCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtColorTempCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        else if (ProArtColorTempCombo.SelectedIndex == 2)
+                            selectedIndex = 2;
+                        else if (ProArtColorTempCombo.SelectedIndex == 3)
+                            selectedIndex = 3;
+                        else if (ProArtColorTempCombo.SelectedIndex == 4)
+                            selectedIndex = 4;
+                        else
+                            selectedIndex = 5;
+                        #endregion
+                        switch (PrevoiusSettings.ColorTemp)
+                        {
+                            case 0:
+                                ProArtColorTempCombo.SelectedIndex = 0;
+                                break;
+                            case 1:
+                                ProArtColorTempCombo.SelectedIndex = 1;
+                                break;
+                            case 2:
+                                ProArtColorTempCombo.SelectedIndex = 2;
+                                break;
+                            case 3:
+                                ProArtColorTempCombo.SelectedIndex = 3;
+                                break;
+                            case 4:
+                                ProArtColorTempCombo.SelectedIndex = 4;
+                                break;
+                            case 5:
+                                ProArtColorTempCombo.SelectedIndex = 5;
+
+                                if (!(PrevoiusSettings.RedGain == 0 && PrevoiusSettings.GreenGain == 0 && PrevoiusSettings.BlueGain == 0))
+                                {
+                                    tempValue = ProArtColorRSlider.Value;
+                                    ProArtColorRSlider.Value = PrevoiusSettings.RedGain;
+                                    PrevoiusSettings.RedGain = tempValue;
+
+                                    tempValue = ProArtColorGSlider.Value;
+                                    ProArtColorGSlider.Value = PrevoiusSettings.GreenGain;
+                                    PrevoiusSettings.GreenGain = tempValue;
+
+                                    tempValue = ProArtColorBSlider.Value;
+                                    ProArtColorBSlider.Value = PrevoiusSettings.BlueGain;
+                                    PrevoiusSettings.BlueGain = tempValue;
+                                }
+                                break;
+                        }
+                        PrevoiusSettings.ColorTemp = selectedIndex;
+
+                        //GAMMA: 0~4 COMBOBOX SELECT FUNCTION
+                        #region GAMMA COMBOBOX INDEX
+                        if (ProArtGammaCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtGammaCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        else if (ProArtGammaCombo.SelectedIndex == 2)
+                            selectedIndex = 2;
+                        else if (ProArtGammaCombo.SelectedIndex == 3)
+                            selectedIndex = 3;
+                        else if (ProArtGammaCombo.SelectedIndex == 4)
+                            selectedIndex = 4;
+                        else
+                            selectedIndex = 0;
+                        #endregion
+                        //总结预设状态
+                        if (PrevoiusSettings.Gamma != 0)
+                        {
+                            switch (PrevoiusSettings.Gamma)
+                            {
+                                case 1:
+                                    ProArtGammaCombo.SelectedIndex = 1;
+                                    break;
+                                case 2:
+                                    ProArtGammaCombo.SelectedIndex = 2;
+                                    break;
+                                case 3:
+                                    ProArtGammaCombo.SelectedIndex = 3;
+                                    break;
+                                case 4:
+                                    ProArtGammaCombo.SelectedIndex = 4;
+                                    break;
+                            }
+                        }
+                        else
+                        {
+                            //当预设状态 == 0 的时候这里 索引位置处理
+                            ProArtGammaCombo.SelectedIndex = 0;
+                        }
+                        PrevoiusSettings.Gamma = selectedIndex;
+
+                        tempValue = ProArtColorRSlider.Value;
+                        ProArtColorRSlider.Value = PrevoiusSettings.RedGain;
+                        PrevoiusSettings.RedGain = tempValue;
+
+                        tempValue = ProArtColorGSlider.Value;
+                        ProArtColorGSlider.Value = PrevoiusSettings.GreenGain;
+                        PrevoiusSettings.GreenGain = tempValue;
+
+                        tempValue = ProArtColorBSlider.Value;
+                        ProArtColorBSlider.Value = PrevoiusSettings.BlueGain;
+                        PrevoiusSettings.BlueGain = tempValue;
+
+                        tempValue = ProArtOffsetRSlider.Value;
+                        ProArtOffsetRSlider.Value = PrevoiusSettings.RedOffset;
+                        PrevoiusSettings.RedOffset = tempValue;
+
+                        tempValue = ProArtOffsetGSlider.Value;
+                        ProArtOffsetGSlider.Value = PrevoiusSettings.GreenOffset;
+                        PrevoiusSettings.GreenOffset = tempValue;
+
+                        tempValue = ProArtOffsetBSlider.Value;
+                        ProArtOffsetBSlider.Value = PrevoiusSettings.BlueOffset;
+                        PrevoiusSettings.BlueOffset = tempValue;
+
+                        tempValue = ProArtSignalSlider.Value;
+                        ProArtSignalSlider.Value = PrevoiusSettings.Signal;
+                        PrevoiusSettings.Signal = tempValue;
+
+                        //BACKLIGHT: 0~1 COMBOBOX SELECT FUNCTION
+                        #region BACKLIGHT COMBOBOX INDEX
+                        if (ProArtBacklightCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtBacklightCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        #endregion
+                        //总结上一次状态
+                        switch (PrevoiusSettings.Backlight)
+                        {
+                            case 0:
+                                ProArtBacklightCombo.SelectedIndex = 0;
+                                break;
+                            case 1:
+                                ProArtBacklightCombo.SelectedIndex = 1;
+                                break;
+                        }
+                        PrevoiusSettings.Backlight = selectedIndex;
+                        #endregion
+                    }
+                    else
+                    {
+                        #region Normal
+                        if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode)
+                        {
+                            tempValue = BrightnessSlider.Value;
+                            BrightnessSlider.Value = PrevoiusSettings.Brightness;
+                            PrevoiusSettings.Brightness = tempValue;
+                        }
+                        else
+                        {
+                            tempValue = BrightnessSlider.Value;
+                            BrightnessSlider.Value = PrevoiusSettings.Brightness;
+                            PrevoiusSettings.Brightness = tempValue;
+
+                            tempValue = ContrastSlider.Value;
+                            ContrastSlider.Value = PrevoiusSettings.Contrast;
+                            PrevoiusSettings.Contrast = tempValue;
+
+                            tempValue = SaturationSlider.Value;
+                            SaturationSlider.Value = PrevoiusSettings.Saturation;
+                            PrevoiusSettings.Saturation = tempValue;
+
+                            tempValue = HueSlider.Value;
+                            HueSlider.Value = PrevoiusSettings.Hue;
+                            PrevoiusSettings.Hue = tempValue;
+
+                            tempValue = ODSlider.Value;
+                            ODSlider.Value = PrevoiusSettings.OD;
+                            PrevoiusSettings.OD = tempValue;
+
+                            tempValue = BlueFilterSlider.Value;
+                            BlueFilterSlider.Value = PrevoiusSettings.BlueFilter;
+                            PrevoiusSettings.BlueFilter = tempValue;
+
+                            tempBoolean = ASCRCB_STD.IsChecked.Value;
+                            ASCRCB_STD.IsChecked = PrevoiusSettings.ASCR;
+                            PrevoiusSettings.ASCR = tempBoolean;
+
+                            //SHADOW BOOST: 0~3 COMBOBOX SELECT FUNCTION (ASCR: ON)
+                            #region SHADOW BOOST COMBOBOX INDEX
+                            if (ShadowBoostCombo.SelectedIndex == 0)
+                                selectedIndex = 0;
+                            else if (ShadowBoostCombo.SelectedIndex == 1)
+                                selectedIndex = 1;
+                            else if (ShadowBoostCombo.SelectedIndex == 2)
+                                selectedIndex = 2;
+                            else
+                                selectedIndex = 3;
+                            #endregion
+                            switch (PrevoiusSettings.ShadowBoost)
+                            {
+                                case 0:
+                                    ShadowBoostCombo.SelectedIndex = 0;
+                                    break;
+                                case 1:
+                                    ShadowBoostCombo.SelectedIndex = 1;
+                                    break;
+                                case 2:
+                                    ShadowBoostCombo.SelectedIndex = 2;
+                                    break;
+                                case 3:
+                                    ShadowBoostCombo.SelectedIndex = 3;
+                                    break;
+                            }
+                            PrevoiusSettings.ShadowBoost = selectedIndex;
+
+                            if (DeviceStatus.Series == ProductLine.ROG)
+                            {
+                                //COLOR TEMPERATURE: 0~7 (DEFAULT, SRGB, MOBA, FPS, RACING, CINEMA, RTS, USER)
+                                #region COLOR TEMPERATURE COMBOBOX INDEX
+                                if (GamingColorTempCombo.SelectedIndex == 0)
+                                    selectedIndex = 0;
+                                else if (GamingColorTempCombo.SelectedIndex == 1)
+                                    selectedIndex = 1;
+                                else if (GamingColorTempCombo.SelectedIndex == 2)
+                                    selectedIndex = 2;
+                                else if (GamingColorTempCombo.SelectedIndex == 3)
+                                    selectedIndex = 3;
+                                else if (GamingColorTempCombo.SelectedIndex == 4)
+                                    selectedIndex = 4;
+                                else if (GamingColorTempCombo.SelectedIndex == 5)
+                                    selectedIndex = 5;
+                                else if (GamingColorTempCombo.SelectedIndex == 6)
+                                    selectedIndex = 6;
+                                else
+                                    selectedIndex = 7;
+                                #endregion
+                                switch (PrevoiusSettings.ColorTemp)
+                                {
+                                    case 0:
+                                        GamingColorTempCombo.SelectedIndex = 0;
+                                        break;
+                                    case 1:
+                                        GamingColorTempCombo.SelectedIndex = 1;
+                                        break;
+                                    case 2:
+                                        GamingColorTempCombo.SelectedIndex = 2;
+                                        break;
+                                    case 3:
+                                        GamingColorTempCombo.SelectedIndex = 3;
+                                        break;
+                                    case 4:
+                                        GamingColorTempCombo.SelectedIndex = 4;
+                                        break;
+                                    case 5:
+                                        GamingColorTempCombo.SelectedIndex = 5;
+                                        break;
+                                    case 6:
+                                        GamingColorTempCombo.SelectedIndex = 6;
+                                        break;
+                                    case 7:
+                                        GamingColorTempCombo.SelectedIndex = 7;
+
+                                        if (!(PrevoiusSettings.RedGain == 0 && PrevoiusSettings.GreenGain == 0 && PrevoiusSettings.BlueGain == 0))
+                                        {
+                                            tempValue = ColorRSlider.Value;
+                                            ColorRSlider.Value = PrevoiusSettings.RedGain;
+                                            PrevoiusSettings.RedGain = tempValue;
+
+                                            tempValue = ColorGSlider.Value;
+                                            ColorGSlider.Value = PrevoiusSettings.GreenGain;
+                                            PrevoiusSettings.GreenGain = tempValue;
+
+                                            tempValue = ColorBSlider.Value;
+                                            ColorBSlider.Value = PrevoiusSettings.BlueGain;
+                                            PrevoiusSettings.BlueGain = tempValue;
+                                        }
+                                        break;
+                                }
+                                PrevoiusSettings.ColorTemp = selectedIndex;
+                            }
+                            else
+                            {
+                                //COLOR TEMPERATURE: 0~3 (COOL, NORMAL, WARM, USER)
+                                #region COLOR TEMPERATURE COMBOBOX INDEX
+                                if (ColorTempCombo.SelectedIndex == 0)
+                                    selectedIndex = 0;
+                                else if (ColorTempCombo.SelectedIndex == 1)
+                                    selectedIndex = 1;
+                                else if (ColorTempCombo.SelectedIndex == 2)
+                                    selectedIndex = 2;
+                                else
+                                    selectedIndex = 3;
+                                #endregion
+                                switch (PrevoiusSettings.ColorTemp)
+                                {
+                                    case 0:
+                                        ColorTempCombo.SelectedIndex = 0;
+                                        break;
+                                    case 1:
+                                        ColorTempCombo.SelectedIndex = 1;
+                                        break;
+                                    case 2:
+                                        ColorTempCombo.SelectedIndex = 2;
+                                        break;
+                                    case 3:
+                                        ColorTempCombo.SelectedIndex = 3;
+
+                                        if (!(PrevoiusSettings.RedGain == 0 && PrevoiusSettings.GreenGain == 0 && PrevoiusSettings.BlueGain == 0))
+                                        {
+                                            tempValue = ColorRSlider.Value;
+                                            ColorRSlider.Value = PrevoiusSettings.RedGain;
+                                            PrevoiusSettings.RedGain = tempValue;
+
+                                            tempValue = ColorGSlider.Value;
+                                            ColorGSlider.Value = PrevoiusSettings.GreenGain;
+                                            PrevoiusSettings.GreenGain = tempValue;
+
+                                            tempValue = ColorBSlider.Value;
+                                            ColorBSlider.Value = PrevoiusSettings.BlueGain;
+                                            PrevoiusSettings.BlueGain = tempValue;
+                                        }
+                                        break;
+                                }
+                                PrevoiusSettings.ColorTemp = selectedIndex;
+                            }
+                        }
+                        #endregion
+                    }
+                    #endregion
+                }
+                else
+                {
+                    #region OldCompare
+
+                    if (DeviceStatus.Series == ProductLine.ProArt)
+                    {
+                        #region ProArt
+
+                        tempValue = ProArtSharpnessSlider.Value;
+                        ProArtSharpnessSlider.Value = CurrentSettings.Sharpness;
+                        CurrentSettings.Sharpness = tempValue;
+
+                        tempValue = ProArtODSlider.Value;
+                        ProArtODSlider.Value = CurrentSettings.OD;
+                        CurrentSettings.OD = tempValue;
+
+                        tempValue = ProArtBlueFilterSlider.Value;
+                        ProArtBlueFilterSlider.Value = CurrentSettings.BlueFilter;
+                        CurrentSettings.BlueFilter = tempValue;
+
+                        //INPUT RANGE: 0~4 COMBOBOX SELECT FUNCTION
+                        #region INPUT RANGE COMBOBOX INDEX
+                        if (ProArtInputRangeCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtInputRangeCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        else if(ProArtInputRangeCombo.SelectedIndex == 2)
+                            selectedIndex = 2;
+                        else if (ProArtInputRangeCombo.SelectedIndex == 3)
+                            selectedIndex = 3;
+                        else if (ProArtInputRangeCombo.SelectedIndex == 4)
+                            selectedIndex = 4;
+                        #endregion
+                        switch (CurrentSettings.InputRange)
+                        {
+                            case 0:
+                                ProArtInputRangeCombo.SelectedIndex = 0;
+                                break;
+                            case 1:
+                                ProArtInputRangeCombo.SelectedIndex = 1;
+                                break;
+                            case 2:
+                                ProArtInputRangeCombo.SelectedIndex = 2;
+                                break;
+                            case 3:
+                                ProArtInputRangeCombo.SelectedIndex = 3;
+                                break;
+                            case 4:
+                                ProArtInputRangeCombo.SelectedIndex = 4;
+                                break;
+                        }
+                        CurrentSettings.InputRange = selectedIndex;
+
+                        //ROTATION: 0~4 COMBOBOX SELECT FUNCTION
+                        #region ROTATION COMBOBOX INDEX
+                        if (ProArtRotationCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtRotationCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        else if (ProArtRotationCombo.SelectedIndex == 2)
+                            selectedIndex = 2;
+                        else if (ProArtRotationCombo.SelectedIndex == 3)
+                            selectedIndex = 3;
+                        else if (ProArtRotationCombo.SelectedIndex == 4)
+                            selectedIndex = 4;
+                        #endregion
+                        switch (CurrentSettings.Orient)
+                        {
+                            case 0:
+                                ProArtRotationCombo.SelectedIndex = 0;
+                                break;
+                            case 1:
+                                ProArtRotationCombo.SelectedIndex = 1;
+                                break;
+                            case 2:
+                                ProArtRotationCombo.SelectedIndex = 2;
+                                break;
+                            case 3:
+                                ProArtRotationCombo.SelectedIndex = 3;
+                                break;
+                            case 4:
+                                ProArtRotationCombo.SelectedIndex = 4;
+                                break;
+                        }
+                        CurrentSettings.Orient = selectedIndex;
+
+                        tempValue = ProArtBrightnessSlider.Value;
+                        ProArtBrightnessSlider.Value = CurrentSettings.Brightness;
+                        CurrentSettings.Brightness = tempValue;
+
+                        tempValue = ProArtContrastSlider.Value;
+                        ProArtContrastSlider.Value = CurrentSettings.Contrast;
+                        CurrentSettings.Contrast = tempValue;
+
+                        tempValue = ProArtSaturationSlider.Value;
+                        ProArtSaturationSlider.Value = CurrentSettings.Saturation;
+                        CurrentSettings.Saturation = tempValue;
+
+                        tempValue = ProArtHueSlider.Value;
+                        ProArtHueSlider.Value = CurrentSettings.Hue;
+                        CurrentSettings.Hue = tempValue;
+
+                        //COLOR TEMPERATURE: 0~5 COMBOBOX SELECT FUNCTION
+                        #region COLOR TEMPERATURE COMBOBOX INDEX
+                        if (ProArtColorTempCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtColorTempCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        else if (ProArtColorTempCombo.SelectedIndex == 2)
+                            selectedIndex = 2;
+                        else if (ProArtColorTempCombo.SelectedIndex == 3)
+                            selectedIndex = 3;
+                        else if (ProArtColorTempCombo.SelectedIndex == 4)
+                            selectedIndex = 4;
+                        else
+                            selectedIndex = 5;
+                        #endregion
+                        switch (CurrentSettings.ColorTemp)
+                        {
+                            case 0:
+                                ProArtColorTempCombo.SelectedIndex = 0;
+                                break;
+                            case 1:
+                                ProArtColorTempCombo.SelectedIndex = 1;
+                                break;
+                            case 2:
+                                ProArtColorTempCombo.SelectedIndex = 2;
+                                break;
+                            case 3:
+                                ProArtColorTempCombo.SelectedIndex = 3;
+                                break;
+                            case 4:
+                                ProArtColorTempCombo.SelectedIndex = 4;
+                                break;
+                            case 5:
+                                ProArtColorTempCombo.SelectedIndex = 5;
+                                break;
+                        }
+                        CurrentSettings.ColorTemp = selectedIndex;
+
+                        //GAMMA: 0~4 COMBOBOX SELECT FUNCTION
+                        #region GAMMA COMBOBOX INDEX
+                        if (ProArtGammaCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtGammaCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        else if (ProArtGammaCombo.SelectedIndex == 2)
+                            selectedIndex = 2;
+                        else if (ProArtGammaCombo.SelectedIndex == 3)
+                            selectedIndex = 3;
+                        else if (ProArtGammaCombo.SelectedIndex == 4)
+                            selectedIndex = 4;
+                        else
+                            selectedIndex = 0;
+                        #endregion
+                        if (CurrentSettings.Gamma != 0)
+                        {
+                            switch (CurrentSettings.Gamma)
+                            {
+                                case 1:
+                                    ProArtGammaCombo.SelectedIndex = 1;
+                                    break;
+                                case 2:
+                                    ProArtGammaCombo.SelectedIndex = 2;
+                                    break;
+                                case 3:
+                                    ProArtGammaCombo.SelectedIndex = 3;
+                                    break;
+                                case 4:
+                                    ProArtGammaCombo.SelectedIndex = 4;
+                                    break;
+                            }
+                        }
+                        else
+                        {
+                            ProArtGammaCombo.SelectedIndex = 0;
+                        }
+                        CurrentSettings.Gamma = selectedIndex;
+
+                        tempValue = ProArtColorRSlider.Value;
+                        ProArtColorRSlider.Value = CurrentSettings.RedGain;
+                        CurrentSettings.RedGain = tempValue;
+
+                        tempValue = ProArtColorGSlider.Value;
+                        ProArtColorGSlider.Value = CurrentSettings.GreenGain;
+                        CurrentSettings.GreenGain = tempValue;
+
+                        tempValue = ProArtColorBSlider.Value;
+                        ProArtColorBSlider.Value = CurrentSettings.BlueGain;
+                        CurrentSettings.BlueGain = tempValue;
+
+                        tempValue = ProArtOffsetRSlider.Value;
+                        ProArtOffsetRSlider.Value = CurrentSettings.RedOffset;
+                        CurrentSettings.RedOffset = tempValue;
+
+                        tempValue = ProArtOffsetGSlider.Value;
+                        ProArtOffsetGSlider.Value = CurrentSettings.GreenOffset;
+                        CurrentSettings.GreenOffset = tempValue;
+
+                        tempValue = ProArtOffsetBSlider.Value;
+                        ProArtOffsetBSlider.Value = CurrentSettings.BlueOffset;
+                        CurrentSettings.BlueOffset = tempValue;
+
+                        tempValue = ProArtSignalSlider.Value;
+                        ProArtSignalSlider.Value = CurrentSettings.Signal;
+                        CurrentSettings.Signal = tempValue;
+
+                        //BACKLIGHT: 0~1 COMBOBOX SELECT FUNCTION
+                        #region BACKLIGHT COMBOBOX INDEX
+                        if (ProArtBacklightCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ProArtBacklightCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        #endregion
+                        switch (CurrentSettings.Backlight)
+                        {
+                            case 0:
+                                ProArtBacklightCombo.SelectedIndex = 0;
+                                break;
+                            case 1:
+                                ProArtBacklightCombo.SelectedIndex = 1;
+                                break;
+                        }
+                        CurrentSettings.Backlight = selectedIndex;
+                        #endregion
+                    }
+                    else
+                    {
+                        #region Normal
+                        tempValue = BrightnessSlider.Value;
+                        BrightnessSlider.Value = CurrentSettings.Brightness;
+                        CurrentSettings.Brightness = tempValue;
+
+                        tempValue = ContrastSlider.Value;
+                        ContrastSlider.Value = CurrentSettings.Contrast;
+                        CurrentSettings.Contrast = tempValue;
+
+                        tempValue = SaturationSlider.Value;
+                        SaturationSlider.Value = CurrentSettings.Saturation;
+                        CurrentSettings.Saturation = tempValue;
+
+                        tempValue = HueSlider.Value;
+                        HueSlider.Value = CurrentSettings.Hue;
+                        CurrentSettings.Hue = tempValue;
+
+                        tempValue = ODSlider.Value;
+                        ODSlider.Value = CurrentSettings.OD;
+                        CurrentSettings.OD = tempValue;
+
+                        tempValue = BlueFilterSlider.Value;
+                        BlueFilterSlider.Value = CurrentSettings.BlueFilter;
+                        CurrentSettings.BlueFilter = tempValue;
+
+                        tempBoolean = ASCRCB_STD.IsChecked.Value;
+                        ASCRCB_STD.IsChecked = CurrentSettings.ASCR;
+                        CurrentSettings.ASCR = tempBoolean;
+
+                        //SHADOW BOOST: 0~3 COMBOBOX SELECT FUNCTION (ASCR: ON)
+                        #region SHADOW BOOST COMBOBOX INDEX
+                        if (ShadowBoostCombo.SelectedIndex == 0)
+                            selectedIndex = 0;
+                        else if (ShadowBoostCombo.SelectedIndex == 1)
+                            selectedIndex = 1;
+                        else if (ShadowBoostCombo.SelectedIndex == 2)
+                            selectedIndex = 2;
+                        else
+                            selectedIndex = 3;
+                        #endregion
+                        switch (CurrentSettings.ShadowBoost)
+                        {
+                            case 0:
+                                ShadowBoostCombo.SelectedIndex = 0;
+                                break;
+                            case 1:
+                                ShadowBoostCombo.SelectedIndex = 1;
+                                break;
+                            case 2:
+                                ShadowBoostCombo.SelectedIndex = 2;
+                                break;
+                            case 3:
+                                ShadowBoostCombo.SelectedIndex = 3;
+                                break;
+                        }
+                        CurrentSettings.ShadowBoost = selectedIndex;
+
+                        if ( DeviceStatus.Series == ProductLine.ROG)
+                        {
+                            //COLOR TEMPERATURE: 0~7 (DEFAULT, SRGB, MOBA, FPS, RACING, CINEMA, RTS, USER)
+                            #region COLOR TEMPERATURE COMBOBOX INDEX
+                            if (GamingColorTempCombo.SelectedIndex == 0)
+                                selectedIndex = 0;
+                            else if (GamingColorTempCombo.SelectedIndex == 1)
+                                selectedIndex = 1;
+                            else if (GamingColorTempCombo.SelectedIndex == 2)
+                                selectedIndex = 2;
+                            else if (GamingColorTempCombo.SelectedIndex == 3)
+                                selectedIndex = 3;
+                            else if (GamingColorTempCombo.SelectedIndex == 4)
+                                selectedIndex = 4;
+                            else if (GamingColorTempCombo.SelectedIndex == 5)
+                                selectedIndex = 5;
+                            else if (GamingColorTempCombo.SelectedIndex == 6)
+                                selectedIndex = 6;
+                            else
+                                selectedIndex = 7;
+                            #endregion
+                            switch (CurrentSettings.ColorTemp)
+                            {
+                                case 0:
+                                    GamingColorTempCombo.SelectedIndex = 0;
+                                    break;
+                                case 1:
+                                    GamingColorTempCombo.SelectedIndex = 1;
+                                    break;
+                                case 2:
+                                    GamingColorTempCombo.SelectedIndex = 2;
+                                    break;
+                                case 3:
+                                    GamingColorTempCombo.SelectedIndex = 3;
+                                    break;
+                                case 4:
+                                    GamingColorTempCombo.SelectedIndex = 4;
+                                    break;
+                                case 5:
+                                    GamingColorTempCombo.SelectedIndex = 5;
+                                    break;
+                                case 6:
+                                    GamingColorTempCombo.SelectedIndex = 6;
+                                    break;
+                                case 7:
+                                    GamingColorTempCombo.SelectedIndex = 7;
+                                    tempValue = ColorRSlider.Value;
+                                    ColorRSlider.Value = CurrentSettings.RedGain;
+                                    CurrentSettings.RedGain = tempValue;
+
+                                    tempValue = ColorGSlider.Value;
+                                    ColorGSlider.Value = CurrentSettings.GreenGain;
+                                    CurrentSettings.GreenGain = tempValue;
+
+                                    tempValue = ColorBSlider.Value;
+                                    ColorBSlider.Value = CurrentSettings.BlueGain;
+                                    CurrentSettings.BlueGain = tempValue;
+                                    break;
+                            }
+                            CurrentSettings.ColorTemp = selectedIndex;
+                        }
+                        else
+                        {
+                            //COLOR TEMPERATURE: 0~3 (COOL, NORMAL, WARM, USER)
+                            #region COLOR TEMPERATURE COMBOBOX INDEX
+                            if (ColorTempCombo.SelectedIndex == 0)
+                                selectedIndex = 0;
+                            else if (ColorTempCombo.SelectedIndex == 1)
+                                selectedIndex = 1;
+                            else if (ColorTempCombo.SelectedIndex == 2)
+                                selectedIndex = 2;
+                            else
+                                selectedIndex = 3;
+                            #endregion
+                            switch (CurrentSettings.ColorTemp)
+                            {
+                                case 0:
+                                    ColorTempCombo.SelectedIndex = 0;
+                                    break;
+                                case 1:
+                                    ColorTempCombo.SelectedIndex = 1;
+                                    break;
+                                case 2:
+                                    ColorTempCombo.SelectedIndex = 2;
+                                    break;
+                                case 3:
+                                    ColorTempCombo.SelectedIndex = 3;
+                                    tempValue = ColorRSlider.Value;
+                                    ColorRSlider.Value = CurrentSettings.RedGain;
+                                    CurrentSettings.RedGain = tempValue;
+
+                                    tempValue = ColorGSlider.Value;
+                                    ColorGSlider.Value = CurrentSettings.GreenGain;
+                                    CurrentSettings.GreenGain = tempValue;
+
+                                    tempValue = ColorBSlider.Value;
+                                    ColorBSlider.Value = CurrentSettings.BlueGain;
+                                    CurrentSettings.BlueGain = tempValue;
+                                    break;
+                            }
+                            CurrentSettings.ColorTemp = selectedIndex;
+                        }
+                        #endregion
+                    }
+                    #endregion
+                }
+            }
+        }
+
+        private void Reset_Click(object sender, RoutedEventArgs e)
+        {
+            appEvent.SendCountEvent(DateType.Month, "click", "ResetButton", "GameVisual", "", "", 1);
+            vcpAPI.SetReset(hMonitor, 1);
+            Thread.Sleep(MainWindow.PresentMonitor.Delay_Time + 50);
+
+            if (DisplayVariables.IsBriveriaVCP)
+            {
+                ControlGrid.Visibility = Visibility.Hidden;
+                ApplyBtn.Visibility = Visibility.Hidden;
+                SetLoadingStyle(true);
+                Cinema.IsEnabled = false;
+                Scenery.IsEnabled = false;
+                SRGB.IsEnabled = false;
+                User.IsEnabled = false;
+                Racing.IsEnabled = false;
+                RTS.IsEnabled = false;
+                FPS.IsEnabled = false;
+                MOBA.IsEnabled = false;
+                Thread resetThread = new Thread(Mode_Reset);
+                resetThread.Start();
+            }
+        }
+    }
+}

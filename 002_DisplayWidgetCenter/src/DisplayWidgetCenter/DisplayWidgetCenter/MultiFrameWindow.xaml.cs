@@ -1,0 +1,1101 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Forms;
+using System;
+using System.Diagnostics;
+using PdfSharp.Pdf;
+using PdfSharp.Drawing;
+using System.Net.Http;
+using System.Text.Json;
+using System.Windows.Media;
+using System.Windows.Input;
+
+//LGTV Adjust usking
+using static DisplayWidgetCenter.LGTVAdjust;
+//CalibrationReport
+using DisplayWidgetCenter.CalibrationReport;
+using static DisplayWidgetCenter.CalibrationReport.CalibrationReport;
+//MonitorInfoCLR
+using MonitorInfoCLR;
+using System.Security.Policy;
+
+namespace DisplayWidgetCenter
+{
+    public partial class MultiFrameWindow : Window
+    {
+        private void SetControlFramePosition(uint indexNumber)
+        {
+            try
+            {
+                int monLeft = System.Windows.Forms.Screen.AllScreens[targetIndex].WorkingArea.Left;
+                int monTop = System.Windows.Forms.Screen.AllScreens[targetIndex].WorkingArea.Top;
+                int monWidth = System.Windows.Forms.Screen.AllScreens[targetIndex].WorkingArea.Width;
+                int monHeight = System.Windows.Forms.Screen.AllScreens[targetIndex].WorkingArea.Height;
+
+                int xCoord = 0;
+                int yCoord = 0;
+                int width = 0;
+                int height = 0;
+
+                bool scalething34over = false;
+                bool scalething32    = false;
+
+                double monAspectRatio = (double)monWidth / (double)monHeight;
+
+                if(monAspectRatio >= 3.4) {
+                    scalething34over = true;
+                }
+                else if(monAspectRatio >= 2.2 && monAspectRatio < 3.4) {
+                    scalething32 = true;
+                }
+
+                switch(indexNumber)
+                {
+                    case 0:
+                        width = monWidth + 8;
+                        height = monHeight + 12;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    //21:9 Frame
+                    case 11:
+                        width = monWidth + 8;
+                        height = monHeight / 2 + 6;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 12:
+                        width = monWidth + 8;
+                        height = monHeight / 2 + 6;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + (height - 6);
+                        break;
+
+                    case 21:
+                        width = monWidth / 2 + 12;
+                        height = monHeight + 12;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 22:
+                        width = monWidth / 2 + 12;
+                        height = monHeight + 12;
+
+                        xCoord = monLeft + (width - 14);
+                        yCoord = monTop + 0;
+                        break;
+
+                    //16:9 ,32:9 and over Frame
+                    case 31:
+                        if(scalething32) {
+                            width = (monWidth * 16) / 21 + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + 0;
+                            yCoord = monTop + 0;
+                        }
+                        else {
+                            width = (monWidth * 2) / 3 + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + 0;
+                            yCoord = monTop + 0;
+                        }
+                        break;
+
+                    case 32:
+                        if(scalething32) {
+                            width = (monWidth * 5) / 21 + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + ((monWidth * 16) / 21 + 12) - 15;
+                            yCoord = monTop + 0;
+                        }
+                        else {
+                            width = (monWidth / 3) + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + ((monWidth * 2) / 3 + 12) - 15;
+                            yCoord = monTop + 0;
+                        }
+                        break;
+
+                    case 41:
+                        if(scalething32) {
+                            width = (monWidth * 5) / 21 + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + 0;
+                            yCoord = monTop + 0;
+                        }
+                        else {
+                            width = (monWidth / 3) + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + 0;
+                            yCoord = monTop + 0;
+                        }
+                        break;
+
+                    case 42:
+                        if(scalething32) {
+                            width = (monWidth * 16) / 21 + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + ((monWidth * 5) / 21 + 12) - 15;
+                            yCoord = monTop + 0;
+                        }
+                        else {
+                            width = (monWidth * 2) / 3 + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + ((monWidth / 3) + 12) - 15;
+                            yCoord = monTop + 0;
+                        }
+                        break;
+
+                    //9:16 Frame
+                    case 51:
+                        width = monWidth + 8;
+                        height = (monHeight * 2) / 3 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 52:
+                        width = monWidth + 8;
+                        height = (monHeight / 3) + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + ((monHeight * 2) / 3 + 8) - 8;
+                        break;
+
+                    //16:9 Frame
+                    case 61:
+                        width = monWidth + 8;
+                        height = (monHeight / 3) + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 62:
+                        width = monWidth + 8;
+                        height = (monHeight * 2) / 3 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + ((monHeight / 3) + 8) - 8;
+                        break;
+
+                    //4:3 Frame
+                    case 71:
+                        width = monWidth / 2 + 10;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 72:
+                        width = monWidth / 2 + 10;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + ((monHeight / 2 + 10) - 8);
+                        break;
+
+                    case 73:
+                        width = monWidth / 2 + 10;
+                        height = monHeight + 12;
+
+                        xCoord = monLeft + ((monWidth / 2 + 10) - 14);
+                        yCoord = monTop + 0;
+                        break;
+
+                    //3:4 Frame
+                    case 81:
+                        width = monWidth / 2 + 10;
+                        height = monHeight + 12;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 82:
+                        width = monWidth / 2 + 10;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + ((monWidth / 2 + 10) - 16);
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 83:
+                        width = monWidth / 2 + 10;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + ((monWidth / 2 + 10) - 16);
+                        yCoord = monTop + ((monHeight / 2 + 8) - 6);
+                        break;
+
+                    //4:3 in 16:9 Frame
+                    case 91:
+                        width = monWidth + 8;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 92:
+                        width = monWidth / 2 + 12;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + ((monHeight / 2 + 8) - 8);
+                        break;
+
+                    case 93:
+                        width = monWidth / 2 + 12;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + ((monWidth / 2 + 12) - 16);
+                        yCoord = monTop + ((monHeight / 2 + 8) - 8);
+                        break;
+
+                    //16:9 in 4:3 Frame
+                    case 101:
+                        width = monWidth / 2 + 12;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 102:
+                        width = monWidth / 2 + 12;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + ((monWidth / 2 + 12) - 16);
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 103:
+                        width = monWidth + 8;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + ((monHeight / 2 + 8) - 8);
+                        break;
+
+                    case 111:
+                        if(scalething34over) {
+                            width = monWidth / 4 + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + 0;
+                            yCoord = monTop + 0;
+                        }
+                        else {
+                            width = (monWidth / 3) + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + 0;
+                            yCoord = monTop + 0;
+                        }
+                        break;
+
+                    case 112:
+                         if(scalething34over) {
+                            width = (monWidth * 2) / 4 + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + ((monWidth / 4 + 12) - 15);
+                            yCoord = monTop + 0;
+                        }
+                        else {
+                            width = (monWidth / 3) + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + ((monWidth / 3) + 12) - 15;
+                            yCoord = monTop + 0;
+                        }
+                        break;
+
+                    case 113:
+                        if(scalething34over) {
+                            width = monWidth / 4 + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + ((monWidth * 3) / 4 + 12) - 15;
+                            yCoord = monTop + 0;
+                        }
+                        else {
+                            width = (monWidth / 3) + 12;
+                            height = monHeight + 12;
+
+                            xCoord = monLeft + ((monWidth * 2) / 3 + 12) - 17;
+                            yCoord = monTop + 0;
+                        }
+                        break;
+
+                    //16:9 in 16:9 Frame
+                    case 121:
+                        width = monWidth + 8;
+                        height = (monHeight / 3) + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 122:
+                        width = monWidth + 8;
+                        height = (monHeight / 3) + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + ((monHeight / 3) + 8) - 6;
+                        break;
+
+                    case 123:
+                        width = monWidth + 8;
+                        height = (monHeight / 3) + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + ((monHeight * 2) / 3 + 8) - 6;
+                        break;
+
+                    //4:3 in 4:3 Frame
+                    case 131:
+                        width = monWidth / 2 + 12;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 132:
+                        width = monWidth / 2 + 12;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + 0;
+                        yCoord = monTop + ((monHeight / 2 + 8) - 8);
+                        break;
+
+                    case 133:
+                        width = monWidth / 2 + 12;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + ((monWidth / 2) + 12 - 14);
+                        yCoord = monTop + 0;
+                        break;
+
+                    case 134:
+                        width = monWidth / 2 + 12;
+                        height = monHeight / 2 + 8;
+
+                        xCoord = monLeft + ((monWidth / 2) + 12 - 14);
+                        yCoord = monTop + ((monHeight / 2 + 8) - 8);
+                        break;
+                }
+
+                SetWindowPositionAndSize(windowHandle, xCoord, yCoord, width, height);
+            }
+            catch {
+                Trace.WriteLine("[DisplayWidgetCenter::SetControlFramePosition] Error ");
+            }
+        }
+
+        private void ControlFrame_Enter(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            System.Windows.Controls.Button targetButton = sender as System.Windows.Controls.Button;
+            if (targetButton != null)
+            {
+                if( totalMonitorCount >= 5 && FramePageBorder.Visibility == System.Windows.Visibility.Hidden ) {
+                    return;
+                }
+
+                switch (targetButton.Name)
+                {
+                    //8 Frame
+                    case "ControlFrameHU":
+                        CallBackFrameHU(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHD":
+                        CallBackFrameHD(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVL":
+                        CallBackFrameVL(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVR":
+                        CallBackFrameVR(Behavior.Enter);
+                        break;
+
+                    //16 Frame
+                    case "ControlFrameVLL":
+                        CallBackFrameVLL(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVLR":
+                        CallBackFrameVLR(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVRL":
+                        CallBackFrameVRL(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVRR":
+                        CallBackFrameVRR(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHUU":
+                        CallBackFrameHUU(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHUD":
+                        CallBackFrameHUD(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHDU":
+                        CallBackFrameHDU(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHDD":
+                        CallBackFrameHDD(Behavior.Enter);
+                        break;
+
+                    //32 Frame
+                    case "ControlFrameVR3LU":
+                        CallBackFrameVR3LU(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVR3LD":
+                        CallBackFrameVR3LD(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVR3R":
+                        CallBackFrameVR3R(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVL3L":
+                        CallBackFrameVL3L(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVL3RU":
+                        CallBackFrameVL3RU(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameVL3RD":
+                        CallBackFrameVL3RD(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHU3U":
+                        CallBackFrameHU3U(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHU3DL":
+                        CallBackFrameHU3DL(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHU3DR":
+                        CallBackFrameHU3DR(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHD3UL":
+                        CallBackFrameHD3UL(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHD3UR":
+                        CallBackFrameHD3UR(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHD3D":
+                        CallBackFrameHD3D(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameV3L":
+                        CallBackFrameV3L(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameV3M":
+                        CallBackFrameV3M(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameV3R":
+                        CallBackFrameV3R(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameH3U":
+                        CallBackFrameH3U(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameH3M":
+                        CallBackFrameH3M(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameH3D":
+                        CallBackFrameH3D(Behavior.Enter);
+                        break;
+
+                    //64 Frame
+                    case "ControlFrameHV4LU":
+                        CallBackFrameHV4LU(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHV4LD":
+                        CallBackFrameHV4LD(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHV4RU":
+                        CallBackFrameHV4RU(Behavior.Enter);
+                        break;
+
+                    case "ControlFrameHV4RD":
+                        CallBackFrameHV4RD(Behavior.Enter);
+                        break;
+                }
+            }
+        }
+        
+        private void ControlFrame_Leave(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            System.Windows.Controls.Button targetButton = sender as System.Windows.Controls.Button;
+            if (targetButton != null)
+            {
+                switch (targetButton.Name)
+                {
+                    //8 Frame
+                    case "ControlFrameHU":
+                        CallBackFrameHU(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHD":
+                        CallBackFrameHD(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVL":
+                        CallBackFrameVL(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVR":
+                        CallBackFrameVR(Behavior.Leave);
+                        break;
+
+                    //16 Frame
+                    case "ControlFrameVLL":
+                        CallBackFrameVLL(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVLR":
+                        CallBackFrameVLR(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVRL":
+                        CallBackFrameVRL(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVRR":
+                        CallBackFrameVRR(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHUU":
+                        CallBackFrameHUU(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHUD":
+                        CallBackFrameHUD(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHDU":
+                        CallBackFrameHDU(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHDD":
+                        CallBackFrameHDD(Behavior.Leave);
+                        break;
+
+                    //32 Frame
+                    case "ControlFrameVR3LU":
+                        CallBackFrameVR3LU(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVR3LD":
+                        CallBackFrameVR3LD(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVR3R":
+                        CallBackFrameVR3R(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVL3L":
+                        CallBackFrameVL3L(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVL3RU":
+                        CallBackFrameVL3RU(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameVL3RD":
+                        CallBackFrameVL3RD(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHU3U":
+                        CallBackFrameHU3U(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHU3DL":
+                        CallBackFrameHU3DL(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHU3DR":
+                        CallBackFrameHU3DR(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHD3UL":
+                        CallBackFrameHD3UL(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHD3UR":
+                        CallBackFrameHD3UR(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHD3D":
+                        CallBackFrameHD3D(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameV3L":
+                        CallBackFrameV3L(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameV3M":
+                        CallBackFrameV3M(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameV3R":
+                        CallBackFrameV3R(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameH3U":
+                        CallBackFrameH3U(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameH3M":
+                        CallBackFrameH3M(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameH3D":
+                        CallBackFrameH3D(Behavior.Leave);
+                        break;
+
+                    //64 Frame
+                    case "ControlFrameHV4LU":
+                        CallBackFrameHV4LU(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHV4LD":
+                        CallBackFrameHV4LD(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHV4RU":
+                        CallBackFrameHV4RU(Behavior.Leave);
+                        break;
+
+                    case "ControlFrameHV4RD":
+                        CallBackFrameHV4RD(Behavior.Leave);
+                        break;
+                }
+            }
+        }
+
+        private void ControlFrame_Up(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            System.Windows.Controls.Button targetButton = sender as System.Windows.Controls.Button;
+            if (targetButton != null)
+            {
+                switch (targetButton.Name)
+                {
+                    //8 Frame
+                    case "ControlFrameHU":
+                        CallBackFrameHU(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHD":
+                        CallBackFrameHD(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVL":
+                        CallBackFrameVL(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVR":
+                        CallBackFrameVR(Behavior.Up);
+                        break;
+
+                    //16 Frame
+                    case "ControlFrameVLL":
+                        CallBackFrameVLL(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVLR":
+                        CallBackFrameVLR(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVRL":
+                        CallBackFrameVRL(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVRR":
+                        CallBackFrameVRR(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHUU":
+                        CallBackFrameHUU(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHUD":
+                        CallBackFrameHUD(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHDU":
+                        CallBackFrameHDU(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHDD":
+                        CallBackFrameHDD(Behavior.Up);
+                        break;
+
+                    //32 Frame
+                    case "ControlFrameVR3LU":
+                        CallBackFrameVR3LU(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVR3LD":
+                        CallBackFrameVR3LD(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVR3R":
+                        CallBackFrameVR3R(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVL3L":
+                        CallBackFrameVL3L(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVL3RU":
+                        CallBackFrameVL3RU(Behavior.Up);
+                        break;
+
+                    case "ControlFrameVL3RD":
+                        CallBackFrameVL3RD(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHU3U":
+                        CallBackFrameHU3U(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHU3DL":
+                        CallBackFrameHU3DL(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHU3DR":
+                        CallBackFrameHU3DR(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHD3UL":
+                        CallBackFrameHD3UL(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHD3UR":
+                        CallBackFrameHD3UR(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHD3D":
+                        CallBackFrameHD3D(Behavior.Up);
+                        break;
+
+                    case "ControlFrameV3L":
+                        CallBackFrameV3L(Behavior.Up);
+                        break;
+
+                    case "ControlFrameV3M":
+                        CallBackFrameV3M(Behavior.Up);
+                        break;
+
+                    case "ControlFrameV3R":
+                        CallBackFrameV3R(Behavior.Up);
+                        break;
+
+                    case "ControlFrameH3U":
+                        CallBackFrameH3U(Behavior.Up);
+                        break;
+
+                    case "ControlFrameH3M":
+                        CallBackFrameH3M(Behavior.Up);
+                        break;
+
+                    case "ControlFrameH3D":
+                        CallBackFrameH3D(Behavior.Up);
+                        break;
+
+                    //64 Frame
+                    case "ControlFrameHV4LU":
+                        CallBackFrameHV4LU(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHV4LD":
+                        CallBackFrameHV4LD(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHV4RU":
+                        CallBackFrameHV4RU(Behavior.Up);
+                        break;
+
+                    case "ControlFrameHV4RD":
+                        CallBackFrameHV4RD(Behavior.Up);
+                        break;
+                }
+            }
+        }
+
+        void CallBackFrameHU(Behavior behavior)
+        {
+            switch (behavior)
+            {
+                case Behavior.Enter:
+                    Action actionEnter = () => 
+                    {
+                        ResetMainFrameBackground();
+
+                        ControlFrameHU.Opacity = 0.9;
+                        ControlFrameHU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
+                    };
+                    this.Dispatcher.Invoke(actionEnter);
+
+                    if (!isMaskWindowShow)
+                    {
+                        frameIndex = 11;
+                        maskWindow.SetWindowSize(targetIndex, frameIndex);
+                        isMaskWindowShow = true;
+                    }
+                    break;
+
+                case Behavior.Leave:
+                    Action actionLeave = () => 
+                    { 
+                        ControlFrameHU.Opacity = 1;
+                        ControlFrameHU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+                    };
+                    this.Dispatcher.Invoke(actionLeave);
+
+                    if (isMaskWindowShow)
+                    {
+                        maskWindow.SetWindowHide();
+                        isMaskWindowShow = false;
+                    }
+                    break;
+
+                case Behavior.Up:
+                    Action actionUp = () => 
+                    { 
+                        ControlFrameHU.Opacity = 1;
+                        ControlFrameHU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+
+                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
+                    };
+                    this.Dispatcher.Invoke(actionUp);
+
+                    SetMouseDragingFlagEnable(false);
+                    if (isMaskWindowShow)
+                    {
+                        maskWindow.SetWindowHide();
+                        isMaskWindowShow = false;
+                    }
+                    SetControlFramePosition(11);
+                    break;
+            }
+        }
+
+        void CallBackFrameHD(Behavior behavior)
+        {
+            switch (behavior)
+            {
+                case Behavior.Enter:
+                    Action actionEnter = () => 
+                    {
+                        ResetMainFrameBackground();
+
+                        ControlFrameHD.Opacity = 0.9;
+                        ControlFrameHD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
+                    };
+                    this.Dispatcher.Invoke(actionEnter);
+
+                    if (!isMaskWindowShow)
+                    {
+                        frameIndex = 12;
+                        maskWindow.SetWindowSize(targetIndex, frameIndex);
+                        isMaskWindowShow = true;
+                    }
+                    break;
+
+                case Behavior.Leave:
+                    Action actionLeave = () => 
+                    { 
+                        ControlFrameHD.Opacity = 1;
+                        ControlFrameHD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+                    };
+                    this.Dispatcher.Invoke(actionLeave);
+
+                    if (isMaskWindowShow)
+                    {
+                        maskWindow.SetWindowHide();
+                        isMaskWindowShow = false;
+                    }
+                    break;
+
+                case Behavior.Up:
+                    Action actionUp = () => 
+                    { 
+                        ControlFrameHD.Opacity = 1;
+                        ControlFrameHD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+
+                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
+                    };
+                    this.Dispatcher.Invoke(actionUp);
+
+                    SetMouseDragingFlagEnable(false);
+                    if (isMaskWindowShow)
+                    {
+                        maskWindow.SetWindowHide();
+                        isMaskWindowShow = false;
+                    }
+                    SetControlFramePosition(12);
+                    break;
+            }
+        }
+
+        void CallBackFrameVL(Behavior behavior)
+        {
+            switch (behavior)
+            {
+                case Behavior.Enter:
+                    Action actionEnter = () => 
+                    {
+                        ResetMainFrameBackground();
+
+                        ControlFrameVL.Opacity = 0.9;
+                        ControlFrameVL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
+                    };
+                    this.Dispatcher.Invoke(actionEnter);
+
+                    if (!isMaskWindowShow)
+                    {
+                        frameIndex = 21;
+                        maskWindow.SetWindowSize(targetIndex, frameIndex);
+                        isMaskWindowShow = true;
+                    }
+                    break;
+
+                case Behavior.Leave:
+                    Action actionLeave = () => 
+                    { 
+                        ControlFrameVL.Opacity = 1;
+                        ControlFrameVL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+                    };
+                    this.Dispatcher.Invoke(actionLeave);
+
+                    if (isMaskWindowShow)
+                    {
+                        maskWindow.SetWindowHide();
+                        isMaskWindowShow = false;
+                    }
+                    break;
+
+                case Behavior.Up:
+                    Action actionUp = () => 
+                    { 
+                        ControlFrameVL.Opacity = 1;
+                        ControlFrameVL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+
+                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
+                    };
+                    this.Dispatcher.Invoke(actionUp);
+
+                    SetMouseDragingFlagEnable(false);
+                    if (isMaskWindowShow)
+                    {
+                        maskWindow.SetWindowHide();
+                        isMaskWindowShow = false;
+                    }
+                    SetControlFramePosition(21);
+                    break;
+            }
+        }
+
+        void CallBackFrameVR(Behavior behavior)
+        {
+            switch (behavior)
+            {
+                case Behavior.Enter:
+                    Action actionEnter = () => 
+                    {
+                        ResetMainFrameBackground();
+
+                        ControlFrameVR.Opacity = 0.9;
+                        ControlFrameVR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
+                    };
+                    this.Dispatcher.Invoke(actionEnter);
+
+                    if (!isMaskWindowShow)
+                    {
+                        frameIndex = 22;
+                        maskWindow.SetWindowSize(targetIndex, frameIndex);
+                        isMaskWindowShow = true;
+                    }
+                    break;
+
+                case Behavior.Leave:
+                    Action actionLeave = () => 
+                    { 
+                        ControlFrameVR.Opacity = 1;
+                        ControlFrameVR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+                    };
+                    this.Dispatcher.Invoke(actionLeave);
+
+                    if (isMaskWindowShow)
+                    {
+                        maskWindow.SetWindowHide();
+                        isMaskWindowShow = false;
+                    }
+                    break;
+
+                case Behavior.Up:
+                    Action actionUp = () => 
+                    { 
+                        ControlFrameVR.Opacity = 1;
+                        ControlFrameVR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+
+                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
+                    };
+                    this.Dispatcher.Invoke(actionUp);
+
+                    SetMouseDragingFlagEnable(false);
+                    if (isMaskWindowShow)
+                    {
+                        maskWindow.SetWindowHide();
+                        isMaskWindowShow = false;
+                    }
+                    SetControlFramePosition(22);
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,379 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.IO;
+using System.Windows;
+using System.Threading;
+using System.Xml;
+using System.Reflection;
+using System.Diagnostics;
+using System.Threading.Tasks;
+
+using System.Security.Policy;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.AccessControl;
+using System.Net.Http;
+
+namespace DisplayWidgetCenter
+{
+    public class AppUpdate
+    {
+        private string xmlUrl = @"https://updates.example/App/DisplayWidgetCenter/version.xml";
+        private string currentDirectory;
+        private string zipFile;
+        private string exeFile;
+        private string versionCode;
+        private string versionSize;
+        private string versionNote;
+        private string downloadUrl;
+        private string versionLevel;
+        private bool haveNewVersion = false;
+
+        public uint UpdateStatus;
+        public string DUrl;
+        public string ChinaDUrl;
+        public string CurrentVersion;
+        public string UpdateVersion;
+        public enum UpdateStep { Initial, MsiDownloadReady, MsiDownloadDone, ExeDownloadReady, ExeDownloadDone, ExeExcuteReady, ExeExcuteDone };
+
+        public bool CheckXmlVersion()
+        {
+            Version serverVersion = null;
+            XmlTextReader reader = null;
+            try
+            {
+                FileVersionInfo fileInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
+                CurrentVersion = fileInfo.FileVersion;
+                // app version
+                string[] split = fileInfo.FileVersion.Split('.');
+                string appVersion = null;
+                if (split[0] != null)
+                {
+                    appVersion = split[0];
+                }
+                for (int i = 1; i < split.Length; i++)
+                {
+                    appVersion += split[i];
+                }
+                int appVersionCode = Convert.ToInt32(appVersion);
+                Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] appVersion = " + appVersionCode);
+
+                // xml version
+                reader = new XmlTextReader(xmlUrl);
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                string element = "";
+
+                if ((reader.NodeType == XmlNodeType.Element) && (reader.Name == "DisplayWidgetCenter"))
+                {
+                    while (reader.Read())
+                    {
+                        if (reader.NodeType == XmlNodeType.Element)
+                        {
+                            element = reader.Name;
+                        }
+                        else
+                        {
+                            if ((reader.NodeType == XmlNodeType.Text) && (reader.HasValue))
+                            {
+                                switch (element)
+                                {
+                                    case "versionName":
+                                        serverVersion = new Version(reader.Value);
+                                        UpdateVersion = serverVersion.ToString();
+                                        Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] versionName: " + serverVersion.ToString());
+                                        break;
+                                    case "versionCode":
+                                        versionCode = reader.Value;
+                                        Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] versionCode: " + versionCode);
+                                        if (Convert.ToInt32(versionCode) > appVersionCode)
+                                        {
+                                            haveNewVersion = true;
+                                        }
+                                        else
+                                        {
+                                            haveNewVersion = false;
+                                        }
+                                        break;
+                                    case "versionNote":
+                                        versionNote = reader.Value;
+                                        Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] versionNote: " + versionNote);
+                                        break;
+                                    case "sizeBytes":
+                                        versionSize = reader.Value;
+                                        Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] sizeBytes: " + versionSize);
+                                        break;
+                                    case "downloadLink":
+                                        downloadUrl = reader.Value;
+                                        DUrl = downloadUrl;
+                                        Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] downloadUrl: " + downloadUrl);
+                                        break;
+                                    case "downloadLinkGlobal":
+                                        downloadUrl = reader.Value;
+                                        DUrl = downloadUrl;
+                                        Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] downloadLinkGlobal: " + downloadUrl);
+                                        break;
+                                    case "downloadLinkChina":
+                                        downloadUrl = reader.Value;
+                                        ChinaDUrl = downloadUrl;
+                                        Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] downloadLinkChina: " + downloadUrl);
+                                        break;
+                                    case "versionContent":
+                                        break;
+                                    case "updateLevel":
+                                        versionLevel = reader.Value;
+                                        Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] versionContent: " + versionLevel);
+                                        break;
+                                    default:
+                                        break;
+                                }
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] NodeType & Name Not Match");
+                }
+            }
+            catch
+            {
+                haveNewVersion = false;
+                Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] Check Version Fail");
+            }
+
+            return haveNewVersion;
+        }
+
+        public bool HttpFileExist(string http_file_url)   // check HttpFile is exist
+        {
+            WebResponse response = null;
+            bool result = false;
+
+            try
+            {
+                response = WebRequest.Create(http_file_url).GetResponse();
+                return result = response != null ? true : false;
+            }
+            catch
+            {
+                result = false;
+            }
+            finally
+            {
+                if (response != null)
+                {
+                    response.Close();
+                }
+            }
+
+            return result;
+        }
+
+        public void DownloadSetupForMsi(string http_file_url)   // download date in class
+        {
+            try
+            {
+                UpdateStatus = (uint)UpdateStep.MsiDownloadReady;
+                currentDirectory = Directory.GetCurrentDirectory();
+                zipFile = Path.Combine(currentDirectory, ("DisplayWidgetCenterSetup.msi"));
+
+                if (File.Exists(zipFile))    // check dispaky have old file, delete before increase
+                {
+                    File.Delete(zipFile);
+                }
+                DownloadHttpFile(http_file_url, zipFile);   // download zipfile
+            }
+            catch
+            {
+                Trace.WriteLine("[DisplayWidgetCenter::DownloadSetup] DownloadSetup Fail");
+            }
+        }
+
+        public void DownloadSetupForExe(string http_file_url)
+        {
+            try
+            {
+                UpdateStatus = (uint)UpdateStep.ExeDownloadReady;
+                currentDirectory = Directory.GetCurrentDirectory();
+                exeFile = Path.Combine(currentDirectory, ("setup.exe"));
+
+                if (File.Exists(exeFile))    // check dispaky have old file, delete before increase
+                {
+                    File.Delete(exeFile);
+                }
+                DownloadHttpFile(http_file_url, exeFile);   // download zipfile, ExeFile
+            }
+            catch
+            {
+                Trace.WriteLine("[DisplayWidgetCenter::DownloadSetup] DownloadSetup Fail");
+            }
+        }
+
+        public void DownloadHttpFile(string http_url, string save_url)    // download zip file
+        {
+            try
+            {
+                WebResponse response = null;
+                HttpWebRequest.DefaultCachePolicy = new System.Net.Cache.HttpRequestCachePolicy(System.Net.Cache.HttpRequestCacheLevel.Default);
+                WebRequest request = WebRequest.Create(http_url);
+                System.Net.Cache.HttpRequestCachePolicy noCachePolicy = new System.Net.Cache.HttpRequestCachePolicy(System.Net.Cache.HttpRequestCacheLevel.NoCacheNoStore); //Set the Cache     
+                request.CachePolicy = noCachePolicy;
+                response = request.GetResponse();
+
+                if (response != null)
+                {
+                    double totalLength = response.ContentLength;
+
+                    if (save_url.Contains("DisplayWidgetCenterSetup"))
+                    {
+                        ThreadPool.QueueUserWorkItem(obj =>
+                        {
+                            Stream stream = response.GetResponseStream();
+                            Stream saveFileStream = new FileStream(save_url, FileMode.Create);
+
+                            byte[] buffer = new byte[1024];
+                            long readLength = 0L;
+                            int length = stream.Read(buffer, 0, buffer.Length);
+                            while (length > 0)
+                            {
+                                saveFileStream.Write(buffer, 0, length);
+                                readLength += length;
+                                SetMsiProgress(readLength, totalLength);
+                                length = stream.Read(buffer, 0, buffer.Length);
+                            }
+
+                            stream.Close();
+                            saveFileStream.Close();
+                        }, null);
+                    }
+                    else if (save_url.Contains("setup"))
+                    {
+                        ThreadPool.QueueUserWorkItem(obj =>
+                        {
+                            Stream stream = response.GetResponseStream();
+                            Stream saveFileStream = new FileStream(save_url, FileMode.Create);
+
+                            byte[] buffer = new byte[1024];
+                            long readLength = 0L;
+                            int length = stream.Read(buffer, 0, buffer.Length);
+                            while (length > 0)
+                            {
+                                saveFileStream.Write(buffer, 0, length);
+                                readLength += length;
+                                SetExeProgress(readLength, totalLength);
+                                length = stream.Read(buffer, 0, buffer.Length);
+                            }
+
+                            stream.Close();
+                            saveFileStream.Close();
+                        }, null);
+                    }
+                }
+            }
+            catch
+            {
+                Trace.WriteLine("[DisplayWidgetCenter::DownloadHttpFile] DownloadHttpFile Fail");
+            }
+        }
+
+        public void SetMsiProgress(double value, double maxValue)
+        {
+            try
+            {
+                int progress = (int)(value / maxValue * 100);
+
+                if (progress == 100)
+                {
+                    UpdateStatus = (uint)UpdateStep.MsiDownloadDone;
+                }
+            }
+            catch
+            {
+                Trace.WriteLine("[DisplayWidgetCenter::SetProgressBar] SetProgressBar Fail");
+            }
+        }
+
+        public void SetExeProgress(double value, double maxValue)
+        {
+            try
+            {
+                int progress = (int)(value / maxValue * 100);
+
+                if (progress == 100)
+                {
+                    UpdateStatus = (uint)UpdateStep.ExeDownloadDone;
+                    ExtractApp();
+                }
+            }
+            catch
+            {
+                Trace.WriteLine("[DisplayWidgetCenter::SetProgressBar] SetProgressBarExe Fail");
+            }
+        }
+        private async void ExtractApp()
+        {
+            try
+            {
+                string extractPath = null;
+                UpdateStatus = (uint)UpdateStep.ExeExcuteReady;
+                System.Diagnostics.Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Start to ExtractZip");
+
+                bool land = await Task.Run(() =>
+                {
+                    try
+                    {
+                        extractPath = currentDirectory;
+                        Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Extract Done");
+                        return true;
+                    }
+                    catch (Exception ex)
+                    {
+                        Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Update Fail" + ex.ToString());
+                        return false;
+                    }
+                });
+
+                if (land == true)
+                {
+                    try
+                    {
+                        Process.Start(Path.Combine(extractPath, "setup.exe"));
+                        Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Execute Setup File Done");
+
+                        UpdateStatus = (uint)UpdateStep.ExeExcuteDone;
+                    }
+                    catch
+                    {
+                        Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Execute & Setup File Fail");
+                    }
+                }
+                else
+                {
+                    System.Diagnostics.Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Extract Fail!");
+                }
+            }
+            catch
+            {
+                System.Diagnostics.Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Crash!");
+            }
+        }
+
+        public void DeleteSetupFile()   // delete update file
+        {
+            string currentDirectory = Directory.GetCurrentDirectory();
+
+            string exeFile = Path.Combine(currentDirectory, ("setup.exe"));
+            if (File.Exists(exeFile))   // check dispaky have old file, delete before increase
+            {
+                File.Delete(exeFile);
+            }
+
+            exeFile = Path.Combine(currentDirectory, ("DisplayWidgetCenterSetup.msi"));
+            if (File.Exists(exeFile))   // check dispaky have old file, delete before increase
+            {
+                File.Delete(exeFile);
+            }
+        }
+    }
+}
