@@ -1,4 +1,3 @@
-using MonitorInfo;
 using System;
 using System.Diagnostics;
 using System.Threading;
@@ -7,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using DisplayWidgetCenter;
-using DisplayWidgetCenter.CalibrationReport;
 
 
 namespace DisplayWidgetCenter
@@ -259,73 +257,73 @@ namespace DisplayWidgetCenter
 
                     switch (mode)
                     {
-                        case (uint)ProarrtPresentMode.Cinema:
+                        case (uint)Preset.Native:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.Rec709:
+                        case (uint)Preset.sRGB:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.AdobeRGB:
+                        case (uint)Preset.AdobeRGB:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.Rec2020:
+                        case (uint)Preset.Rec2020:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.Low:
+                        case (uint)Preset.DCIP3:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.Native:
+                        case (uint)Preset.DICOM:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.MPanel:
+                        case (uint)Preset.Rec709:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.HDR10:
+                        case (uint)Preset.UserMode1:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.Reader:
+                        case (uint)Preset.UserMode2:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.HDR30_Optimal:
+                        case (uint)Preset.HDRPQOptimized:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.HDR30_Clipping:
+                        case (uint)Preset.HDRPQClip:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
-                        case (uint)ProarrtPresentMode.HDR30_Standard:
+                        case (uint)Preset.HDRPQBasic:
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
@@ -382,22 +380,122 @@ namespace DisplayWidgetCenter
             }
         }
 
+        private void CheckApplyStatus(uint mode)
+        {
+            string text = DeviceStatus.DeviceLanguageDictionary["Warning_String"] as string;
+            string msg = DeviceStatus.DeviceLanguageDictionary["ApplySettings_String"] as string;
+            string comfirmBtn = DeviceStatus.DeviceLanguageDictionary["Confirm_String"] as string;
+
+            OkCancelWindow window = new OkCancelWindow(mainWindow.Height, mainWindow.Width, OkCancelWindow.WindowId.ApplyWaring, text, msg);
+            window.ButtonOk.Content = comfirmBtn;
+            window.ShowDialog();
+            Trace.WriteLine("[DisplayWidgetCenter::CheckApplyStatus] Mode: " + mode.ToString() + ", Result: " + window.Result.ToString());
+            if (window.Result == OkCancelWindow.ResultType.Ok)
+            {
+                SetSplendidMode(mode);
+            }
+        }
+
+        private void ModeHandler()
+        {
+            Trace.WriteLine("[DisplayWidgetCenter::ModeHandler] PresentMode: " + CurrentSettings.PresentMode.ToString());
+            CurrentSettings.IntialFlag = true;
+
+            LoadBrightness();
+            LoadContrast();
+            LoadSaturation();
+            LoadHue();
+            LoadOD();
+            LoadBLFilter();
+            LoadColorTemp();
+            if (DeviceStatus.Series == ProductLine.ProArt)
+            {
+                LoadSharpness();
+                LoadGamma();
+                LoadSignal();
+                LoadBacklight();
+                LoadInputRange();
+                LoadRed();
+                LoadGreen();
+                LoadBlue();
+                LoadRedOffset();
+                LoadGreenOffset();
+                LoadBlueOffset();
+            }
+            else
+            {
+                LoadASCR();
+                LoadShadowBoost();
+                if (DisplayVariables.IsColorTempUser)
+                {
+                    LoadRed();
+                    LoadGreen();
+                    LoadBlue();
+                }
+            }
+
+            Dispatcher.Invoke(delegate ()
+            {
+                if (!DisplayVariables.IsPowerSavingMode && (!DisplayVariables.IsEnableHDR || DeviceStatus.Series == ProductLine.ProArt))
+                {
+                    SetAllSplendidModeEnable(true);
+                    SetBrightnessGroup(!isBLFMaxValue);
+                    SetContrastGroup(true);
+                    SetSaturationGroup(true);
+                    SetHueGroup(true);
+                    SetODGroup(true);
+                    SetBlueFilterGroup(true);
+                    SetColorTempGroup(true);
+                    if (DeviceStatus.Series == ProductLine.ProArt)
+                    {
+                        SetSharpnessGroup(true);
+                        SetGammaGroup(true);
+                        SetSignalGroup(true);
+                        SetBacklightGroup(true);
+                        SetInputRangeGroup(true);
+                        SetRedColorGroup(true);
+                        SetGreenColorGroup(true);
+                        SetBlueColorGroup(true);
+                        SetRedOffsetGroup(true);
+                        SetGreenOffsetGroup(true);
+                        SetBlueOffsetGroup(true);
+                    }
+                    else
+                    {
+                        SetASCRGroup(true);
+                        SetShadowBoostGroup(true);
+                        SetRedColorGroup(DisplayVariables.IsColorTempUser);
+                        SetGreenColorGroup(DisplayVariables.IsColorTempUser);
+                        SetBlueColorGroup(DisplayVariables.IsColorTempUser);
+                    }
+                }
+
+                ControlGrid.Visibility = Visibility.Visible;
+                ApplyBtn.Visibility = Visibility.Visible;
+                SetLoadingStyle(false);
+                CurrentSettings.IntialFlag = false;
+
+                SaveSettings();
+                SaveCurrentSettingsToPrevoiusSettings();
+            });
+        }
+
         private void User_Checked(object sender, RoutedEventArgs e)
         {
             uint mode = 0;
             switch (DeviceStatus.Series)
             {
                 case ProductLine.Gaming:
-                    mode = (uint)RogPresentMode.User;
+                    mode = (uint)GameVisual.User;
                     break;
                 case ProductLine.MainStream:
-                    mode = (uint)DesktopPresentMode.Night;
+                    mode = (uint)Splendid.NightView;
                     break;
                 case ProductLine.Portable:
-                    mode = (uint)DesktopPresentMode.Night;
+                    mode = (uint)Splendid.NightView;
                     break;
                 case ProductLine.ProArt:
-                    mode = (uint)ProarrtPresentMode.HDR10;
+                    mode = (uint)Preset.UserMode1;
                     if (isProArtHDREnable)
                     {
                         SetHDREnable(false);
@@ -423,7 +521,7 @@ namespace DisplayWidgetCenter
                 case ProductLine.Portable:
                     break;
                 case ProductLine.ProArt:
-                    mode = (uint)ProarrtPresentMode.Reader;
+                    mode = (uint)Preset.UserMode2;
                     if (isProArtHDREnable)
                     {
                         SetHDREnable(false);
@@ -442,16 +540,16 @@ namespace DisplayWidgetCenter
             switch (DeviceStatus.Series)
             {
                 case ProductLine.Gaming:
-                    mode = (uint)RogPresentMode.Racing;
+                    mode = (uint)GameVisual.Racing;
                     break;
                 case ProductLine.MainStream:
-                    mode = (uint)DesktopPresentMode.Game;
+                    mode = (uint)Splendid.Game;
                     break;
                 case ProductLine.Portable:
-                    mode = (uint)DesktopPresentMode.Game;
+                    mode = (uint)Splendid.Game;
                     break;
                 case ProductLine.ProArt:
-                    mode = (uint)ProarrtPresentMode.Low;
+                    mode = (uint)Preset.DCIP3;
                     if (isProArtHDREnable)
                     {
                         SetHDREnable(false);
@@ -469,16 +567,16 @@ namespace DisplayWidgetCenter
             switch (DeviceStatus.Series)
             {
                 case ProductLine.Gaming:
-                    mode = (uint)RogPresentMode.RTS;
+                    mode = (uint)GameVisual.RTS;
                     break;
                 case ProductLine.MainStream:
-                    mode = (uint)DesktopPresentMode.Standard;
+                    mode = (uint)Splendid.Standard;
                     break;
                 case ProductLine.Portable:
-                    mode = (uint)DesktopPresentMode.Standard;
+                    mode = (uint)Splendid.Standard;
                     break;
                 case ProductLine.ProArt:
-                    mode = (uint)ProarrtPresentMode.Cinema;
+                    mode = (uint)Preset.Native;
                     if (isProArtHDREnable)
                     {
                         SetHDREnable(false);
@@ -497,16 +595,16 @@ namespace DisplayWidgetCenter
             switch (DeviceStatus.Series)
             {
                 case ProductLine.Gaming:
-                    mode = (uint)RogPresentMode.FPS;
+                    mode = (uint)GameVisual.FPS;
                     break;
                 case ProductLine.MainStream:
-                    mode = (uint)DesktopPresentMode.Reading;
+                    mode = (uint)Splendid.Reading;
                     break;
                 case ProductLine.Portable:
-                    mode = (uint)DesktopPresentMode.Reading;
+                    mode = (uint)Splendid.Reading;
                     break;
                 case ProductLine.ProArt:
-                    mode = (uint)ProarrtPresentMode.Rec709;
+                    mode = (uint)Preset.sRGB;
                     if (isProArtHDREnable)
                     {
                         SetHDREnable(false);
@@ -524,16 +622,16 @@ namespace DisplayWidgetCenter
             switch (DeviceStatus.Series)
             {
                 case ProductLine.Gaming:
-                    mode = (uint)RogPresentMode.Cinema;
+                    mode = (uint)GameVisual.Cinema;
                     break;
                 case ProductLine.MainStream:
-                    mode = (uint)DesktopPresentMode.Cinema;
+                    mode = (uint)Splendid.Theater;
                     break;
                 case ProductLine.Portable:
-                    mode = (uint)DesktopPresentMode.Cinema;
+                    mode = (uint)Splendid.Theater;
                     break;
                 case ProductLine.ProArt:
-                    mode = (uint)ProarrtPresentMode.AdobeRGB;
+                    mode = (uint)Preset.AdobeRGB;
                     if (isProArtHDREnable)
                     {
                         SetHDREnable(false);
@@ -552,16 +650,16 @@ namespace DisplayWidgetCenter
             switch (DeviceStatus.Series)
             {
                 case ProductLine.Gaming:
-                    mode = (uint)RogPresentMode.Scenery;
+                    mode = (uint)GameVisual.Scenery;
                     break;
                 case ProductLine.MainStream:
-                    mode = (uint)DesktopPresentMode.Scenery;
+                    mode = (uint)Splendid.Scenery;
                     break;
                 case ProductLine.Portable:
-                    mode = (uint)DesktopPresentMode.Scenery;
+                    mode = (uint)Splendid.Scenery;
                     break;
                 case ProductLine.ProArt:
-                    mode = (uint)ProarrtPresentMode.Rec2020;
+                    mode = (uint)Preset.Rec2020;
                     if (isProArtHDREnable)
                     {
                         SetHDREnable(false);
@@ -580,16 +678,16 @@ namespace DisplayWidgetCenter
             switch (DeviceStatus.Series)
             {
                 case ProductLine.Gaming:
-                    mode = (uint)RogPresentMode.sRGB;
+                    mode = (uint)GameVisual.sRGB;
                     break;
                 case ProductLine.MainStream:
-                    mode = (uint)DesktopPresentMode.sRGB;
+                    mode = (uint)Splendid.sRGB;
                     break;
                 case ProductLine.Portable:
-                    mode = (uint)DesktopPresentMode.sRGB;
+                    mode = (uint)Splendid.sRGB;
                     break;
                 case ProductLine.ProArt:
-                    mode = (uint)ProarrtPresentMode.Native;
+                    mode = (uint)Preset.DICOM;
                     if (isProArtHDREnable)
                     {
                         SetHDREnable(false);
@@ -608,16 +706,16 @@ namespace DisplayWidgetCenter
             switch (DeviceStatus.Series)
             {
                 case ProductLine.Gaming:
-                    mode = (uint)RogPresentMode.MOBA;
+                    mode = (uint)GameVisual.MOBA;
                     break;
                 case ProductLine.MainStream:
-                    mode = (uint)DesktopPresentMode.Dark;
+                    mode = (uint)Splendid.Darkroom;
                     break;
                 case ProductLine.Portable:
-                    mode = (uint)DesktopPresentMode.Dark;
+                    mode = (uint)Splendid.Darkroom;
                     break;
                 case ProductLine.ProArt:
-                    mode = (uint)ProarrtPresentMode.MPanel;
+                    mode = (uint)Preset.Rec709;
                     if (isProArtHDREnable)
                     {
                         SetHDREnable(false);
@@ -672,21 +770,21 @@ namespace DisplayWidgetCenter
         private void HDROptimal_Checked(object sender, RoutedEventArgs e)
         {
             uint mode;
-            mode = (uint)ProarrtPresentMode.HDR30_Optimal;
+            mode = (uint)Preset.HDRPQOptimized;
             SetBehaviorBySaveStatus(mode);
         }
 
         private void HDROPTClip_Checked(object sender, RoutedEventArgs e)
         {
             uint mode;
-            mode = (uint)ProarrtPresentMode.HDR30_Clipping;
+            mode = (uint)Preset.HDRPQClip;
             SetBehaviorBySaveStatus(mode);
         }
 
         private void HDRBasic_Checked(object sender, RoutedEventArgs e)
         {
             uint mode;
-            mode = (uint)ProarrtPresentMode.HDR30_Standard;
+            mode = (uint)Preset.HDRPQBasic;
             SetBehaviorBySaveStatus(mode);
         }
 

@@ -1,9 +1,7 @@
-using MonitorInfoCLR;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using static DisplayWidgetCenter.MultiScreenHelper;
 
 namespace DisplayWidgetCenter
 {
@@ -18,7 +16,7 @@ namespace DisplayWidgetCenter
 
             switch (DeviceStatus.DeviceTheme)
             {
-                case ThemeStyle.Rog:
+                case ThemeStyle.ROG:
                     if (isMultiFrameEnable)
                     {
                         viewModel.ImageSource1 = new BitmapImage(new Uri("../UIContent/ROG/briveria_dwc_rog_mode_style_icon_multi_frame_01_n@3x.png", UriKind.Relative));

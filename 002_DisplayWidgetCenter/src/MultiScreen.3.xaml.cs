@@ -1,7 +1,6 @@
 using System;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
-using System.Text.Json;
 using System.Windows.Interop;
 using System.Windows;
 using System.Windows.Media.Imaging;
@@ -11,7 +10,6 @@ using System.Windows.Media;
 using MessageBox = System.Windows.MessageBox;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
-using DisplayWidgetCenter.CalibrationReport;
 
 
 namespace DisplayWidgetCenter
@@ -181,11 +179,11 @@ namespace DisplayWidgetCenter
                     }
                     if (PIPPBPStyle6.IsChecked == true)
                     {
-                        ViewModel.ImageSource19 = new BitmapImage(new Uri("../UIContent/ROG/briveria_dwc_rog_mode_style_icon_pbp_03_d_on@3x.png", UriKind.RelativeOrAbsolute));
+                        ViewModel.ImageSource19 = new BitmapImage(new Uri("../UIContent/ROG/briveria_dwc_rog_mode_style_icon_pbp_02_d_on@3x.png", UriKind.RelativeOrAbsolute));
                     }
                     if (PIPPBPStyle7.IsChecked == true)
                     {
-                        ViewModel.ImageSource20 = new BitmapImage(new Uri("../UIContent/ROG/briveria_dwc_rog_mode_style_icon_pbp_02_d_on@3x.png", UriKind.RelativeOrAbsolute));
+                        ViewModel.ImageSource20 = new BitmapImage(new Uri("../UIContent/ROG/briveria_dwc_rog_mode_style_icon_pbp_03_d_on@3x.png", UriKind.RelativeOrAbsolute));
                     }
                 }
                 else if (DeviceStatus.DeviceTheme == ThemeStyle.Standard)

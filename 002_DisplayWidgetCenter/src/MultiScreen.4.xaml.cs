@@ -6,12 +6,8 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Windows.Controls;
 using System.Net.Http;
-using MonitorInfoCLR;
 using System.Windows.Controls.Primitives;
-using DisplayWidgetCenter.Common;
 using System.Windows.Interop;
-using DisplayWidgetCenter.ucMultiScreen;
-using DisplayWidgetCenter.CommonView;
 
 namespace DisplayWidgetCenter
 {

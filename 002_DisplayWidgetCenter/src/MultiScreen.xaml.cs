@@ -18,9 +18,15 @@ namespace DisplayWidgetCenter
             mainWindow = mainWin;
             isInitial = true;
             InitializeComponent();
+            ConnectEventHandlers();
             InitialMode(true);
             DataContext = new MainViewModel();
             keyBoardHook.KeyDownEvent += KeyBoardHook_KeyDown;
+            CtrlCB.IsChecked = UserVariables.UCtrlFlag;
+            AltCB.IsChecked = UserVariables.UAltFlag;
+            ShiftCB.IsChecked = UserVariables.UShiftFlag;
+            LeftCB.IsChecked = UserVariables.ULeftFlag;
+            SetKVMKeyGroup();
             SetHotKeySetLabel();
         }
 
@@ -45,6 +51,18 @@ namespace DisplayWidgetCenter
         KeyBoardHook keyBoardHook = new KeyBoardHook();
         UserConfigClass userConfigClass = new UserConfigClass();
         uint[] MultiFrameValue = new uint[3] { 1, 2, 13 };
+
+        private MainViewModel ViewModel
+        {
+            get { return (MainViewModel)DataContext; }
+        }
+
+        public void SetThemeStyle()
+        {
+            SetMultiFrameSwitchStatus(MultiFrameCB.IsChecked == true);
+            SetPIPPBPSwitchStatus(PIPPBPCB.IsChecked == true);
+            SetKVMSwitchStatus(KVMCB.IsChecked == true);
+        }
 
         public void InitialMode(bool isFisrtInit)
         {
@@ -181,7 +199,7 @@ namespace DisplayWidgetCenter
             uint MAX = 0;
             if (MainWindow.IsDebugMode) return;
 
-            if (DeviceStatus.Series != ProductLine.NULL && DeviceStatus.Series != ProductLine.ProArt)
+            if (DeviceStatus.Series != ProductLine.NONE && DeviceStatus.Series != ProductLine.ProArt)
             {
                 PIPPBP.Visibility = Visibility.Hidden;
                 MultiFrame.IsChecked = true;
@@ -274,7 +292,7 @@ namespace DisplayWidgetCenter
             uint MAX = 0;
             if (MainWindow.IsDebugMode) return;
 
-            if (DeviceStatus.Series != ProductLine.NULL)
+            if (DeviceStatus.Series != ProductLine.NONE)
             {
                 KVM.Visibility = Visibility.Hidden;
                 return;

@@ -1,4 +1,3 @@
-using DisplayWidgetCenter.Pages;
 using System;
 using System.Diagnostics;
 using System.Net.Http;
@@ -213,7 +212,7 @@ namespace DisplayWidgetCenter
 
             isOverCount = false;
             selectCount++;
-            if (DeviceStatus.DeviceTheme == DispalyTheme.Game)
+            if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
             {
                 UpdateImageSourceUI(checkBox, imageSource);
             }
@@ -224,7 +223,7 @@ namespace DisplayWidgetCenter
             if (isOverCount == false && selectCount >= 1)
             {
                 selectCount--;
-                if (DeviceStatus.DeviceTheme == DispalyTheme.Game)
+                if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                 {
                     UpdateImageSourceUI(checkBox, imageSource);
                 }

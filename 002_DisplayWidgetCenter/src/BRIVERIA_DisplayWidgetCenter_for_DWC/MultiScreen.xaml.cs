@@ -1,11 +1,9 @@
-using MonitorInfo;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using static DisplayWidgetCenter.ControlSetting;
 
 namespace DisplayWidgetCenter
 {
@@ -17,7 +15,7 @@ namespace DisplayWidgetCenter
         public void SetPIPPBPImageSource(bool isPIPPBPEnable)
         {
 
-            if (ThemeStyle.Rog == DeviceStatus.DeviceTheme)
+            if (ThemeStyle.ROG == DeviceStatus.DeviceTheme)
             {
                 if (isPIPPBPEnable)
                 {
@@ -92,7 +90,7 @@ namespace DisplayWidgetCenter
         public void SetKVMImageSource(bool isKVMEnable)
         {
 
-            if (ThemeStyle.Rog == DeviceStatus.DeviceTheme)
+            if (ThemeStyle.ROG == DeviceStatus.DeviceTheme)
             {
                 if (isKVMEnable)
                 {

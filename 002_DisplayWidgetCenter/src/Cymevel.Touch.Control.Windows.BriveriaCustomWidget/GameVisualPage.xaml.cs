@@ -145,7 +145,7 @@ namespace DisplayWidgetCenter
         {
             Native = 1,
             sRGB = 5,
-            AdobeRGB = 6,
+            AdobeRGB = 8,
             Rec2020 = 9,
             DCIP3 = 10,
             DICOM = 11,

@@ -888,5 +888,809 @@ namespace DisplayWidgetCenter
 					}
 			}
 		}
+
+		private void CallBackMainFrame3(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					{
+						Action action = () =>
+						{
+							ResetMainFrameBackground();
+
+							if (totalMonitorCount < 5)
+							{
+								MainFrame3.Opacity = 0.9;
+								MainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+								SubMainFrame3.Opacity = 0.9;
+								SubMainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							}
+							else
+							{
+								MainFrameB3.Opacity = 0.9;
+								MainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+								SubMainFrameB3.Opacity = 0.9;
+								SubMainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							}
+
+							this.FramePageBorder.Visibility = Visibility.Hidden;
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (targetIndex != 2)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						if (!isMaskWindowShow)
+						{
+							targetIndex = 2;
+							frameIndex = 0;
+							maskWindow.SetWindowSize(targetIndex, frameIndex);
+							isMaskWindowShow = true;
+						}
+
+						break;
+					}
+				case Behavior.Leave:
+					{
+						Action action = () =>
+						{
+							if (totalMonitorCount < 5)
+							{
+								MainFrame3.Opacity = 1;
+								MainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+
+								SubMainFrame3.Opacity = 1;
+								SubMainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
+							else
+							{
+								MainFrameB3.Opacity = 1;
+								MainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+
+								SubMainFrameB3.Opacity = 1;
+								SubMainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						SetMouseDragingFlagEnable(false);
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						targetIndex = 2;
+						SetControlFramePosition(0);
+
+						break;
+					}
+			}
+		}
+
+		private void CallBackMainFrame4(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					{
+						Action action = () =>
+						{
+							ResetMainFrameBackground();
+
+							if (totalMonitorCount < 5)
+							{
+								MainFrame4.Opacity = 0.9;
+								MainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+								SubMainFrame4.Opacity = 0.9;
+								SubMainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							}
+							else
+							{
+								MainFrameB4.Opacity = 0.9;
+								MainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+								SubMainFrameB4.Opacity = 0.9;
+								SubMainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							}
+
+							this.FramePageBorder.Visibility = Visibility.Hidden;
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (targetIndex != 3)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						if (!isMaskWindowShow)
+						{
+							targetIndex = 3;
+							frameIndex = 0;
+							maskWindow.SetWindowSize(targetIndex, frameIndex);
+							isMaskWindowShow = true;
+						}
+
+						break;
+					}
+				case Behavior.Leave:
+					{
+						Action action = () =>
+						{
+							if (totalMonitorCount < 5)
+							{
+								MainFrame4.Opacity = 1;
+								MainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+
+								SubMainFrame4.Opacity = 1;
+								SubMainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
+							else
+							{
+								MainFrameB4.Opacity = 1;
+								MainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+
+								SubMainFrameB4.Opacity = 1;
+								SubMainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						SetMouseDragingFlagEnable(false);
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						targetIndex = 3;
+						SetControlFramePosition(0);
+
+						break;
+					}
+			}
+		}
+
+		private void CallBackMainFrameB1(Behavior behavior)
+		{
+			CallBackMainFrame1(behavior);
+		}
+
+		private void CallBackMainFrameB2(Behavior behavior)
+		{
+			CallBackMainFrame2(behavior);
+		}
+
+		private void CallBackMainFrameB3(Behavior behavior)
+		{
+			CallBackMainFrame3(behavior);
+		}
+
+		private void CallBackMainFrameB4(Behavior behavior)
+		{
+			CallBackMainFrame4(behavior);
+		}
+
+		private void CallBackMainFrameB5(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					{
+						Action action = () =>
+						{
+							ResetMainFrameBackground();
+
+							MainFrameB5.Opacity = 0.9;
+							MainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+							SubMainFrameB5.Opacity = 0.9;
+							SubMainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+							this.FramePageBorder.Visibility = Visibility.Hidden;
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (targetIndex != 4)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						if (!isMaskWindowShow)
+						{
+							targetIndex = 4;
+							frameIndex = 0;
+							maskWindow.SetWindowSize(targetIndex, frameIndex);
+							isMaskWindowShow = true;
+						}
+
+						break;
+					}
+				case Behavior.Leave:
+					{
+						Action action = () =>
+						{
+							MainFrameB5.Opacity = 1;
+							MainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+
+							SubMainFrameB5.Opacity = 1;
+							SubMainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						SetMouseDragingFlagEnable(false);
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						targetIndex = 4;
+						SetControlFramePosition(0);
+
+						break;
+					}
+			}
+		}
+
+		private void CallBackMainFrameB6(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					{
+						Action action = () =>
+						{
+							ResetMainFrameBackground();
+
+							MainFrameB6.Opacity = 0.9;
+							MainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+							SubMainFrameB6.Opacity = 0.9;
+							SubMainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+							this.FramePageBorder.Visibility = Visibility.Hidden;
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (targetIndex != 5)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						if (!isMaskWindowShow)
+						{
+							targetIndex = 5;
+							frameIndex = 0;
+							maskWindow.SetWindowSize(targetIndex, frameIndex);
+							isMaskWindowShow = true;
+						}
+
+						break;
+					}
+				case Behavior.Leave:
+					{
+						Action action = () =>
+						{
+							MainFrameB6.Opacity = 1;
+							MainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+
+							SubMainFrameB6.Opacity = 1;
+							SubMainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						SetMouseDragingFlagEnable(false);
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						targetIndex = 5;
+						SetControlFramePosition(0);
+
+						break;
+					}
+			}
+		}
+
+		private void CallBackMainFrameB7(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					{
+						Action action = () =>
+						{
+							ResetMainFrameBackground();
+
+							MainFrameB7.Opacity = 0.9;
+							MainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+							SubMainFrameB7.Opacity = 0.9;
+							SubMainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+							this.FramePageBorder.Visibility = Visibility.Hidden;
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (targetIndex != 6)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						if (!isMaskWindowShow)
+						{
+							targetIndex = 6;
+							frameIndex = 0;
+							maskWindow.SetWindowSize(targetIndex, frameIndex);
+							isMaskWindowShow = true;
+						}
+
+						break;
+					}
+				case Behavior.Leave:
+					{
+						Action action = () =>
+						{
+							MainFrameB7.Opacity = 1;
+							MainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+
+							SubMainFrameB7.Opacity = 1;
+							SubMainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						SetMouseDragingFlagEnable(false);
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						targetIndex = 6;
+						SetControlFramePosition(0);
+
+						break;
+					}
+			}
+		}
+
+		private void CallBackMainFrameB8(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					{
+						Action action = () =>
+						{
+							ResetMainFrameBackground();
+
+							MainFrameB8.Opacity = 0.9;
+							MainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+							SubMainFrameB8.Opacity = 0.9;
+							SubMainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+
+							this.FramePageBorder.Visibility = Visibility.Hidden;
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (targetIndex != 7)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						if (!isMaskWindowShow)
+						{
+							targetIndex = 7;
+							frameIndex = 0;
+							maskWindow.SetWindowSize(targetIndex, frameIndex);
+							isMaskWindowShow = true;
+						}
+
+						break;
+					}
+				case Behavior.Leave:
+					{
+						Action action = () =>
+						{
+							MainFrameB8.Opacity = 1;
+							MainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+
+							SubMainFrameB8.Opacity = 1;
+							SubMainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+						};
+						this.Dispatcher.Invoke(action);
+
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						SetMouseDragingFlagEnable(false);
+						if (isMaskWindowShow)
+						{
+							maskWindow.SetWindowHide();
+							isMaskWindowShow = false;
+						}
+
+						targetIndex = 7;
+						SetControlFramePosition(0);
+
+						break;
+					}
+			}
+		}
+
+		private void CallBackSubMainFrame3(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					targetIndex = 2;
+					if (isMaskWindowShow)
+					{
+						maskWindow.SetWindowHide();
+						isMaskWindowShow = false;
+					}
+
+					Action action = () =>
+					{
+						ResetMainFrameBackground();
+
+						if (totalMonitorCount < 5)
+						{
+							SubMainFrame3.Opacity = 0.9;
+							SubMainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							this.FramePageBorder.Margin = new Thickness(266, 112, 0, 0);
+						}
+						else
+						{
+							SubMainFrameB3.Opacity = 0.9;
+							SubMainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							this.FramePageBorder.Margin = new Thickness(266, 2, 0, 0);
+						}
+
+						this.FramePageBorder.Visibility = Visibility.Visible;
+					};
+					this.Dispatcher.Invoke(action);
+
+					break;
+				case Behavior.Leave:
+					{
+						Action action2 = () =>
+						{
+							if (totalMonitorCount < 5)
+							{
+								SubMainFrame3.Opacity = 1;
+								SubMainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
+							else
+							{
+								SubMainFrameB3.Opacity = 1;
+								SubMainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
+						};
+						this.Dispatcher.Invoke(action2);
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						break;
+					}
+			}
+		}
+
+		private void CallBackSubMainFrame4(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					targetIndex = 3;
+					if (isMaskWindowShow)
+					{
+						maskWindow.SetWindowHide();
+						isMaskWindowShow = false;
+					}
+
+					Action action = () =>
+					{
+						ResetMainFrameBackground();
+
+						if (totalMonitorCount < 5)
+						{
+							SubMainFrame4.Opacity = 0.9;
+							SubMainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							this.FramePageBorder.Margin = new Thickness(399, 112, 0, 0);
+						}
+						else
+						{
+							SubMainFrameB4.Opacity = 0.9;
+							SubMainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							this.FramePageBorder.Margin = new Thickness(399, 2, 0, 0);
+						}
+
+						this.FramePageBorder.Visibility = Visibility.Visible;
+					};
+					this.Dispatcher.Invoke(action);
+
+					break;
+				case Behavior.Leave:
+					{
+						Action action2 = () =>
+						{
+							if (totalMonitorCount < 5)
+							{
+								SubMainFrame4.Opacity = 1;
+								SubMainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
+							else
+							{
+								SubMainFrameB4.Opacity = 1;
+								SubMainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
+						};
+						this.Dispatcher.Invoke(action2);
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						break;
+					}
+			}
+		}
+
+		private void CallBackSubMainFrameB3(Behavior behavior)
+		{
+			CallBackSubMainFrame3(behavior);
+		}
+
+		private void CallBackSubMainFrameB4(Behavior behavior)
+		{
+			CallBackSubMainFrame4(behavior);
+		}
+
+		private void CallBackSubMainFrameB5(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					targetIndex = 4;
+					if (isMaskWindowShow)
+					{
+						maskWindow.SetWindowHide();
+						isMaskWindowShow = false;
+					}
+
+					Action action = () =>
+					{
+						ResetMainFrameBackground();
+
+						SubMainFrameB5.Opacity = 0.9;
+						SubMainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+						this.FramePageBorder.Margin = new Thickness(0, 2, 0, 0);
+
+						this.FramePageBorder.Visibility = Visibility.Visible;
+					};
+					this.Dispatcher.Invoke(action);
+
+					break;
+				case Behavior.Leave:
+					{
+						Action action2 = () =>
+						{
+							SubMainFrameB5.Opacity = 1;
+							SubMainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+						};
+						this.Dispatcher.Invoke(action2);
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						break;
+					}
+			}
+		}
+
+		private void CallBackSubMainFrameB6(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					targetIndex = 5;
+					if (isMaskWindowShow)
+					{
+						maskWindow.SetWindowHide();
+						isMaskWindowShow = false;
+					}
+
+					Action action = () =>
+					{
+						ResetMainFrameBackground();
+
+						SubMainFrameB6.Opacity = 0.9;
+						SubMainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+						this.FramePageBorder.Margin = new Thickness(133, 2, 0, 0);
+
+						this.FramePageBorder.Visibility = Visibility.Visible;
+					};
+					this.Dispatcher.Invoke(action);
+
+					break;
+				case Behavior.Leave:
+					{
+						Action action2 = () =>
+						{
+							SubMainFrameB6.Opacity = 1;
+							SubMainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+						};
+						this.Dispatcher.Invoke(action2);
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						break;
+					}
+			}
+		}
+
+		private void CallBackSubMainFrameB7(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					targetIndex = 6;
+					if (isMaskWindowShow)
+					{
+						maskWindow.SetWindowHide();
+						isMaskWindowShow = false;
+					}
+
+					Action action = () =>
+					{
+						ResetMainFrameBackground();
+
+						SubMainFrameB7.Opacity = 0.9;
+						SubMainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+						this.FramePageBorder.Margin = new Thickness(266, 2, 0, 0);
+
+						this.FramePageBorder.Visibility = Visibility.Visible;
+					};
+					this.Dispatcher.Invoke(action);
+
+					break;
+				case Behavior.Leave:
+					{
+						Action action2 = () =>
+						{
+							SubMainFrameB7.Opacity = 1;
+							SubMainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+						};
+						this.Dispatcher.Invoke(action2);
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						break;
+					}
+			}
+		}
+
+		private void CallBackSubMainFrameB8(Behavior behavior)
+		{
+			switch (behavior)
+			{
+				case Behavior.Enter:
+					targetIndex = 7;
+					if (isMaskWindowShow)
+					{
+						maskWindow.SetWindowHide();
+						isMaskWindowShow = false;
+					}
+
+					Action action = () =>
+					{
+						ResetMainFrameBackground();
+
+						SubMainFrameB8.Opacity = 0.9;
+						SubMainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+						this.FramePageBorder.Margin = new Thickness(399, 2, 0, 0);
+
+						this.FramePageBorder.Visibility = Visibility.Visible;
+					};
+					this.Dispatcher.Invoke(action);
+
+					break;
+				case Behavior.Leave:
+					{
+						Action action2 = () =>
+						{
+							SubMainFrameB8.Opacity = 1;
+							SubMainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+						};
+						this.Dispatcher.Invoke(action2);
+
+						break;
+					}
+				case Behavior.Up:
+					{
+						break;
+					}
+			}
+		}
 	}
 }

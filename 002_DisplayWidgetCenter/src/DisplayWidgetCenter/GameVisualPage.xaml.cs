@@ -7,12 +7,9 @@ using System.IO.Ports;
 using System.Text.Json;
 using System.Drawing;
 using System.Collections.Generic;
-using static DisplayWidgetCenter.MonitorInfoAPI;
-using CalibrationReportReader;
 using Color = System.Windows.Media.Color;
 using ColorConverter = System.Windows.Media.ColorConverter;
 using Image = System.Windows.Controls.Image;
-using WizardMachine;
 
 namespace DisplayWidgetCenter
 {
@@ -244,7 +241,7 @@ namespace DisplayWidgetCenter
             CurrentSettings.IntialFlag = true;
             CurrentSettings.ResetFlag = false;
             CurrentSettings.NotRestoreFlag = false;
-            if (isInitial) { Signal.IsChecked = true; isInitial = false; }
+            if (isInitial) { Dispatcher.Invoke(() => Signal.IsChecked = true); isInitial = false; }
 
             Action action = () =>
             {

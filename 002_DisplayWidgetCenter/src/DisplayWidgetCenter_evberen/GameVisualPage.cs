@@ -10,16 +10,8 @@ using System.Drawing.Imaging;
 using System.Resources;
 
 
-using DialogHandler;
-using MessageHandler;
-using MonitorHandler;
-using PresetHandler;
-using ProfileHandler;
-using StateHandler;
 
 using DisplayWidgetCenter;
-using DisplayWidgetCenter.CalibrationReport.Observer;
-using DisplayWidgetCenter.CalibrationReport.Theme;
 
 
 namespace DisplayWidgetCenter
@@ -197,7 +189,7 @@ namespace DisplayWidgetCenter
                 {
                     BackUp.IsChecked = true;
                 });
-                if (DeviceStatus.Series == ProductLine.Mobile)
+                if (DeviceStatus.Series == ProductLine.Gaming)
                 {
                     Dispatcher.Invoke(delegate ()
                     {

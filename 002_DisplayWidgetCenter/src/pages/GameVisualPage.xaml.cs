@@ -152,7 +152,7 @@ namespace DisplayWidgetCenter
             if (CurrentSettings.IntialFlag)
                 return;
 
-            if (DeviceStatus.Series == ProductLine.Rog)
+            if (DeviceStatus.Series == ProductLine.Gaming)
             {
                 if (GamingColorTempCombo.SelectedIndex >= 0)
                 {

@@ -136,7 +136,7 @@ namespace DisplayWidgetCenter
         //Set style to GamePlus Page
         public void SetThemeStyle()
         {
-            if (DeviceStatus.DeviceTheme == ThemeStyle.One)
+            if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
             {
                 //Label Title
                 this.GamePlusLabel.FontFamily = new FontFamily("SegoeUI");
@@ -1015,12 +1015,16 @@ namespace DisplayWidgetCenter
         private void ArrowTimerRegister()
         {
             this.ArrowUpTimer.Interval = TimeSpan.FromSeconds(0.05);
+            this.ArrowUpTimer.Tick -= ArrowUpTimer_Tick;
             this.ArrowUpTimer.Tick += ArrowUpTimer_Tick;
             this.ArrowDownTimer.Interval = TimeSpan.FromSeconds(0.05);
+            this.ArrowDownTimer.Tick -= ArrowDownTimer_Tick;
             this.ArrowDownTimer.Tick += ArrowDownTimer_Tick;
             this.ArrowRightTimer.Interval = TimeSpan.FromSeconds(0.05);
+            this.ArrowRightTimer.Tick -= ArrowRightTimer_Tick;
             this.ArrowRightTimer.Tick += ArrowRightTimer_Tick;
             this.ArrowLeftTimer.Interval = TimeSpan.FromSeconds(0.05);
+            this.ArrowLeftTimer.Tick -= ArrowLeftTimer_Tick;
             this.ArrowLeftTimer.Tick += ArrowLeftTimer_Tick;
 
             this.ArrowUp.AddHandler(UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(ArrowUp_MouseDown), true);

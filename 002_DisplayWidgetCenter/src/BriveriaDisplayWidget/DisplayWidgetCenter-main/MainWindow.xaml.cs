@@ -41,6 +41,7 @@ namespace DisplayWidgetCenter
             {
                 // 在已經有 claim 了"appGuid" 之前所啟動的 instance 的話就把這個instance
                 Close();
+                return;
             }
             else
             {   // 創建一個不同 app 都會有的唯一 GUID, 命名為 "Global\\" + appGuid
@@ -893,7 +894,7 @@ namespace DisplayWidgetCenter
             {
                 if (DeviceNotification.IsMonitor(lParam))
                 {
-                    Debug.WriteLine("[DisplayWidgetCenter::WndProc] IsMonitor!!");
+                    System.Diagnostics.Debug.WriteLine("[DisplayWidgetCenter::WndProc] IsMonitor!!");
 
                     if ((DisplayVariables.IsSetPBP == false) || ((int)wParam != DBT_DEVICEREMOVECOMPLETE))
                     {

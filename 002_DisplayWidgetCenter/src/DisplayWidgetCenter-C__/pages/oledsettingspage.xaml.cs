@@ -99,7 +99,7 @@ namespace DisplayWidgetCenter
         
         public void SetThemeStyle()
         {
-            if(DeviceStatus.DeviceTheme == ThemeStyle.Austin)
+            if(DeviceStatus.DeviceTheme == ThemeStyle.ROG)
             {
                 OLEDSettingsLabel.FontFamily = new System.Windows.Media.FontFamily("SegoeUI");
                 OLEDSettingsLabel.FontWeight = FontWeights.Bold;
@@ -396,11 +396,19 @@ namespace DisplayWidgetCenter
 
         private void PixelCleaning_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (PixelReminderCombo.SelectedIndex < 0)
+            {
+                return;
+            }
             vcpAPI.SetOLEDReminder(hMonitor, (uint)PixelReminderCombo.SelectedIndex);
         }
 
         private void ScreenMove_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (ScreenMoveCombo.SelectedIndex < 0)
+            {
+                return;
+            }
             vcpAPI.SetOLEDScreenMove(hMonitor, (uint)ScreenMoveCombo.SelectedIndex);
         }
 

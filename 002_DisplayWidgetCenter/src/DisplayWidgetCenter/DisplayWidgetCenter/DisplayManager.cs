@@ -34,6 +34,10 @@ namespace DisplayWidgetCenter
             DisplayVariables.GamePlusPosControlList.Clear();
             DisplayVariables.SRGBTypeList.Clear();
             DisplayVariables.TargetmodeEnableList.Clear();
+            DisplayVariables.IsBRIVERIADisplayList.Clear();
+            DisplayVariables.InputSourceList.Clear();
+            DisplayVariables.DLMiraList.Clear();
+            DeviceInfo.SerialNumber.Clear();
         }
         
         public IList<string> DisplayMask()
@@ -96,7 +100,7 @@ namespace DisplayWidgetCenter
                 DDCStructures.PHYSICAL_MONITOR[] physicalMonitorArray = new DDCStructures.PHYSICAL_MONITOR[physicalMonitorCount];
                 DDCMethods.GetPhysicalMonitorsFromHMONITOR(m, physicalMonitorCount, physicalMonitorArray);
 
-                deviceToDDC.PhyMonitorIntptr = physicalMonitorArray[0].hPhysicalMonitor;
+                deviceToDDC.PhyMonitorIntptr = physicalMonitorCount > 0 ? physicalMonitorArray[0].hPhysicalMonitor : IntPtr.Zero;
                 tempString = "";
 
                 SupportList = GeCapability(deviceToDDC.PhyMonitorIntptr);
@@ -235,7 +239,7 @@ namespace DisplayWidgetCenter
                             /* For Setup Comm Usages*/
                             DeviceInfo.DeviseType.Add(DeviseType.Display);
                             DeviceInfo.Displaytptr.Add(deviceToDDC.PhyMonitorIntptr);
-                            DeviceInfo.ModelName.Add(monirorinfo.DeviceFriendName);
+                            DeviceInfo.ModelName.Add(tempString);
                             DeviceInfo.SerialNumber.Add(seriesNumber);
                             DeviceInfo.ScreenIndex.Add(Screen.AllScreens[aIndex]);
                         }

@@ -56,6 +56,16 @@ namespace DisplayWidgetCenter
 
         public static IList<IntPtr> DisplayHandle = new List<IntPtr>();
 
+        // The selected display's screen: DisplayList and DeviceInfo.ScreenIndex are filled side by side.
+        public static Screen ScreenInfo
+        {
+            get
+            {
+                int index = DisplayList.IndexOf(DeviceStatus.DeviceName);
+                return index >= 0 && index < DeviceInfo.ScreenIndex.Count ? DeviceInfo.ScreenIndex[index] : null;
+            }
+        }
+
     }
 
     static class DeviceStatus
@@ -67,5 +77,7 @@ namespace DisplayWidgetCenter
         public static ProductLine Series = ProductLine.Gaming;
         public static bool isDeviceInfoWindowShow = false;
         public static bool isBRIVERIADisplayExist = false;
+
+        public enum LanguageCode : uint { spSP = 10, deDE = 4, de2DE = 4 }
     }
 }

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
@@ -331,7 +332,7 @@ namespace DisplayWidgetCenter
                             }
                             PrevoiusSettings.ShadowBoost = selectedIndex;
 
-                            if (DeviceStatus.Series == ProductLine.ROG)
+                            if (DeviceStatus.Series == ProductLine.Gaming)
                             {
                                 //COLOR TEMPERATURE: 0~7 (DEFAULT, SRGB, MOBA, FPS, RACING, CINEMA, RTS, USER)
                                 #region COLOR TEMPERATURE COMBOBOX INDEX
@@ -731,7 +732,7 @@ namespace DisplayWidgetCenter
                         }
                         CurrentSettings.ShadowBoost = selectedIndex;
 
-                        if ( DeviceStatus.Series == ProductLine.ROG)
+                        if ( DeviceStatus.Series == ProductLine.Gaming)
                         {
                             //COLOR TEMPERATURE: 0~7 (DEFAULT, SRGB, MOBA, FPS, RACING, CINEMA, RTS, USER)
                             #region COLOR TEMPERATURE COMBOBOX INDEX
@@ -862,6 +863,14 @@ namespace DisplayWidgetCenter
                 Thread resetThread = new Thread(Mode_Reset);
                 resetThread.Start();
             }
+        }
+
+        private void Mode_Reset()
+        {
+            Trace.WriteLine("[DisplayWidgetCenter::Mode_Reset] Reload after reset");
+            CurrentSettings.IntialFlag = true;
+            UserVariables.UIsSettingsChanged = false;
+            LoadMode();
         }
     }
 }

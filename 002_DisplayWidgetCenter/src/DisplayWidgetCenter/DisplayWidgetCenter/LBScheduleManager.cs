@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
-using static MonitorInfoCLR.MonitorCLR;
 using System.Threading;
 using System.Windows;
 using System.Windows.Threading;

@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Media3D;
-using DisplayWidgetCenter.Common;
-using MonitorInfo;
 using System.Windows.Media;
 using Image = System.Windows.Controls.Image;
 using System.ComponentModel;

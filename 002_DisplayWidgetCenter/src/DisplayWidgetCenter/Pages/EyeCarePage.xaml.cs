@@ -48,7 +48,6 @@ namespace DisplayWidgetCenter
             mainWindow.IsLoadAndSet = false;
             Thread EyeCareThread = new Thread(LoadEyeCareSettings);
             EyeCareThread.Start();
-            mainWindow.IsLoadAndSet = true;
             appEvent.SendCountEvent(DateType.Month, "click", "EyeCare", "", "", "", 1);
         }
         public void LoadEyeCareSettings()
@@ -80,6 +79,7 @@ namespace DisplayWidgetCenter
                 SetLoadingStyle(false);
             };
             this.Dispatcher.Invoke(UIActionLoading);
+            mainWindow.IsLoadAndSet = true;
         }
         void SetComboBoxLanguage()
         {

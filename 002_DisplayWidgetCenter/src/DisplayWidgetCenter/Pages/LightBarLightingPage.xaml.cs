@@ -1,4 +1,3 @@
-using DisplayWidgetCenter.Language;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -88,6 +87,7 @@ namespace DisplayWidgetCenter
             this.modeList = PresetMode.LoadPresetModes(serialNum);
 
             LoadInitialAuraMode(UserVariables.UAuraMode);
+            IDBackUpSavedSettings(currentModeId);
             // UPDATE Brightness vaidation
             SyncLightBarBrightness();
 
@@ -618,7 +618,7 @@ namespace DisplayWidgetCenter
             OkCancelWindow window = new OkCancelWindow(mainWindow.Height, mainWindow.Width, OkCancelWindow.WindowId.ApplyWaring, text, msg);
             window.ButtonOk.Content = comfirmBtn;
             window.ShowDialog();
-            if (window.Result == OkCancelWindow.WindowResult.Ok)
+            if (window.Result == OkCancelWindow.ResultType.Ok)
             {
                 return true;
             }
@@ -972,7 +972,7 @@ namespace DisplayWidgetCenter
         public void SetThemeStyle()
         {
 
-            if (DeviceStatus.DeviceTheme == DisplayWidgetCenter.ThemeStyle.Portable)
+            if (DeviceStatus.DeviceTheme == DisplayWidgetCenter.ThemeStyle.ROG)
             {
                 GameVisualTitle.FontFamily = new FontFamily("SegoeUI");
                 GameVisualTitle.FontWeight = FontWeights.Bold;

@@ -140,7 +140,7 @@ namespace DisplayWidgetCenter
             {
                 Thread.Sleep(MainWindow.PresentMonitor.Delay_Time + (50 * temp));
 
-                ret = vcpAPI.GetLanguage(hMonitor,ref uLangValue, ref currentValue);
+                ret = vcpAPI.GetLanguage(MainWindow.PresentMonitor.ptr,ref uLangValue, ref currentValue);
                 if (false == ret)
                 {
                     break;
@@ -439,7 +439,7 @@ namespace DisplayWidgetCenter
                 {
                     MainWindow.ThemeByModel = false;
                     // 20230323 模式主題架構優化
-                    if (DeviceStatus.Series == ProductLine.GamingSeries || DeviceStatus.Series == ProductLine.LightBar)
+                    if (DeviceStatus.Series == ProductLine.Gaming || DeviceStatus.Series == ProductLine.LightBar)
                     {
                         DeviceStatus.DeviceTheme = ThemeStyle.ROG;
                     }
@@ -644,8 +644,6 @@ namespace DisplayWidgetCenter
                     appProcess.StartInfo.CreateNoWindow = true;
 
                     appProcess.Start();
-                    Trace.WriteLine("[DisplayWidgetCenter::btnClose_Click] result: " + appProcess.ExitCode);
-                    appProcess.Close();
                 }
                 else
                 {
@@ -664,6 +662,7 @@ namespace DisplayWidgetCenter
         }
         private void Process_Exited(object sender, EventArgs e)
         {
+            Trace.WriteLine("[DisplayWidgetCenter::btnClose_Click] result: " + ((Process)sender).ExitCode);
             Action action = () => {
                 SettingsControlGrid.Visibility = Visibility.Visible;
                 SetLoadingStyle(false);

@@ -154,7 +154,7 @@ namespace DisplayWidgetCenter
                    
                 }
 
-                SetGameVisualStyle();
+                SetThemeStyle();
                 Cinema.IsChecked = false;
                 Scenery.IsChecked = false;
                 SRGB.IsChecked = false;
@@ -172,7 +172,7 @@ namespace DisplayWidgetCenter
             SaveCurrentSettingsToPrevoiusSettings();
         }
 
-        public void SetGameVisualStyle()
+        public void SetThemeStyle()
         {
             ResourceDictionary dict = new ResourceDictionary();
 
@@ -271,15 +271,36 @@ namespace DisplayWidgetCenter
                 RTS.Style = standard;
             }
 
+            Application.Current.Resources.MergedDictionaries[0] = dict;
             SetSliderBarStyle();
             SetColorTempSliderBarStyle();
 
-            Application.Current.Resources.MergedDictionaries[0] = dict;
             BlueFilterLabel.Visibility = Visibility.Visible;
             BlueFilterSlider.Visibility = Visibility.Visible;
             BlueFilterValue.Visibility = Visibility.Visible;
 
+            SetSilderHeight();
             SetSilderBarPosition();
+        }
+
+        private void SetSilderBarPosition()
+        {
+            // Keep every slider row as high as the ProArt theme's 32 px slider whatever SetSilderHeight chose.
+            double vertical = (DeviceStatus.DeviceTheme == ThemeStyle.ProArt) ? 0 : (32 - 25) / 2.0;
+            Thickness margin = new Thickness(0, vertical, 0, vertical);
+
+            Slider[] sliders =
+            {
+                BrightnessSlider, ContrastSlider, SaturationSlider, HueSlider, ODSlider, BlueFilterSlider,
+                ColorRSlider, ColorGSlider, ColorBSlider,
+                ProArtBrightnessSlider, ProArtContrastSlider, ProArtSaturationSlider, ProArtHueSlider, ProArtODSlider,
+                ProArtBlueFilterSlider, ProArtColorRSlider, ProArtColorGSlider, ProArtColorBSlider, ProArtSharpnessSlider,
+                ProArtOffsetRSlider, ProArtOffsetGSlider, ProArtOffsetBSlider, ProArtSignalSlider
+            };
+            foreach (Slider slider in sliders)
+            {
+                slider.Margin = margin;
+            }
         }
     }
 

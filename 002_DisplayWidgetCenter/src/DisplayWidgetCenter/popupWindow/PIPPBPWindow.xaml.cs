@@ -7,8 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using DisplayWidgetCenter.EDIDOperation;
-using DisplayWidgetCenter.CalibrationReport;
 
 namespace DisplayWidgetCenter
 {
@@ -31,6 +29,7 @@ namespace DisplayWidgetCenter
         {
             InitializeComponent();
             this.multiScreen = MultiWindow;
+            this.hMonitor = briveria;
             mainHeight = height;
             mainWidth = width;
             this.number = functionNmber;
@@ -70,7 +69,7 @@ namespace DisplayWidgetCenter
 
         private void LoadMode()
         {
-            if (DeviceStatus.DeviceTheme == ThemeStyle.Rog)
+            if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
             {
                 switch (number)
                 {
@@ -244,7 +243,7 @@ namespace DisplayWidgetCenter
             PresetTitle1.Visibility = Visibility.Hidden;
             PresetTitle2.Visibility = Visibility.Hidden;
 
-            if (DeviceStatus.Series == ProductLine.ROG)
+            if (DeviceStatus.Series == ProductLine.Gaming)
             {
                 GameVisualTitle1.Visibility = Visibility.Visible;
                 GameVisualTitle2.Visibility = Visibility.Visible;
@@ -262,7 +261,7 @@ namespace DisplayWidgetCenter
         private void SetThemeStyle()
         {
             //為ROG主題的樣式
-            if (DeviceStatus.DeviceTheme == ThemeStyle.Rog)
+            if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
             {
                 //視窗樣式
                 this.Height = 368;
@@ -375,7 +374,7 @@ namespace DisplayWidgetCenter
                 languageString = DeviceStatus.DeviceLanguageDictionary["NightMode_String"] as string;
                 items.Add(languageString);
             }
-            else if (DeviceStatus.Series == ProductLine.ROG)
+            else if (DeviceStatus.Series == ProductLine.Gaming)
             {
                 items.Clear();
                 items.Add("RTS/RPG");
@@ -513,7 +512,7 @@ namespace DisplayWidgetCenter
                         break;
                 }
             }
-            else if (DeviceStatus.Series == ProductLine.ROG)
+            else if (DeviceStatus.Series == ProductLine.Gaming)
             {
                 switch (value)
                 {
@@ -679,7 +678,7 @@ namespace DisplayWidgetCenter
 
                 }
             }
-            else if (DeviceStatus.Series == ProductLine.ROG)
+            else if (DeviceStatus.Series == ProductLine.Gaming)
             {
                 switch (GVMode)
                 {

@@ -209,7 +209,7 @@ namespace DisplayWidgetCenter
             if (DeviceStatus.Series == ProductLine.ProArt)
             {
                 // for ProArt (VCP:E3)
-                if (dwNewValue != 0x1400 && dwNewValue != 0x1401 && dwNewValue != 0x1401)
+                if (dwNewValue != 0x1400 && dwNewValue != 0x1401 && dwNewValue != 0x1402 && dwNewValue != 0x1403 && dwNewValue != 0x1404)
                 {
                     dwNewValue = dwNewValue << 8;
                 }

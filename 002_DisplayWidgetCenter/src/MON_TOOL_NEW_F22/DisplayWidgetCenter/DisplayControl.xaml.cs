@@ -12,8 +12,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Controls.Primitives;
 using System.Net.Http;
 using ScreenRotate;
-using MonitorInfo;
-using DisplayWidgetCenter.CalibrationReport;
 using Point = System.Windows.Point;
 using Path = System.IO.Path;
 
@@ -86,16 +84,16 @@ namespace DisplayWidgetCenter
                     switch (Orientation)
                     {
                         case Orientations.DEGREES_CW_0:
-                            DevMode.dmDisplayOrientation = (int)ScreenRotate.Orientations.DMDO_DEFAULT;
+                            DevMode.dmDisplayOrientation = (int)ScreenRotate.DisplayOrientation.DMDO_DEFAULT;
                             break;
                         case Orientations.DEGREES_CW_90:
-                            DevMode.dmDisplayOrientation = (int)ScreenRotate.Orientations.DMDO_90;
+                            DevMode.dmDisplayOrientation = (int)ScreenRotate.DisplayOrientation.DMDO_90;
                             break;
                         case Orientations.DEGREES_CW_180:
-                            DevMode.dmDisplayOrientation = (int)ScreenRotate.Orientations.DMDO_180;
+                            DevMode.dmDisplayOrientation = (int)ScreenRotate.DisplayOrientation.DMDO_180;
                             break;
                         case Orientations.DEGREES_CW_270:
-                            DevMode.dmDisplayOrientation = (int)ScreenRotate.Orientations.DMDO_270;
+                            DevMode.dmDisplayOrientation = (int)ScreenRotate.DisplayOrientation.DMDO_270;
                             break;
                     }
 

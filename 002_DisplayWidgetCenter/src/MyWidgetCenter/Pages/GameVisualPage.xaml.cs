@@ -5,7 +5,6 @@ using System.Windows.Media;
 using Microsoft.Win32;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
-using MonitorSettings;
 using System.Security.Cryptography;
 
 namespace DisplayWidgetCenter
@@ -259,7 +258,7 @@ namespace DisplayWidgetCenter
                     break;
             }
 
-            if (DeviceStatus.Series == ProductLine.MonitorDevice)
+            if (DeviceStatus.Series == ProductLine.Gaming)
             {
                 Action action = () =>
                 {
@@ -875,7 +874,7 @@ namespace DisplayWidgetCenter
             {
                 ShadowBoostLabel.IsEnabled = true;
                 ShadowBoostCombo.IsEnabled = true;
-                if (DeviceStatus.DeviceTheme == ThemeStyle.TUF)
+                if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                     ShadowBoostCombo.Foreground = new System.Windows.Media.SolidColorBrush(
                         (Color)ColorConverter.ConvertFromString("#ffffff"));
                 else if (DeviceStatus.DeviceTheme == ThemeStyle.Standard)

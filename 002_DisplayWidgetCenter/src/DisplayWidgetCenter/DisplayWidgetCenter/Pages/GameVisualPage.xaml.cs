@@ -8,14 +8,10 @@ using System.Timers;
 using System.Threading;
 using Microsoft.Win32;
 using static DisplayWidgetCenter.MainWindow;
-using static DisplayWidgetCenter.Monitor;
-using static DisplayWidgetCenter.VcpLib;
 using Image = System.Windows.Controls.Image;
 using System.Windows.Interop;
 using System.Drawing;
 using System.Security.Cryptography;
-using static DisplayWidgetCenter.InstalledInfo;
-using static CalibrationReport.Glossary;
 using Point = System.Windows.Point;
 
 namespace DisplayWidgetCenter
@@ -77,7 +73,7 @@ namespace DisplayWidgetCenter
             bool isGetInfoSuccess = false;
             uint CurSpldMode = 0;
             uint MaxSpldMode = 0;
-            if (Loading.Visibility == Visibility.Hidden && STDLoading.Visibility == Visibility.Hidden)
+            if (Dispatcher.Invoke(() => Loading.Visibility == Visibility.Hidden && STDLoading.Visibility == Visibility.Hidden))
             {
                 // ***Check HDR***
                 DisplayVariables.IsEnableHDR = getHDRInfo.CheckDeviceHDRStatus(DeviceStatus.DeviceName);
@@ -145,9 +141,9 @@ namespace DisplayWidgetCenter
                             HDR.IsChecked = true;
                             switch (CurSpldMode)
                             {
-                                case 1: HDROptimal.IsChecked = true; break;
-                                case 2: HDROPTClip.IsChecked = true; break;
-                                case 3: HDRBasic.IsChecked = true; break;
+                                case 5120: HDROptimal.IsChecked = true; break;
+                                case 5121: HDROPTClip.IsChecked = true; break;
+                                case 5122: HDRBasic.IsChecked = true; break;
                                 default: HDROptimal.IsChecked = true; break;
                             }
                         };
@@ -275,7 +271,7 @@ namespace DisplayWidgetCenter
                     int modeLimitation = 0;
                     if (DeviceStatus.Series == ProductLine.ProArt)
                     {
-                        modeLimitation = 23;
+                        modeLimitation = 23 << 8;
                     }
                     else if (DeviceStatus.Series == ProductLine.Gaming)
                     {
@@ -725,6 +721,7 @@ namespace DisplayWidgetCenter
                 CurrentSettings.BlueGain = ProArtColorBSlider.Value;
                 CurrentSettings.RedOffset = ProArtOffsetRSlider.Value;
                 CurrentSettings.GreenOffset = ProArtOffsetGSlider.Value;
+                CurrentSettings.BlueOffset = ProArtOffsetBSlider.Value;
                 CurrentSettings.Signal = ProArtSignalSlider.Value;
                 CurrentSettings.Backlight = (uint)ProArtBacklightCombo.SelectedIndex;
             }

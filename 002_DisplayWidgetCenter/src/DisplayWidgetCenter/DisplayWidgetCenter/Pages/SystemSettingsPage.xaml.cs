@@ -93,7 +93,7 @@ namespace DisplayWidgetCenter
         {
             Action updateUIAction = () =>
             {
-                if (DeviceStatus.DeviceTheme == ThemeStyle.None)
+                if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                 {
                     SystemSettingsLabel.FontFamily = new FontFamily("SegoeUI");
                     SystemSettingsLabel.FontWeight = FontWeights.Bold;
@@ -409,6 +409,7 @@ namespace DisplayWidgetCenter
             STDMode.IsChecked = false;
             STDMode.IsEnabled = true;
             PowerMode.IsEnabled = true;
+            DisplayVariables.IsPowerSavingMode = true;
 
             if (!isfirstInit)
             {
@@ -423,7 +424,7 @@ namespace DisplayWidgetCenter
                 wPsWnd.ButtonOk.Content = BtnText;
                 wPsWnd.ShowDialog();
 
-                if (wPsWnd.Result == OkCancelWindow.UserAction.Ok)
+                if (wPsWnd.Result == OkCancelWindow.ResultType.Ok)
                 {
                     // Ok
                     SetPowerSavingMode();
@@ -436,7 +437,6 @@ namespace DisplayWidgetCenter
             }
 
             isfirstInit = false;
-            DisplayVariables.IsPowerSavingMode = true;
         }
 
         private void SetPowerSavingMode()

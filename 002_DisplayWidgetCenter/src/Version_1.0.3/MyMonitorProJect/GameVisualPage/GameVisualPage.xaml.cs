@@ -27,7 +27,7 @@ namespace DisplayWidgetCenter
                 {
                     ProArtColorTempLabel.IsEnabled = true;
                     ProArtColorTempCombo.IsEnabled = true;
-                    if(DeviceStatus.DeviceTheme == ThemeStyle.Gaming)
+                    if(DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                     {
                         ProArtColorTempCombo.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ffffff"));
                     }
@@ -70,7 +70,7 @@ namespace DisplayWidgetCenter
                         ColorTempCombo.IsEnabled = true;
                         ColorTempLabel.IsEnabled = true;
                     }
-                    if (DeviceStatus.DeviceTheme == ThemeStyle.Gaming)
+                    if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                     {
                         GamingColorTempCombo.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ffffff"));
                         ColorTempCombo.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ffffff"));
@@ -125,7 +125,7 @@ namespace DisplayWidgetCenter
                 {
                     ProArtRotationLabel.IsEnabled = true;
                     ProArtRotationCombo.IsEnabled = true;
-                    if (DeviceStatus.DeviceTheme == ThemeStyle.Gaming)
+                    if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                     {
                         ProArtRotationCombo.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ffffff"));
                     }
@@ -158,7 +158,7 @@ namespace DisplayWidgetCenter
                 {
                     RotationLabel.IsEnabled = true;
                     RotationCombo.IsEnabled = true;
-                    if (DeviceStatus.DeviceTheme == ThemeStyle.Gaming)
+                    if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                     {
                         RotationCombo.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ffffff"));
                     }
@@ -199,7 +199,7 @@ namespace DisplayWidgetCenter
             {
                 ProArtGammaLabel.IsEnabled = true;
                 ProArtGammaCombo.IsEnabled = true;
-                if (DeviceStatus.DeviceTheme == ThemeStyle.Gaming)
+                if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                 {
                     ProArtGammaCombo.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ffffff"));
                 }
@@ -244,7 +244,7 @@ namespace DisplayWidgetCenter
             if (isEnable)
             {
                 ProArtBacklightCombo.IsEnabled = true;
-                if (DeviceStatus.DeviceTheme == ThemeStyle.Gaming)
+                if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                 {
                     ProArtBacklightCombo.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ffffff"));
                 }
@@ -283,7 +283,7 @@ namespace DisplayWidgetCenter
             {
                 ProArtInputRangeLabel.IsEnabled = true;
                 ProArtInputRangeCombo.IsEnabled = true;
-                if (DeviceStatus.DeviceTheme == ThemeStyle.Gaming)
+                if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
                 {
                     ProArtInputRangeCombo.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ffffff"));
                 }
@@ -430,7 +430,7 @@ namespace DisplayWidgetCenter
         /// <param name="isVisible"> true or false</param>
         public void SetLoadingStyle(bool isVisible)
         {
-            if (DeviceStatus.DeviceTheme == ThemeStyle.Gaming)
+            if (DeviceStatus.DeviceTheme == ThemeStyle.ROG)
             {
                 if (isVisible)
                 {

@@ -36,6 +36,15 @@ namespace DisplayWidgetCenter
         public string UpdateVersion;
         public enum UpdateStep { Initial, MsiDownloadReady, MsiDownloadDone, ExeDownloadReady, ExeDownloadDone, ExeExcuteReady, ExeExcuteDone };
 
+        public AppUpdate()
+        {
+            string url = System.Configuration.ConfigurationManager.AppSettings["UpdateXmlUrl"];
+            if (!string.IsNullOrEmpty(url))
+            {
+                xmlUrl = url;
+            }
+        }
+
         public bool CheckXmlVersion()
         {
             Version serverVersion = null;

@@ -65,7 +65,7 @@ namespace DisplayWidgetCenter
 
             await WaitReportReady();
 
-            if (CheckInternet())
+            if (CalibrationReportControl.ReportData != null)
             {
                 SaveColorReportAsPDF();
                 ShowCompleteWindow();
@@ -166,7 +166,6 @@ namespace DisplayWidgetCenter
 
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
-            DeviceStatus.isDeviceInfoWindowShow = false;
             this.Close();
         }
 

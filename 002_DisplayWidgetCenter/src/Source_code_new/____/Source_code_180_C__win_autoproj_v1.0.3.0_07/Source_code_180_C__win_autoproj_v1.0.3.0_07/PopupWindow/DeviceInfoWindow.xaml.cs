@@ -19,7 +19,6 @@ using System.Threading.Tasks;
 
 
 
-using static DisplayWidgetCenter.SettingWindow;
 using System.Windows.Shapes;
 using System.Threading;
 using System.Windows.Controls.Primitives;

@@ -1,0 +1,7 @@
+namespace DisplayWidgetCenter
+{
+    public static class DeviceWhiteList
+    {
+        public static bool IsPG27AQDM;
+    }
+}

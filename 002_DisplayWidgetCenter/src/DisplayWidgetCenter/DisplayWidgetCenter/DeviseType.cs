@@ -1,0 +1,8 @@
+namespace DisplayWidgetCenter
+{
+    public enum DeviseType
+    {
+        Display,
+        USB
+    }
+}

@@ -1,0 +1,18 @@
+namespace DisplayWidgetCenter
+{
+    public enum HotKeyGroup
+    {
+        None,
+        EZOSD,
+        Brightness,
+        Contrast,
+        Saturation,
+        OD,
+        BlueLightFilter,
+        ShadowBoost,
+        ASCR,
+        PIPPBP,
+        KVM,
+        PowerSaving
+    }
+}

@@ -1,0 +1,12 @@
+namespace DisplayWidgetCenter
+{
+    public enum ProductLine
+    {
+        NONE,
+        Gaming,
+        MainStream,
+        Portable,
+        ProArt,
+        LightBar
+    }
+}

@@ -1,0 +1,7 @@
+namespace ScreenRotate
+{
+    public enum DISP_CHANGE
+    {
+        Successful = 0
+    }
+}

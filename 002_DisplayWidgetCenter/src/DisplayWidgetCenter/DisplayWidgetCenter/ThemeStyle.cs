@@ -1,0 +1,9 @@
+namespace DisplayWidgetCenter
+{
+    public enum ThemeStyle
+    {
+        ROG,
+        Standard,
+        ProArt
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace DisplayWidgetCenter
+{
+    /// <summary>
+    /// Interaction logic for UserControl1.xaml
+    /// </summary>
+    public partial class UserControl1 : UserControl
+    {
+        public UserControl1()
+        {
+            InitializeComponent();
+        }
+    }
+}

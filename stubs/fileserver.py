@@ -1,0 +1,8 @@
+#!/usr/bin/env python3
+"""Stand-in for the app's web services (the update server of AppUpdate, the factory colour-report service of
+FactoryReportHelper): serves the files of one folder over HTTP on 127.0.0.1, 404 for any other path.
+usage: fileserver.py <port> <folder>"""
+import functools, http.server, sys
+
+handler = functools.partial(http.server.SimpleHTTPRequestHandler, directory=sys.argv[2])
+http.server.ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), handler).serve_forever()

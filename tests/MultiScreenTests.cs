@@ -1,0 +1,141 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DisplayWidgetCenter.Tests
+{
+    // Multi-screen below the UI: the PIP/PBP and KVM VCP values (F3-F6) against the monitor stand-in, and the KVM hotkey.
+    public class MultiScreenTests
+    {
+        private const string Pbp = @"device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=M1LMQS000001;x=0;y=0;w=2560;h=1440;"
+            + "vcp=F3:2/3 F4:0/7 F5:0/FFFF F6:0/FFFF";
+        private const string Plain = @"device=\\.\DISPLAY2;pnp=AUS2704;model=VG27AQ;serial=L9LMQS012345;x=2560;y=0;w=2560;h=1440;"
+            + "vcp=10:32/64";
+
+        private readonly VCPAPI vcpAPI = new VCPAPI();
+
+        private static IntPtr PhysicalMonitorAt(int x, int y)
+        {
+            var point = new DDCStructures.tagPOINT { x = x, y = y };
+            IntPtr hMonitor = DDCMethods.MonitorFromPoint(point, 2);
+            uint count = 0;
+            DDCMethods.GetNumberOfPhysicalMonitorsFromHMONITOR(hMonitor, ref count);
+            var monitors = new DDCStructures.PHYSICAL_MONITOR[count];
+            Assert.True(DDCMethods.GetPhysicalMonitorsFromHMONITOR(hMonitor, count, monitors));
+            return monitors[0].hPhysicalMonitor;
+        }
+
+        [Fact]
+        public void PipPbpApplyWritesSourcesColourModesAndStyle()
+        {
+            TestSetup.Monitors(Pbp);
+            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            uint current = 0, max = 0;
+
+            // As MultiScreen.PIPPBPApply_Click packs them: second window in the high byte, first in the low byte.
+            vcpAPI.SetPIPPBPSource(monitor, (0x11u << 8) + 0x0F);
+            vcpAPI.SetPIPPBPColorSetting(monitor, (3u << 8) + 1);
+            vcpAPI.SetPIPPBPMode(monitor, 5);
+
+            Assert.False(vcpAPI.GetPIPPBPSource(monitor, ref current, ref max));
+            Assert.Equal(0x0Fu, current & 0xFF);
+            Assert.Equal(0x11u, current >> 8);
+            Assert.False(vcpAPI.GetPIPPBPColorSetting(monitor, ref current, ref max));
+            Assert.Equal(1u, current & 0xFF);
+            Assert.Equal(3u, current >> 8);
+            Assert.False(vcpAPI.GetPIPPBPMode(monitor, ref current, ref max));
+            Assert.Equal(5u, current);
+            Assert.Equal(7u, max);
+        }
+
+        [Theory]
+        [InlineData(1u)]
+        [InlineData(2u)]
+        [InlineData(3u)]
+        public void KvmModeIsWrittenAndReadBack(uint mode)
+        {
+            TestSetup.Monitors(Pbp);
+            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            uint current = 0, max = 0;
+
+            vcpAPI.SetKVMMode(monitor, mode);
+
+            Assert.False(vcpAPI.GetKVMMode(monitor, ref current, ref max));
+            Assert.Equal(mode, current);
+            Assert.Equal(3u, max);
+        }
+
+        [Fact]
+        public void MonitorWithoutPipPbpOrKvmReadsAsFailureWithNoMaximum()
+        {
+            TestSetup.Monitors(Pbp, Plain);
+            IntPtr monitor = PhysicalMonitorAt(3000, 10);
+            uint current = 0, max = 0;
+
+            Assert.True(vcpAPI.GetPIPPBPMode(monitor, ref current, ref max));
+            Assert.True(vcpAPI.GetKVMMode(monitor, ref current, ref max));
+            Assert.Equal(0u, max);
+        }
+
+        // The keys of each KeyBoardHook.CodeGroup, in the order of SetKVMKeyGroup.
+        public static TheoryData<int, Keys[]> Combinations = new TheoryData<int, Keys[]>
+        {
+            { 1, new[] { Keys.LControlKey } },
+            { 2, new[] { Keys.LMenu } },
+            { 3, new[] { Keys.LShiftKey } },
+            { 4, new[] { Keys.Left } },
+            { 5, new[] { Keys.LControlKey, Keys.LMenu } },
+            { 6, new[] { Keys.LControlKey, Keys.LShiftKey } },
+            { 7, new[] { Keys.LControlKey, Keys.Left } },
+            { 8, new[] { Keys.LMenu, Keys.LShiftKey } },
+            { 9, new[] { Keys.LMenu, Keys.Left } },
+            { 10, new[] { Keys.LShiftKey, Keys.Left } },
+            { 11, new[] { Keys.LControlKey, Keys.LMenu, Keys.LShiftKey } },
+            { 12, new[] { Keys.LControlKey, Keys.LMenu, Keys.Left } },
+            { 13, new[] { Keys.LControlKey, Keys.LShiftKey, Keys.Left } },
+            { 14, new[] { Keys.LMenu, Keys.LShiftKey, Keys.Left } },
+            { 15, new[] { Keys.RControlKey, Keys.RMenu, Keys.RShiftKey, Keys.Left } },
+        };
+
+        [Theory]
+        [MemberData(nameof(Combinations))]
+        public void HotkeyFiresOnceWhenItsWholeCombinationIsDown(int codeGroup, Keys[] keys)
+        {
+            var hook = new KeyBoardHook { CodeGroup = codeGroup };
+            int fired = 0;
+            hook.KeyDownEvent += (sender, e) => fired++;
+
+            foreach (Keys key in keys)
+            {
+                hook.HandleKey(key, true);
+            }
+            hook.HandleKey(keys[keys.Length - 1], true);
+
+            Assert.Equal(1, fired);
+        }
+
+        [Fact]
+        public void HotkeyIgnoresOtherCombinationsAndUnsetGroup()
+        {
+            var hook = new KeyBoardHook { CodeGroup = 5 };
+            int fired = 0;
+            hook.KeyDownEvent += (sender, e) => fired++;
+
+            hook.HandleKey(Keys.LControlKey, true);
+            hook.HandleKey(Keys.A, true);
+            hook.HandleKey(Keys.LShiftKey, true);
+            hook.HandleKey(Keys.LMenu, true);
+            Assert.Equal(0, fired);
+
+            hook.HandleKey(Keys.LShiftKey, false);
+            hook.HandleKey(Keys.LMenu, false);
+            hook.HandleKey(Keys.LMenu, true);
+            Assert.Equal(1, fired);
+
+            hook.CodeGroup = 0;
+            hook.HandleKey(Keys.LMenu, false);
+            hook.HandleKey(Keys.LMenu, true);
+            Assert.Equal(1, fired);
+        }
+    }
+}

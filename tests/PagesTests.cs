@@ -1,0 +1,97 @@
+using System;
+using Xunit;
+
+namespace DisplayWidgetCenter.Tests
+{
+    // GamePlus, OLED settings and System settings below the UI: the VCP values the pages send and the power line status.
+    public class PagesTests
+    {
+        private const string Oled = @"device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=M1LMQS000001;x=0;y=0;w=2560;h=1440;"
+            + "vcp=E3:0/C E4:0/5 E7:0/1 E8:0/5 EA:0/2 F8:0/8 F9:0/3 FD:1/7F";
+
+        private readonly VCPAPI vcpAPI = new VCPAPI();
+
+        private static IntPtr PhysicalMonitorAt(int x, int y)
+        {
+            var point = new DDCStructures.tagPOINT { x = x, y = y };
+            IntPtr hMonitor = DDCMethods.MonitorFromPoint(point, 2);
+            uint count = 0;
+            DDCMethods.GetNumberOfPhysicalMonitorsFromHMONITOR(hMonitor, ref count);
+            var monitors = new DDCStructures.PHYSICAL_MONITOR[count];
+            Assert.True(DDCMethods.GetPhysicalMonitorsFromHMONITOR(hMonitor, count, monitors));
+            return monitors[0].hPhysicalMonitor;
+        }
+
+        // What the monitor holds now for one VCP code.
+        private static uint Vcp(IntPtr monitor, uint code)
+        {
+            uint current = 0, max = 0;
+            Assert.True(DDCMethods.GetVCPFeatureAndVCPFeatureReply(monitor, code, 0, ref current, ref max));
+            return current;
+        }
+
+        [Fact]
+        public void GamePlusSettingsReachTheirVcpCodes()
+        {
+            TestSetup.Monitors(Oled);
+            IntPtr monitor = PhysicalMonitorAt(10, 10);
+
+            vcpAPI.SetCrosshair(monitor, Convert.ToUInt32(Crosshair.GreenTargetCrosshair));
+            vcpAPI.SetTimer(monitor, Convert.ToUInt32(DisplayWidgetCenter.Timer.Min90));
+            vcpAPI.SetFPSCounter(monitor, Convert.ToUInt32(Counter.BarGraph));
+            vcpAPI.SetDisplayAlignment(monitor, Convert.ToUInt32(Align.On));
+            vcpAPI.SetGamePlusPosition(monitor, Convert.ToUInt32(GamePlusPos.Left));
+
+            Assert.Equal(12u, Vcp(monitor, 0xE3));
+            Assert.Equal(5u, Vcp(monitor, 0xE4));
+            Assert.Equal(2u, Vcp(monitor, 0xEA));
+            Assert.Equal(1u, Vcp(monitor, 0xE7));
+            Assert.Equal(5u, Vcp(monitor, 0xE8));
+        }
+
+        [Fact]
+        public void OledTogglesKeepTheOtherBitsOfVcpFD()
+        {
+            TestSetup.Monitors(Oled);
+            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            DisplayVariables.IsNewVCP = true;
+            uint current = 0, max = 0;
+
+            vcpAPI.SetOLEDDisplaySaver(monitor, 1);
+            vcpAPI.SetOLEDAdjustLogo(monitor, 1);
+            vcpAPI.SetOLEDUniformBrightness(monitor, 1);
+            vcpAPI.SetOLEDDisplaySaver(monitor, 0);
+            vcpAPI.SetOLEDPixelCleaning(monitor, 1);
+
+            vcpAPI.GetToggleSettings2(monitor, ref current, ref max);
+            Assert.Equal(0x71u, current);
+        }
+
+        [Theory]
+        [InlineData(true, 3u)]
+        [InlineData(false, 0u)]
+        public void OledScreenMoveNeedsVcp2ButPixelReminderDoesNot(bool isNewVCP, uint expectedScreenMove)
+        {
+            TestSetup.Monitors(Oled);
+            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            DisplayVariables.IsNewVCP = isNewVCP;
+
+            vcpAPI.SetOLEDReminder(monitor, 8);
+            Assert.Equal(isNewVCP, vcpAPI.SetOLEDScreenMove(monitor, 3));
+
+            Assert.Equal(8u, Vcp(monitor, 0xF8));
+            Assert.Equal(expectedScreenMove, Vcp(monitor, 0xF9));
+        }
+
+        [Theory]
+        [InlineData("power=ac:1;battery:100", PowerStatus.PowerLineStatus.Online)]
+        [InlineData("power=ac:0;battery:40", PowerStatus.PowerLineStatus.Offline)]
+        [InlineData("# no power line", PowerStatus.PowerLineStatus.Unknown)]
+        public void PowerStatusReadsThePowerLine(string powerLine, PowerStatus.PowerLineStatus expected)
+        {
+            TestSetup.Monitors(Oled, powerLine);
+
+            Assert.Equal(expected, new PowerStatus().powerLineStatus);
+        }
+    }
+}
