@@ -15,23 +15,11 @@ namespace DisplayWidgetCenter.Tests
 
         private readonly VCPAPI vcpAPI = new VCPAPI();
 
-        // The physical monitor under a desktop point, found the way DisplayManager.EnumDisplayDevice finds it.
-        private static IntPtr PhysicalMonitorAt(int x, int y)
-        {
-            var point = new DDCStructures.tagPOINT { x = x, y = y };
-            IntPtr hMonitor = DDCMethods.MonitorFromPoint(point, 2);
-            uint count = 0;
-            DDCMethods.GetNumberOfPhysicalMonitorsFromHMONITOR(hMonitor, ref count);
-            var monitors = new DDCStructures.PHYSICAL_MONITOR[count];
-            Assert.True(DDCMethods.GetPhysicalMonitorsFromHMONITOR(hMonitor, count, monitors));
-            return monitors[0].hPhysicalMonitor;
-        }
-
         [Fact]
         public void SetsAndReadsBackPictureValue()
         {
             TestSetup.Monitors(Rog, Dell);
-            IntPtr rog = PhysicalMonitorAt(1280, 720);
+            IntPtr rog = TestSetup.PhysicalMonitorAt(1280, 720);
             uint current = 0, max = 0;
 
             vcpAPI.SetBrightness(rog, 80);
@@ -39,7 +27,7 @@ namespace DisplayWidgetCenter.Tests
             Assert.False(vcpAPI.GetBrightness(rog, ref current, ref max));
             Assert.Equal(80u, current);
             Assert.Equal(100u, max);
-            Assert.False(vcpAPI.GetBrightness(PhysicalMonitorAt(4000, 1000), ref current, ref max));
+            Assert.False(vcpAPI.GetBrightness(TestSetup.PhysicalMonitorAt(4000, 1000), ref current, ref max));
             Assert.Equal(75u, current);
         }
 
@@ -47,7 +35,7 @@ namespace DisplayWidgetCenter.Tests
         public void MissingVcpCodeReadsAsFailureAndHueMaximumFallsBack()
         {
             TestSetup.Monitors(Rog);
-            IntPtr rog = PhysicalMonitorAt(10, 10);
+            IntPtr rog = TestSetup.PhysicalMonitorAt(10, 10);
             uint current = 0, max = 0;
 
             Assert.True(vcpAPI.GetGamma(rog, ref current, ref max));
@@ -61,7 +49,7 @@ namespace DisplayWidgetCenter.Tests
         public void SniperTogglesItsBitOfVcpFD(uint value, uint expected)
         {
             TestSetup.Monitors(Rog);
-            IntPtr rog = PhysicalMonitorAt(10, 10);
+            IntPtr rog = TestSetup.PhysicalMonitorAt(10, 10);
             DisplayVariables.IsNewVCP = true;
             uint status = 0, current = 0, max = 0;
 
@@ -80,7 +68,7 @@ namespace DisplayWidgetCenter.Tests
         public void ToggleBitsNeedVcp2()
         {
             TestSetup.Monitors(Rog);
-            IntPtr rog = PhysicalMonitorAt(10, 10);
+            IntPtr rog = TestSetup.PhysicalMonitorAt(10, 10);
             DisplayVariables.IsNewVCP = false;
             uint status = 0, current = 0, max = 0;
 
@@ -102,7 +90,7 @@ namespace DisplayWidgetCenter.Tests
         public void MonitorSupportTellsBriveriaVendorAndVcpVersion(string vcp, bool isBriveria, bool isNewVCP)
         {
             TestSetup.Monitors(@"device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=M1;x=0;y=0;w=2560;h=1440;vcp=" + vcp);
-            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
             uint vendor = 0, support = 0, version = 0, revision = 0;
             bool newVCP = false;
 

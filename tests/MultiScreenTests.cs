@@ -14,22 +14,11 @@ namespace DisplayWidgetCenter.Tests
 
         private readonly VCPAPI vcpAPI = new VCPAPI();
 
-        private static IntPtr PhysicalMonitorAt(int x, int y)
-        {
-            var point = new DDCStructures.tagPOINT { x = x, y = y };
-            IntPtr hMonitor = DDCMethods.MonitorFromPoint(point, 2);
-            uint count = 0;
-            DDCMethods.GetNumberOfPhysicalMonitorsFromHMONITOR(hMonitor, ref count);
-            var monitors = new DDCStructures.PHYSICAL_MONITOR[count];
-            Assert.True(DDCMethods.GetPhysicalMonitorsFromHMONITOR(hMonitor, count, monitors));
-            return monitors[0].hPhysicalMonitor;
-        }
-
         [Fact]
         public void PipPbpApplyWritesSourcesColourModesAndStyle()
         {
             TestSetup.Monitors(Pbp);
-            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
             uint current = 0, max = 0;
 
             // As MultiScreen.PIPPBPApply_Click packs them: second window in the high byte, first in the low byte.
@@ -55,7 +44,7 @@ namespace DisplayWidgetCenter.Tests
         public void KvmModeIsWrittenAndReadBack(uint mode)
         {
             TestSetup.Monitors(Pbp);
-            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
             uint current = 0, max = 0;
 
             vcpAPI.SetKVMMode(monitor, mode);
@@ -69,7 +58,7 @@ namespace DisplayWidgetCenter.Tests
         public void MonitorWithoutPipPbpOrKvmReadsAsFailureWithNoMaximum()
         {
             TestSetup.Monitors(Pbp, Plain);
-            IntPtr monitor = PhysicalMonitorAt(3000, 10);
+            IntPtr monitor = TestSetup.PhysicalMonitorAt(3000, 10);
             uint current = 0, max = 0;
 
             Assert.True(vcpAPI.GetPIPPBPMode(monitor, ref current, ref max));

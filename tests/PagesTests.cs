@@ -11,17 +11,6 @@ namespace DisplayWidgetCenter.Tests
 
         private readonly VCPAPI vcpAPI = new VCPAPI();
 
-        private static IntPtr PhysicalMonitorAt(int x, int y)
-        {
-            var point = new DDCStructures.tagPOINT { x = x, y = y };
-            IntPtr hMonitor = DDCMethods.MonitorFromPoint(point, 2);
-            uint count = 0;
-            DDCMethods.GetNumberOfPhysicalMonitorsFromHMONITOR(hMonitor, ref count);
-            var monitors = new DDCStructures.PHYSICAL_MONITOR[count];
-            Assert.True(DDCMethods.GetPhysicalMonitorsFromHMONITOR(hMonitor, count, monitors));
-            return monitors[0].hPhysicalMonitor;
-        }
-
         // What the monitor holds now for one VCP code.
         private static uint Vcp(IntPtr monitor, uint code)
         {
@@ -34,7 +23,7 @@ namespace DisplayWidgetCenter.Tests
         public void GamePlusSettingsReachTheirVcpCodes()
         {
             TestSetup.Monitors(Oled);
-            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
 
             vcpAPI.SetCrosshair(monitor, Convert.ToUInt32(Crosshair.GreenTargetCrosshair));
             vcpAPI.SetTimer(monitor, Convert.ToUInt32(DisplayWidgetCenter.Timer.Min90));
@@ -53,7 +42,7 @@ namespace DisplayWidgetCenter.Tests
         public void OledTogglesKeepTheOtherBitsOfVcpFD()
         {
             TestSetup.Monitors(Oled);
-            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
             DisplayVariables.IsNewVCP = true;
             uint current = 0, max = 0;
 
@@ -73,7 +62,7 @@ namespace DisplayWidgetCenter.Tests
         public void OledScreenMoveNeedsVcp2ButPixelReminderDoesNot(bool isNewVCP, uint expectedScreenMove)
         {
             TestSetup.Monitors(Oled);
-            IntPtr monitor = PhysicalMonitorAt(10, 10);
+            IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
             DisplayVariables.IsNewVCP = isNewVCP;
 
             vcpAPI.SetOLEDReminder(monitor, 8);

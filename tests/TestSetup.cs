@@ -30,6 +30,18 @@ namespace DisplayWidgetCenter.Tests
             File.WriteAllLines(Environment.GetEnvironmentVariable("DWC_MONITORS"), lines);
         }
 
+        // The physical monitor under a desktop point, found the way DisplayManager.EnumDisplayDevice finds it.
+        public static IntPtr PhysicalMonitorAt(int x, int y)
+        {
+            var point = new DDCStructures.tagPOINT { x = x, y = y };
+            IntPtr hMonitor = DDCMethods.MonitorFromPoint(point, 2);
+            uint count = 0;
+            DDCMethods.GetNumberOfPhysicalMonitorsFromHMONITOR(hMonitor, ref count);
+            var monitors = new DDCStructures.PHYSICAL_MONITOR[count];
+            Assert.True(DDCMethods.GetPhysicalMonitorsFromHMONITOR(hMonitor, count, monitors));
+            return monitors[0].hPhysicalMonitor;
+        }
+
         // Starts stubs/fileserver.py on 127.0.0.1:port serving folder; dispose to stop it.
         public static Process FileServer(int port, string folder)
         {

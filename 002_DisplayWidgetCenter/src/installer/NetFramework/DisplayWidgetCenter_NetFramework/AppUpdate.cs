@@ -150,6 +150,10 @@ namespace DisplayWidgetCenter
                 haveNewVersion = false;
                 Trace.WriteLine("[DisplayWidgetCenter::CheckVersion] Check Version Fail");
             }
+            finally
+            {
+                reader?.Close();
+            }
 
             return haveNewVersion;
         }
