@@ -4,5 +4,11 @@ FactoryReportHelper): serves the files of one folder over HTTP on 127.0.0.1, 404
 usage: fileserver.py <port> <folder>"""
 import functools, http.server, sys
 
-handler = functools.partial(http.server.SimpleHTTPRequestHandler, directory=sys.argv[2])
+
+class FileHandler(http.server.SimpleHTTPRequestHandler):
+    def list_directory(self, path):
+        self.send_error(404)
+
+
+handler = functools.partial(FileHandler, directory=sys.argv[2])
 http.server.ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), handler).serve_forever()

@@ -49,14 +49,6 @@ namespace DisplayWidgetCenter.Tests
             Assert.Equal(6500, report.ColorTemperature);
         }
 
-        [Fact]
-        public void UnknownSerialHasNoReport()
-        {
-            var response = FactoryReportHelper.GetReportResponse(new List<string>() { "UNKNOWN00000" }).Result;
-
-            Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
-        }
-
         [Theory]
         [InlineData(ReportServerFixture.KnownSerial, true)]
         [InlineData("UNKNOWN00000", false)]

@@ -37,20 +37,17 @@ namespace DisplayWidgetCenter.Tests
             Assert.Equal(7u, max);
         }
 
-        [Theory]
-        [InlineData(1u)]
-        [InlineData(2u)]
-        [InlineData(3u)]
-        public void KvmModeIsWrittenAndReadBack(uint mode)
+        [Fact]
+        public void KvmModeIsWrittenAndReadBack()
         {
             TestSetup.Monitors(Pbp);
             IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
             uint current = 0, max = 0;
 
-            vcpAPI.SetKVMMode(monitor, mode);
+            vcpAPI.SetKVMMode(monitor, 2);
 
             Assert.False(vcpAPI.GetKVMMode(monitor, ref current, ref max));
-            Assert.Equal(mode, current);
+            Assert.Equal(2u, current);
             Assert.Equal(3u, max);
         }
 

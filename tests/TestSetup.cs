@@ -24,7 +24,7 @@ namespace DisplayWidgetCenter.Tests
             }
         }
 
-        // Describes the attached monitors to the display stand-in (format: stubs/display/README or run-tests.sh).
+        // Describes the attached monitors to the display stand-in (format: the top of stubs/display/display.c).
         public static void Monitors(params string[] lines)
         {
             File.WriteAllLines(Environment.GetEnvironmentVariable("DWC_MONITORS"), lines);

@@ -367,7 +367,6 @@ namespace DisplayWidgetCenter
                             case ControlBehavior.EyeCare:
                                 IsLoadAndSet = false;
                                 pageEyeCare.PagePreNavigate(PresentMonitor.ptr);
-                                IsLoadAndSet = true;
                                 MainFrame.Navigate(pageEyeCare);
                                 break;
                             #endregion
@@ -1072,6 +1071,7 @@ namespace DisplayWidgetCenter
             pageOLEDSettings.CloseTargetMode();
             pageMultiScreen.CloseMultiScreenWindow();
             pageHotKeyPage.CloseWindow();
+            userConfigClass.SaveUserVariablesToUserConfig();
             if (notifyIcon != null)
             {
                 notifyIcon.Dispose();

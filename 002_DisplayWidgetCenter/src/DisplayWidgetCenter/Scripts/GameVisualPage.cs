@@ -99,8 +99,8 @@ namespace DisplayWidgetCenter
                     {
                         User.IsEnabled = false;
                         DisplayVariables.IsSupportUserMode = false;
-                        GamingColorTempCombo.Visibility = Visibility.Hidden;
-                        ColorTempCombo.Visibility = Visibility.Visible;
+                        GamingColorTempCombo.Visibility = Visibility.Visible;
+                        ColorTempCombo.Visibility = Visibility.Hidden;
                     }
                     else
                     {

@@ -568,7 +568,7 @@ namespace DisplayWidgetCenter
             }
             else if (DeviceStatus.Series == ProductLine.ProArt)
             {
-                switch (value)
+                switch (value << 8)
                 {
                     case 0x100:
                         if (mSize == 0)

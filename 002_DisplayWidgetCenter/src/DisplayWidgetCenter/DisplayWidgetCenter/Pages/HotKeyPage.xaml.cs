@@ -819,6 +819,7 @@ namespace DisplayWidgetCenter
         {
             RollBackEZOSDSettings();
             ReSyncEZOSDKeyFlagsFromString(EZOSDKeyText.Text);
+            hotKeyClass.UpdateModifierKeyFactors(ctrlPressed, altPressed, shiftPressed);
             SetEZOSDSaveCancelBTNVisibility(false);
 
             // Disable TextBox
