@@ -1,6 +1,7 @@
 using System;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
+using System.Text.Json;
 using System.Windows.Interop;
 using System.Windows;
 using System.Windows.Media.Imaging;
@@ -10,6 +11,7 @@ using System.Windows.Media;
 using MessageBox = System.Windows.MessageBox;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
+using DisplayWidgetCenter.CalibrationReport;
 
 
 namespace DisplayWidgetCenter

@@ -3,10 +3,15 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System;
 using System.Diagnostics;
+using PdfSharp.Pdf;
+using PdfSharp.Drawing;
 using System.Net.Http;
+using System.Text.Json;
 using System.Windows.Media;
 using System.Windows.Input;
 
+using DisplayWidgetCenter.CalibrationReport;
+using static DisplayWidgetCenter.CalibrationReport.CalibrationReport;
 using System.Security.Policy;
 
 namespace DisplayWidgetCenter

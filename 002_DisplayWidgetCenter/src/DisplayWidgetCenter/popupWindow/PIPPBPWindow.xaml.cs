@@ -7,6 +7,7 @@ using System.Windows.Documents;
 using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using DisplayWidgetCenter.CalibrationReport;
 
 namespace DisplayWidgetCenter
 {

@@ -12,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Controls.Primitives;
 using System.Net.Http;
 using ScreenRotate;
+using DisplayWidgetCenter.CalibrationReport;
 using Point = System.Windows.Point;
 using Path = System.IO.Path;
 
