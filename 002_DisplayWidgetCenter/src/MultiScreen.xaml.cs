@@ -312,9 +312,11 @@ namespace DisplayWidgetCenter
                     break;
                 case 2:
                     KVMCB.IsChecked = false;
+                    keyBoardHook.Start();
                     break;
                 case 3:
                     KVMCB.IsChecked = false;
+                    keyBoardHook.Start();
                     break;
                 case 254:
                     KVMCB.IsChecked = false;

@@ -57,7 +57,7 @@ namespace DisplayWidgetCenter
                     PowerMode.IsChecked = false;
                 }
 
-                if (DisplayVariables.IsHDRSupport)
+                if (DisplayVariables.IsHDRNative)
                 {
                     HDRCB.IsEnabled = true;
                 }
