@@ -3,7 +3,7 @@ using Xunit;
 
 namespace DisplayWidgetCenter.Tests
 {
-    // GamePlus, OLED settings and System settings below the UI: the VCP values the pages send and the power line status.
+    // GamePlus, OLED settings, Eye Care and System settings below the UI: the VCP values the pages send and the power line status.
     public class PagesTests
     {
         private const string Oled = @"device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=M1LMQS000001;x=0;y=0;w=2560;h=1440;"
@@ -70,6 +70,27 @@ namespace DisplayWidgetCenter.Tests
 
             Assert.Equal(8u, Vcp(monitor, 0xF8));
             Assert.Equal(expectedScreenMove, Vcp(monitor, 0xF9));
+        }
+
+        [Fact]
+        public void EyeCareSettingsReachTheirVcpCodes()
+        {
+            TestSetup.Monitors(Oled.Replace("vcp=", "vcp=59:32/64 5A:32/64 5B:32/64 5D:32/64 E6:0/4 ED:0/3 "));
+            IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
+            uint current = 0, max = 0;
+
+            vcpAPI.SetBlueLightFilter(monitor, 4);
+            vcpAPI.SetRestReminder(monitor, 2);
+            vcpAPI.SetRedSaturation(monitor, 10);
+            vcpAPI.SetYellowSaturation(monitor, 20);
+            vcpAPI.SetGreenSaturation(monitor, 30);
+            vcpAPI.SetBlueSaturation(monitor, 40);
+
+            vcpAPI.GetBlueLightFilter(monitor, ref current, ref max);
+            Assert.Equal(4u, current);
+            vcpAPI.GetRestReminder(monitor, ref current, ref max);
+            Assert.Equal(2u, current);
+            Assert.Equal(new uint[] { 10, 20, 30, 40 }, new uint[] { Vcp(monitor, 0x59), Vcp(monitor, 0x5A), Vcp(monitor, 0x5B), Vcp(monitor, 0x5D) });
         }
 
         [Fact]
