@@ -889,7 +889,7 @@ namespace DisplayWidgetCenter
 			}
 		}
 
-		private void CallBackMainFrame3(Behavior behavior)
+		private void CallBackMainFrame(Button mainFrame, Button subMainFrame, Button mainFrameB, Button subMainFrameB, uint index, Behavior behavior)
 		{
 			switch (behavior)
 			{
@@ -901,26 +901,26 @@ namespace DisplayWidgetCenter
 
 							if (totalMonitorCount < 5)
 							{
-								MainFrame3.Opacity = 0.9;
-								MainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+								mainFrame.Opacity = 0.9;
+								mainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
 
-								SubMainFrame3.Opacity = 0.9;
-								SubMainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+								subMainFrame.Opacity = 0.9;
+								subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
 							}
 							else
 							{
-								MainFrameB3.Opacity = 0.9;
-								MainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+								mainFrameB.Opacity = 0.9;
+								mainFrameB.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
 
-								SubMainFrameB3.Opacity = 0.9;
-								SubMainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+								subMainFrameB.Opacity = 0.9;
+								subMainFrameB.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
 							}
 
 							this.FramePageBorder.Visibility = Visibility.Hidden;
 						};
 						this.Dispatcher.Invoke(action);
 
-						if (targetIndex != 2)
+						if (targetIndex != index)
 						{
 							maskWindow.SetWindowHide();
 							isMaskWindowShow = false;
@@ -928,7 +928,7 @@ namespace DisplayWidgetCenter
 
 						if (!isMaskWindowShow)
 						{
-							targetIndex = 2;
+							targetIndex = index;
 							frameIndex = 0;
 							maskWindow.SetWindowSize(targetIndex, frameIndex);
 							isMaskWindowShow = true;
@@ -942,19 +942,19 @@ namespace DisplayWidgetCenter
 						{
 							if (totalMonitorCount < 5)
 							{
-								MainFrame3.Opacity = 1;
-								MainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+								mainFrame.Opacity = 1;
+								mainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
 
-								SubMainFrame3.Opacity = 1;
-								SubMainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+								subMainFrame.Opacity = 1;
+								subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
 							}
 							else
 							{
-								MainFrameB3.Opacity = 1;
-								MainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+								mainFrameB.Opacity = 1;
+								mainFrameB.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
 
-								SubMainFrameB3.Opacity = 1;
-								SubMainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+								subMainFrameB.Opacity = 1;
+								subMainFrameB.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
 							}
 						};
 						this.Dispatcher.Invoke(action);
@@ -976,7 +976,7 @@ namespace DisplayWidgetCenter
 							isMaskWindowShow = false;
 						}
 
-						targetIndex = 2;
+						targetIndex = index;
 						SetControlFramePosition(0);
 
 						break;
@@ -984,99 +984,14 @@ namespace DisplayWidgetCenter
 			}
 		}
 
+		private void CallBackMainFrame3(Behavior behavior)
+		{
+			CallBackMainFrame(MainFrame3, SubMainFrame3, MainFrameB3, SubMainFrameB3, 2, behavior);
+		}
+
 		private void CallBackMainFrame4(Behavior behavior)
 		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					{
-						Action action = () =>
-						{
-							ResetMainFrameBackground();
-
-							if (totalMonitorCount < 5)
-							{
-								MainFrame4.Opacity = 0.9;
-								MainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-								SubMainFrame4.Opacity = 0.9;
-								SubMainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-							}
-							else
-							{
-								MainFrameB4.Opacity = 0.9;
-								MainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-								SubMainFrameB4.Opacity = 0.9;
-								SubMainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-							}
-
-							this.FramePageBorder.Visibility = Visibility.Hidden;
-						};
-						this.Dispatcher.Invoke(action);
-
-						if (targetIndex != 3)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						if (!isMaskWindowShow)
-						{
-							targetIndex = 3;
-							frameIndex = 0;
-							maskWindow.SetWindowSize(targetIndex, frameIndex);
-							isMaskWindowShow = true;
-						}
-
-						break;
-					}
-				case Behavior.Leave:
-					{
-						Action action = () =>
-						{
-							if (totalMonitorCount < 5)
-							{
-								MainFrame4.Opacity = 1;
-								MainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-
-								SubMainFrame4.Opacity = 1;
-								SubMainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-							}
-							else
-							{
-								MainFrameB4.Opacity = 1;
-								MainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-
-								SubMainFrameB4.Opacity = 1;
-								SubMainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-							}
-						};
-						this.Dispatcher.Invoke(action);
-
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						SetMouseDragingFlagEnable(false);
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						targetIndex = 3;
-						SetControlFramePosition(0);
-
-						break;
-					}
-			}
+			CallBackMainFrame(MainFrame4, SubMainFrame4, MainFrameB4, SubMainFrameB4, 3, behavior);
 		}
 
 		private void CallBackMainFrameB1(Behavior behavior)
@@ -1099,7 +1014,7 @@ namespace DisplayWidgetCenter
 			CallBackMainFrame4(behavior);
 		}
 
-		private void CallBackMainFrameB5(Behavior behavior)
+		private void CallBackMainFrameB(Button mainFrame, Button subMainFrame, uint index, Behavior behavior)
 		{
 			switch (behavior)
 			{
@@ -1109,17 +1024,17 @@ namespace DisplayWidgetCenter
 						{
 							ResetMainFrameBackground();
 
-							MainFrameB5.Opacity = 0.9;
-							MainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							mainFrame.Opacity = 0.9;
+							mainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
 
-							SubMainFrameB5.Opacity = 0.9;
-							SubMainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							subMainFrame.Opacity = 0.9;
+							subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
 
 							this.FramePageBorder.Visibility = Visibility.Hidden;
 						};
 						this.Dispatcher.Invoke(action);
 
-						if (targetIndex != 4)
+						if (targetIndex != index)
 						{
 							maskWindow.SetWindowHide();
 							isMaskWindowShow = false;
@@ -1127,7 +1042,7 @@ namespace DisplayWidgetCenter
 
 						if (!isMaskWindowShow)
 						{
-							targetIndex = 4;
+							targetIndex = index;
 							frameIndex = 0;
 							maskWindow.SetWindowSize(targetIndex, frameIndex);
 							isMaskWindowShow = true;
@@ -1139,11 +1054,11 @@ namespace DisplayWidgetCenter
 					{
 						Action action = () =>
 						{
-							MainFrameB5.Opacity = 1;
-							MainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							mainFrame.Opacity = 1;
+							mainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
 
-							SubMainFrameB5.Opacity = 1;
-							SubMainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							subMainFrame.Opacity = 1;
+							subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
 						};
 						this.Dispatcher.Invoke(action);
 
@@ -1164,228 +1079,89 @@ namespace DisplayWidgetCenter
 							isMaskWindowShow = false;
 						}
 
-						targetIndex = 4;
+						targetIndex = index;
 						SetControlFramePosition(0);
 
 						break;
 					}
 			}
+		}
+
+		private void CallBackMainFrameB5(Behavior behavior)
+		{
+			CallBackMainFrameB(MainFrameB5, SubMainFrameB5, 4, behavior);
 		}
 
 		private void CallBackMainFrameB6(Behavior behavior)
 		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					{
-						Action action = () =>
-						{
-							ResetMainFrameBackground();
-
-							MainFrameB6.Opacity = 0.9;
-							MainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-							SubMainFrameB6.Opacity = 0.9;
-							SubMainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-							this.FramePageBorder.Visibility = Visibility.Hidden;
-						};
-						this.Dispatcher.Invoke(action);
-
-						if (targetIndex != 5)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						if (!isMaskWindowShow)
-						{
-							targetIndex = 5;
-							frameIndex = 0;
-							maskWindow.SetWindowSize(targetIndex, frameIndex);
-							isMaskWindowShow = true;
-						}
-
-						break;
-					}
-				case Behavior.Leave:
-					{
-						Action action = () =>
-						{
-							MainFrameB6.Opacity = 1;
-							MainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-
-							SubMainFrameB6.Opacity = 1;
-							SubMainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-						};
-						this.Dispatcher.Invoke(action);
-
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						SetMouseDragingFlagEnable(false);
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						targetIndex = 5;
-						SetControlFramePosition(0);
-
-						break;
-					}
-			}
+			CallBackMainFrameB(MainFrameB6, SubMainFrameB6, 5, behavior);
 		}
 
 		private void CallBackMainFrameB7(Behavior behavior)
 		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					{
-						Action action = () =>
-						{
-							ResetMainFrameBackground();
-
-							MainFrameB7.Opacity = 0.9;
-							MainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-							SubMainFrameB7.Opacity = 0.9;
-							SubMainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-							this.FramePageBorder.Visibility = Visibility.Hidden;
-						};
-						this.Dispatcher.Invoke(action);
-
-						if (targetIndex != 6)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						if (!isMaskWindowShow)
-						{
-							targetIndex = 6;
-							frameIndex = 0;
-							maskWindow.SetWindowSize(targetIndex, frameIndex);
-							isMaskWindowShow = true;
-						}
-
-						break;
-					}
-				case Behavior.Leave:
-					{
-						Action action = () =>
-						{
-							MainFrameB7.Opacity = 1;
-							MainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-
-							SubMainFrameB7.Opacity = 1;
-							SubMainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-						};
-						this.Dispatcher.Invoke(action);
-
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						SetMouseDragingFlagEnable(false);
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						targetIndex = 6;
-						SetControlFramePosition(0);
-
-						break;
-					}
-			}
+			CallBackMainFrameB(MainFrameB7, SubMainFrameB7, 6, behavior);
 		}
 
 		private void CallBackMainFrameB8(Behavior behavior)
 		{
+			CallBackMainFrameB(MainFrameB8, SubMainFrameB8, 7, behavior);
+		}
+
+		private void CallBackSubMainFrame(Button subMainFrame, Button subMainFrameB, uint index, double left, Behavior behavior)
+		{
 			switch (behavior)
 			{
 				case Behavior.Enter:
+					targetIndex = index;
+					if (isMaskWindowShow)
 					{
-						Action action = () =>
-						{
-							ResetMainFrameBackground();
-
-							MainFrameB8.Opacity = 0.9;
-							MainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-							SubMainFrameB8.Opacity = 0.9;
-							SubMainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-							this.FramePageBorder.Visibility = Visibility.Hidden;
-						};
-						this.Dispatcher.Invoke(action);
-
-						if (targetIndex != 7)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						if (!isMaskWindowShow)
-						{
-							targetIndex = 7;
-							frameIndex = 0;
-							maskWindow.SetWindowSize(targetIndex, frameIndex);
-							isMaskWindowShow = true;
-						}
-
-						break;
+						maskWindow.SetWindowHide();
+						isMaskWindowShow = false;
 					}
+
+					Action action = () =>
+					{
+						ResetMainFrameBackground();
+
+						if (totalMonitorCount < 5)
+						{
+							subMainFrame.Opacity = 0.9;
+							subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							this.FramePageBorder.Margin = new Thickness(left, 112, 0, 0);
+						}
+						else
+						{
+							subMainFrameB.Opacity = 0.9;
+							subMainFrameB.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+							this.FramePageBorder.Margin = new Thickness(left, 2, 0, 0);
+						}
+
+						this.FramePageBorder.Visibility = Visibility.Visible;
+					};
+					this.Dispatcher.Invoke(action);
+
+					break;
 				case Behavior.Leave:
 					{
-						Action action = () =>
+						Action action2 = () =>
 						{
-							MainFrameB8.Opacity = 1;
-							MainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-
-							SubMainFrameB8.Opacity = 1;
-							SubMainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							if (totalMonitorCount < 5)
+							{
+								subMainFrame.Opacity = 1;
+								subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
+							else
+							{
+								subMainFrameB.Opacity = 1;
+								subMainFrameB.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							}
 						};
-						this.Dispatcher.Invoke(action);
-
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
+						this.Dispatcher.Invoke(action2);
 
 						break;
 					}
 				case Behavior.Up:
 					{
-						SetMouseDragingFlagEnable(false);
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						targetIndex = 7;
-						SetControlFramePosition(0);
-
 						break;
 					}
 			}
@@ -1393,122 +1169,12 @@ namespace DisplayWidgetCenter
 
 		private void CallBackSubMainFrame3(Behavior behavior)
 		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					targetIndex = 2;
-					if (isMaskWindowShow)
-					{
-						maskWindow.SetWindowHide();
-						isMaskWindowShow = false;
-					}
-
-					Action action = () =>
-					{
-						ResetMainFrameBackground();
-
-						if (totalMonitorCount < 5)
-						{
-							SubMainFrame3.Opacity = 0.9;
-							SubMainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-							this.FramePageBorder.Margin = new Thickness(266, 112, 0, 0);
-						}
-						else
-						{
-							SubMainFrameB3.Opacity = 0.9;
-							SubMainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-							this.FramePageBorder.Margin = new Thickness(266, 2, 0, 0);
-						}
-
-						this.FramePageBorder.Visibility = Visibility.Visible;
-					};
-					this.Dispatcher.Invoke(action);
-
-					break;
-				case Behavior.Leave:
-					{
-						Action action2 = () =>
-						{
-							if (totalMonitorCount < 5)
-							{
-								SubMainFrame3.Opacity = 1;
-								SubMainFrame3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-							}
-							else
-							{
-								SubMainFrameB3.Opacity = 1;
-								SubMainFrameB3.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-							}
-						};
-						this.Dispatcher.Invoke(action2);
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						break;
-					}
-			}
+			CallBackSubMainFrame(SubMainFrame3, SubMainFrameB3, 2, 266, behavior);
 		}
 
 		private void CallBackSubMainFrame4(Behavior behavior)
 		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					targetIndex = 3;
-					if (isMaskWindowShow)
-					{
-						maskWindow.SetWindowHide();
-						isMaskWindowShow = false;
-					}
-
-					Action action = () =>
-					{
-						ResetMainFrameBackground();
-
-						if (totalMonitorCount < 5)
-						{
-							SubMainFrame4.Opacity = 0.9;
-							SubMainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-							this.FramePageBorder.Margin = new Thickness(399, 112, 0, 0);
-						}
-						else
-						{
-							SubMainFrameB4.Opacity = 0.9;
-							SubMainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-							this.FramePageBorder.Margin = new Thickness(399, 2, 0, 0);
-						}
-
-						this.FramePageBorder.Visibility = Visibility.Visible;
-					};
-					this.Dispatcher.Invoke(action);
-
-					break;
-				case Behavior.Leave:
-					{
-						Action action2 = () =>
-						{
-							if (totalMonitorCount < 5)
-							{
-								SubMainFrame4.Opacity = 1;
-								SubMainFrame4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-							}
-							else
-							{
-								SubMainFrameB4.Opacity = 1;
-								SubMainFrameB4.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-							}
-						};
-						this.Dispatcher.Invoke(action2);
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						break;
-					}
-			}
+			CallBackSubMainFrame(SubMainFrame4, SubMainFrameB4, 3, 399, behavior);
 		}
 
 		private void CallBackSubMainFrameB3(Behavior behavior)
@@ -1521,12 +1187,12 @@ namespace DisplayWidgetCenter
 			CallBackSubMainFrame4(behavior);
 		}
 
-		private void CallBackSubMainFrameB5(Behavior behavior)
+		private void CallBackSubMainFrameB(Button subMainFrame, uint index, double left, Behavior behavior)
 		{
 			switch (behavior)
 			{
 				case Behavior.Enter:
-					targetIndex = 4;
+					targetIndex = index;
 					if (isMaskWindowShow)
 					{
 						maskWindow.SetWindowHide();
@@ -1537,9 +1203,9 @@ namespace DisplayWidgetCenter
 					{
 						ResetMainFrameBackground();
 
-						SubMainFrameB5.Opacity = 0.9;
-						SubMainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-						this.FramePageBorder.Margin = new Thickness(0, 2, 0, 0);
+						subMainFrame.Opacity = 0.9;
+						subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
+						this.FramePageBorder.Margin = new Thickness(left, 2, 0, 0);
 
 						this.FramePageBorder.Visibility = Visibility.Visible;
 					};
@@ -1550,8 +1216,8 @@ namespace DisplayWidgetCenter
 					{
 						Action action2 = () =>
 						{
-							SubMainFrameB5.Opacity = 1;
-							SubMainFrameB5.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
+							subMainFrame.Opacity = 1;
+							subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
 						};
 						this.Dispatcher.Invoke(action2);
 
@@ -1562,135 +1228,26 @@ namespace DisplayWidgetCenter
 						break;
 					}
 			}
+		}
+
+		private void CallBackSubMainFrameB5(Behavior behavior)
+		{
+			CallBackSubMainFrameB(SubMainFrameB5, 4, 0, behavior);
 		}
 
 		private void CallBackSubMainFrameB6(Behavior behavior)
 		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					targetIndex = 5;
-					if (isMaskWindowShow)
-					{
-						maskWindow.SetWindowHide();
-						isMaskWindowShow = false;
-					}
-
-					Action action = () =>
-					{
-						ResetMainFrameBackground();
-
-						SubMainFrameB6.Opacity = 0.9;
-						SubMainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-						this.FramePageBorder.Margin = new Thickness(133, 2, 0, 0);
-
-						this.FramePageBorder.Visibility = Visibility.Visible;
-					};
-					this.Dispatcher.Invoke(action);
-
-					break;
-				case Behavior.Leave:
-					{
-						Action action2 = () =>
-						{
-							SubMainFrameB6.Opacity = 1;
-							SubMainFrameB6.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-						};
-						this.Dispatcher.Invoke(action2);
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						break;
-					}
-			}
+			CallBackSubMainFrameB(SubMainFrameB6, 5, 133, behavior);
 		}
 
 		private void CallBackSubMainFrameB7(Behavior behavior)
 		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					targetIndex = 6;
-					if (isMaskWindowShow)
-					{
-						maskWindow.SetWindowHide();
-						isMaskWindowShow = false;
-					}
-
-					Action action = () =>
-					{
-						ResetMainFrameBackground();
-
-						SubMainFrameB7.Opacity = 0.9;
-						SubMainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-						this.FramePageBorder.Margin = new Thickness(266, 2, 0, 0);
-
-						this.FramePageBorder.Visibility = Visibility.Visible;
-					};
-					this.Dispatcher.Invoke(action);
-
-					break;
-				case Behavior.Leave:
-					{
-						Action action2 = () =>
-						{
-							SubMainFrameB7.Opacity = 1;
-							SubMainFrameB7.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-						};
-						this.Dispatcher.Invoke(action2);
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						break;
-					}
-			}
+			CallBackSubMainFrameB(SubMainFrameB7, 6, 266, behavior);
 		}
 
 		private void CallBackSubMainFrameB8(Behavior behavior)
 		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					targetIndex = 7;
-					if (isMaskWindowShow)
-					{
-						maskWindow.SetWindowHide();
-						isMaskWindowShow = false;
-					}
-
-					Action action = () =>
-					{
-						ResetMainFrameBackground();
-
-						SubMainFrameB8.Opacity = 0.9;
-						SubMainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-						this.FramePageBorder.Margin = new Thickness(399, 2, 0, 0);
-
-						this.FramePageBorder.Visibility = Visibility.Visible;
-					};
-					this.Dispatcher.Invoke(action);
-
-					break;
-				case Behavior.Leave:
-					{
-						Action action2 = () =>
-						{
-							SubMainFrameB8.Opacity = 1;
-							SubMainFrameB8.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-						};
-						this.Dispatcher.Invoke(action2);
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						break;
-					}
-			}
+			CallBackSubMainFrameB(SubMainFrameB8, 7, 399, behavior);
 		}
 	}
 }

@@ -1093,7 +1093,7 @@ namespace DisplayWidgetCenter
             }
         }
 
-        void CallBackFrameVLL(Behavior behavior)
+        void CallBackFrame(System.Windows.Controls.Button controlFrame, uint index, Behavior behavior)
         {
             switch (behavior)
             {
@@ -1102,14 +1102,14 @@ namespace DisplayWidgetCenter
                     {
                         ResetMainFrameBackground();
 
-                        ControlFrameVLL.Opacity = 0.9;
-                        ControlFrameVLL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
+                        controlFrame.Opacity = 0.9;
+                        controlFrame.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
                     };
                     this.Dispatcher.Invoke(actionEnter);
 
                     if (!isMaskWindowShow)
                     {
-                        frameIndex = 31;
+                        frameIndex = index;
                         maskWindow.SetWindowSize(targetIndex, frameIndex);
                         isMaskWindowShow = true;
                     }
@@ -1118,8 +1118,8 @@ namespace DisplayWidgetCenter
                 case Behavior.Leave:
                     Action actionLeave = () => 
                     { 
-                        ControlFrameVLL.Opacity = 1;
-                        ControlFrameVLL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+                        controlFrame.Opacity = 1;
+                        controlFrame.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
                     };
                     this.Dispatcher.Invoke(actionLeave);
 
@@ -1133,8 +1133,8 @@ namespace DisplayWidgetCenter
                 case Behavior.Up:
                     Action actionUp = () => 
                     { 
-                        ControlFrameVLL.Opacity = 1;
-                        ControlFrameVLL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
+                        controlFrame.Opacity = 1;
+                        controlFrame.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
 
                         FramePageBorder.Visibility = System.Windows.Visibility.Visible;
                     };
@@ -1146,1691 +1146,159 @@ namespace DisplayWidgetCenter
                         maskWindow.SetWindowHide();
                         isMaskWindowShow = false;
                     }
-                    SetControlFramePosition(31);
+                    SetControlFramePosition(index);
                     break;
             }
+        }
+
+        void CallBackFrameVLL(Behavior behavior)
+        {
+            CallBackFrame(ControlFrameVLL, 31, behavior);
         }
 
         void CallBackFrameVLR(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameVLR.Opacity = 0.9;
-                        ControlFrameVLR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 32;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameVLR.Opacity = 1;
-                        ControlFrameVLR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameVLR.Opacity = 1;
-                        ControlFrameVLR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(32);
-                    break;
-            }
+            CallBackFrame(ControlFrameVLR, 32, behavior);
         }
 
         void CallBackFrameVRL(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameVRL.Opacity = 0.9;
-                        ControlFrameVRL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 41;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameVRL.Opacity = 1;
-                        ControlFrameVRL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameVRL.Opacity = 1;
-                        ControlFrameVRL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(41);
-                    break;
-            }
+            CallBackFrame(ControlFrameVRL, 41, behavior);
         }
 
         void CallBackFrameVRR(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameVRR.Opacity = 0.9;
-                        ControlFrameVRR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 42;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameVRR.Opacity = 1;
-                        ControlFrameVRR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameVRR.Opacity = 1;
-                        ControlFrameVRR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(42);
-                    break;
-            }
+            CallBackFrame(ControlFrameVRR, 42, behavior);
         }
 
         void CallBackFrameHUU(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHUU.Opacity = 0.9;
-                        ControlFrameHUU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 51;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHUU.Opacity = 1;
-                        ControlFrameHUU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHUU.Opacity = 1;
-                        ControlFrameHUU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(51);
-                    break;
-            }
+            CallBackFrame(ControlFrameHUU, 51, behavior);
         }
 
         void CallBackFrameHUD(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHUD.Opacity = 0.9;
-                        ControlFrameHUD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 52;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHUD.Opacity = 1;
-                        ControlFrameHUD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHUD.Opacity = 1;
-                        ControlFrameHUD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(52);
-                    break;
-            }
+            CallBackFrame(ControlFrameHUD, 52, behavior);
         }
 
         void CallBackFrameHDU(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHDU.Opacity = 0.9;
-                        ControlFrameHDU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 61;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHDU.Opacity = 1;
-                        ControlFrameHDU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHDU.Opacity = 1;
-                        ControlFrameHDU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(61);
-                    break;
-            }
+            CallBackFrame(ControlFrameHDU, 61, behavior);
         }
 
         void CallBackFrameHDD(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHDD.Opacity = 0.9;
-                        ControlFrameHDD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 62;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHDD.Opacity = 1;
-                        ControlFrameHDD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHDD.Opacity = 1;
-                        ControlFrameHDD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(62);
-                    break;
-            }
+            CallBackFrame(ControlFrameHDD, 62, behavior);
         }
 
         void CallBackFrameVR3LU(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameVR3LU.Opacity = 0.9;
-                        ControlFrameVR3LU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 71;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameVR3LU.Opacity = 1;
-                        ControlFrameVR3LU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameVR3LU.Opacity = 1;
-                        ControlFrameVR3LU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(71);
-                    break;
-            }
+            CallBackFrame(ControlFrameVR3LU, 71, behavior);
         }
 
         void CallBackFrameVR3LD(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameVR3LD.Opacity = 0.9;
-                        ControlFrameVR3LD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 72;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameVR3LD.Opacity = 1;
-                        ControlFrameVR3LD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameVR3LD.Opacity = 1;
-                        ControlFrameVR3LD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(72);
-                    break;
-            }
+            CallBackFrame(ControlFrameVR3LD, 72, behavior);
         }
 
         void CallBackFrameVR3R(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameVR3R.Opacity = 0.9;
-                        ControlFrameVR3R.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 73;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameVR3R.Opacity = 1;
-                        ControlFrameVR3R.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameVR3R.Opacity = 1;
-                        ControlFrameVR3R.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(73);
-                    break;
-            }
+            CallBackFrame(ControlFrameVR3R, 73, behavior);
         }
 
         void CallBackFrameVL3L(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameVL3L.Opacity = 0.9;
-                        ControlFrameVL3L.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 81;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameVL3L.Opacity = 1;
-                        ControlFrameVL3L.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameVL3L.Opacity = 1;
-                        ControlFrameVL3L.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(81);
-                    break;
-            }
+            CallBackFrame(ControlFrameVL3L, 81, behavior);
         }
 
         void CallBackFrameVL3RU(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameVL3RU.Opacity = 0.9;
-                        ControlFrameVL3RU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 82;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameVL3RU.Opacity = 1;
-                        ControlFrameVL3RU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameVL3RU.Opacity = 1;
-                        ControlFrameVL3RU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(82);
-                    break;
-            }
+            CallBackFrame(ControlFrameVL3RU, 82, behavior);
         }
 
         void CallBackFrameVL3RD(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameVL3RD.Opacity = 0.9;
-                        ControlFrameVL3RD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 83;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameVL3RD.Opacity = 1;
-                        ControlFrameVL3RD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameVL3RD.Opacity = 1;
-                        ControlFrameVL3RD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(83);
-                    break;
-            }
+            CallBackFrame(ControlFrameVL3RD, 83, behavior);
         }
 
         void CallBackFrameHU3U(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHU3U.Opacity = 0.9;
-                        ControlFrameHU3U.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 91;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHU3U.Opacity = 1;
-                        ControlFrameHU3U.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHU3U.Opacity = 1;
-                        ControlFrameHU3U.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(91);
-                    break;
-            }
+            CallBackFrame(ControlFrameHU3U, 91, behavior);
         }
 
         void CallBackFrameHU3DL(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHU3DL.Opacity = 0.9;
-                        ControlFrameHU3DL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 92;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHU3DL.Opacity = 1;
-                        ControlFrameHU3DL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHU3DL.Opacity = 1;
-                        ControlFrameHU3DL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(92);
-                    break;
-            }
+            CallBackFrame(ControlFrameHU3DL, 92, behavior);
         }
 
         void CallBackFrameHU3DR(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHU3DR.Opacity = 0.9;
-                        ControlFrameHU3DR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 93;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHU3DR.Opacity = 1;
-                        ControlFrameHU3DR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHU3DR.Opacity = 1;
-                        ControlFrameHU3DR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(93);
-                    break;
-            }
+            CallBackFrame(ControlFrameHU3DR, 93, behavior);
         }
 
         void CallBackFrameHD3UL(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHD3UL.Opacity = 0.9;
-                        ControlFrameHD3UL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 101;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHD3UL.Opacity = 1;
-                        ControlFrameHD3UL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHD3UL.Opacity = 1;
-                        ControlFrameHD3UL.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(101);
-                    break;
-            }
+            CallBackFrame(ControlFrameHD3UL, 101, behavior);
         }
 
         void CallBackFrameHD3UR(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHD3UR.Opacity = 0.9;
-                        ControlFrameHD3UR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 102;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHD3UR.Opacity = 1;
-                        ControlFrameHD3UR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHD3UR.Opacity = 1;
-                        ControlFrameHD3UR.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(102);
-                    break;
-            }
+            CallBackFrame(ControlFrameHD3UR, 102, behavior);
         }
 
         void CallBackFrameHD3D(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHD3D.Opacity = 0.9;
-                        ControlFrameHD3D.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 103;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHD3D.Opacity = 1;
-                        ControlFrameHD3D.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHD3D.Opacity = 1;
-                        ControlFrameHD3D.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(103);
-                    break;
-            }
+            CallBackFrame(ControlFrameHD3D, 103, behavior);
         }
 
         void CallBackFrameV3L(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameV3L.Opacity = 0.9;
-                        ControlFrameV3L.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 111;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameV3L.Opacity = 1;
-                        ControlFrameV3L.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameV3L.Opacity = 1;
-                        ControlFrameV3L.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(111);
-                    break;
-            }
+            CallBackFrame(ControlFrameV3L, 111, behavior);
         }
 
         void CallBackFrameV3M(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameV3M.Opacity = 0.9;
-                        ControlFrameV3M.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 112;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameV3M.Opacity = 1;
-                        ControlFrameV3M.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameV3M.Opacity = 1;
-                        ControlFrameV3M.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(112);
-                    break;
-            }
+            CallBackFrame(ControlFrameV3M, 112, behavior);
         }
 
         void CallBackFrameV3R(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameV3R.Opacity = 0.9;
-                        ControlFrameV3R.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 113;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameV3R.Opacity = 1;
-                        ControlFrameV3R.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameV3R.Opacity = 1;
-                        ControlFrameV3R.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(113);
-                    break;
-            }
+            CallBackFrame(ControlFrameV3R, 113, behavior);
         }
 
         void CallBackFrameH3U(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameH3U.Opacity = 0.9;
-                        ControlFrameH3U.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 121;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameH3U.Opacity = 1;
-                        ControlFrameH3U.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameH3U.Opacity = 1;
-                        ControlFrameH3U.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(121);
-                    break;
-            }
+            CallBackFrame(ControlFrameH3U, 121, behavior);
         }
 
         void CallBackFrameH3M(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameH3M.Opacity = 0.9;
-                        ControlFrameH3M.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 122;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameH3M.Opacity = 1;
-                        ControlFrameH3M.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameH3M.Opacity = 1;
-                        ControlFrameH3M.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(122);
-                    break;
-            }
+            CallBackFrame(ControlFrameH3M, 122, behavior);
         }
 
         void CallBackFrameH3D(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameH3D.Opacity = 0.9;
-                        ControlFrameH3D.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 123;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameH3D.Opacity = 1;
-                        ControlFrameH3D.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameH3D.Opacity = 1;
-                        ControlFrameH3D.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(123);
-                    break;
-            }
+            CallBackFrame(ControlFrameH3D, 123, behavior);
         }
 
         void CallBackFrameHV4LU(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHV4LU.Opacity = 0.9;
-                        ControlFrameHV4LU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 131;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHV4LU.Opacity = 1;
-                        ControlFrameHV4LU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHV4LU.Opacity = 1;
-                        ControlFrameHV4LU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(131);
-                    break;
-            }
+            CallBackFrame(ControlFrameHV4LU, 131, behavior);
         }
 
         void CallBackFrameHV4LD(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHV4LD.Opacity = 0.9;
-                        ControlFrameHV4LD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 132;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHV4LD.Opacity = 1;
-                        ControlFrameHV4LD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHV4LD.Opacity = 1;
-                        ControlFrameHV4LD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(132);
-                    break;
-            }
+            CallBackFrame(ControlFrameHV4LD, 132, behavior);
         }
 
         void CallBackFrameHV4RU(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHV4RU.Opacity = 0.9;
-                        ControlFrameHV4RU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 133;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHV4RU.Opacity = 1;
-                        ControlFrameHV4RU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHV4RU.Opacity = 1;
-                        ControlFrameHV4RU.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(133);
-                    break;
-            }
+            CallBackFrame(ControlFrameHV4RU, 133, behavior);
         }
 
         void CallBackFrameHV4RD(Behavior behavior)
         {
-            switch (behavior)
-            {
-                case Behavior.Enter:
-                    Action actionEnter = () => 
-                    {
-                        ResetMainFrameBackground();
-
-                        ControlFrameHV4RD.Opacity = 0.9;
-                        ControlFrameHV4RD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#ffffff");
-                    };
-                    this.Dispatcher.Invoke(actionEnter);
-
-                    if (!isMaskWindowShow)
-                    {
-                        frameIndex = 134;
-                        maskWindow.SetWindowSize(targetIndex, frameIndex);
-                        isMaskWindowShow = true;
-                    }
-                    break;
-
-                case Behavior.Leave:
-                    Action actionLeave = () => 
-                    { 
-                        ControlFrameHV4RD.Opacity = 1;
-                        ControlFrameHV4RD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-                    };
-                    this.Dispatcher.Invoke(actionLeave);
-
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    break;
-
-                case Behavior.Up:
-                    Action actionUp = () => 
-                    { 
-                        ControlFrameHV4RD.Opacity = 1;
-                        ControlFrameHV4RD.Background = (SolidColorBrush)new BrushConverter().ConvertFromString("#696969");
-
-                        FramePageBorder.Visibility = System.Windows.Visibility.Visible;
-                    };
-                    this.Dispatcher.Invoke(actionUp);
-
-                    SetMouseDragingFlagEnable(false);
-                    if (isMaskWindowShow)
-                    {
-                        maskWindow.SetWindowHide();
-                        isMaskWindowShow = false;
-                    }
-                    SetControlFramePosition(134);
-                    break;
-            }
+            CallBackFrame(ControlFrameHV4RD, 134, behavior);
         }
     }
 }
