@@ -199,6 +199,9 @@ namespace DisplayWidgetCenter
             uint MAX = 0;
             if (MainWindow.IsDebugMode) return;
 
+            PIPPBP.Visibility = Visibility.Visible;
+            KVM.Margin = new Thickness(246, 37, 0, 0);
+
             if (DeviceStatus.Series != ProductLine.NONE && DeviceStatus.Series != ProductLine.ProArt)
             {
                 PIPPBP.Visibility = Visibility.Hidden;
@@ -312,11 +315,9 @@ namespace DisplayWidgetCenter
                     break;
                 case 2:
                     KVMCB.IsChecked = false;
-                    keyBoardHook.Start();
                     break;
                 case 3:
                     KVMCB.IsChecked = false;
-                    keyBoardHook.Start();
                     break;
                 case 254:
                     KVMCB.IsChecked = false;

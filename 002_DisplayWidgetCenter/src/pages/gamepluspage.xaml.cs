@@ -66,7 +66,7 @@ namespace DisplayWidgetCenter
         //Set StringUI to GamePlus Page
         private void SetStringUI()
         {
-            if(DeviceStatus.DeviceLanguageCode == Convert.ToUInt32(DisplayWidgetCenter.Language.RUS))
+            if(DeviceStatus.DeviceLanguageCode == Convert.ToUInt32(BRIVERIAMonitorControlLanguage.Russian))
             {
                 //FontSize 15(Russion) 13(English)
                 CrosshairOFF.FontSize = 15;
@@ -90,7 +90,7 @@ namespace DisplayWidgetCenter
 
             }//RUS
 
-            if (DeviceStatus.DeviceLanguageCode == Convert.ToUInt32(DisplayWidgetCenter.Language.ENU))
+            if (DeviceStatus.DeviceLanguageCode == Convert.ToUInt32(BRIVERIAMonitorControlLanguage.English))
             {
                 //FontSize 15(Russion) 13(English)
                 CrosshairOFF.FontSize = 13;

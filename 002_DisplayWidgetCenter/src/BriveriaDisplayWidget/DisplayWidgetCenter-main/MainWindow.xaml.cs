@@ -452,6 +452,7 @@ namespace DisplayWidgetCenter
                             #endregion
 
                             case ControlBehavior.SetAutoTheme:
+                                bool isThemeByModel = ThemeByModel;   // Theme_SelectionChanged clears it on each index change
                                 if (pData1 == 1)   // HUB
                                 {
                                     pageApplicationSettings.ThemeCombo.SelectedIndex = 1;
@@ -470,7 +471,7 @@ namespace DisplayWidgetCenter
                                 }
 
 
-                                if (ThemeByModel == false)
+                                if (isThemeByModel == false)
                                 {
 
                                     break;
@@ -705,6 +706,8 @@ namespace DisplayWidgetCenter
                 DisplayVariables.IsBriveriaVCP = true;
                 if (DeviceStatus.Series != ProductLine.LightBar)
                 {
+                    pageGamePlus.SetPresentMonitor(PresentMonitor.ptr);
+                    pageSystemSettings.SetPresentMonitor(PresentMonitor.ptr);
                     pageGameVisual.SetSupportStatus(true);
                     pageGamePlus.SetSupportStatus(true);
                     pageSystemSettings.SetSupportStatus(true);

@@ -1,7 +1,7 @@
 namespace DisplayWidgetCenter
 {
     /// <summary>
-    /// Monitor OSD language codes (VCP 0xCC).
+    /// Monitor OSD language codes (VCP 0xCC), as in the MCCS language table; Indonesia and Farsi, which MCCS does not list, take codes past its last one.
     /// </summary>
     public enum BRIVERIAMonitorControlLanguage : uint
     {
@@ -21,12 +21,12 @@ namespace DisplayWidgetCenter
         Czech = 18,
         Dutch = 20,
         Hungarian = 26,
-        Indonesia = 30,
+        Indonesia = 38,
         Romanian = 31,
-        Farsi = 35,
-        Polish = 36,
-        Thai = 37,
-        Ukrainian = 38,
-        Vietnamese = 39
+        Farsi = 39,
+        Polish = 30,
+        Thai = 35,
+        Ukrainian = 36,
+        Vietnamese = 37
     }
 }

@@ -56,16 +56,6 @@ namespace DisplayWidgetCenter
 
         public static IList<IntPtr> DisplayHandle = new List<IntPtr>();
 
-        // The selected display's screen: DisplayList and DeviceInfo.ScreenIndex are filled side by side.
-        public static Screen ScreenInfo
-        {
-            get
-            {
-                int index = DisplayList.IndexOf(DeviceStatus.DeviceName);
-                return index >= 0 && index < DeviceInfo.ScreenIndex.Count ? DeviceInfo.ScreenIndex[index] : null;
-            }
-        }
-
     }
 
     static class DeviceStatus
