@@ -383,6 +383,7 @@ namespace DisplayWidgetCenter
 
         private void CheckApplyStatus(uint mode)
         {
+            if (isByPassCommand) { return; }
             string text = DeviceStatus.DeviceLanguageDictionary["Warning_String"] as string;
             string msg = DeviceStatus.DeviceLanguageDictionary["ApplySettings_String"] as string;
             string comfirmBtn = DeviceStatus.DeviceLanguageDictionary["Confirm_String"] as string;
@@ -394,6 +395,13 @@ namespace DisplayWidgetCenter
             if (window.Result == OkCancelWindow.ResultType.Ok)
             {
                 SetSplendidMode(mode);
+            }
+            else
+            {
+                isByPassCommand = true;
+                LoadMode();
+                isByPassCommand = false;
+                CurrentSettings.IntialFlag = false;
             }
         }
 
