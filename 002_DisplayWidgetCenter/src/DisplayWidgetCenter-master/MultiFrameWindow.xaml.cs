@@ -1014,97 +1014,24 @@ namespace DisplayWidgetCenter
 			CallBackMainFrame4(behavior);
 		}
 
-		private void CallBackMainFrameB(Button mainFrame, Button subMainFrame, uint index, Behavior behavior)
-		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					{
-						Action action = () =>
-						{
-							ResetMainFrameBackground();
-
-							mainFrame.Opacity = 0.9;
-							mainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-							subMainFrame.Opacity = 0.9;
-							subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-
-							this.FramePageBorder.Visibility = Visibility.Hidden;
-						};
-						this.Dispatcher.Invoke(action);
-
-						if (targetIndex != index)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						if (!isMaskWindowShow)
-						{
-							targetIndex = index;
-							frameIndex = 0;
-							maskWindow.SetWindowSize(targetIndex, frameIndex);
-							isMaskWindowShow = true;
-						}
-
-						break;
-					}
-				case Behavior.Leave:
-					{
-						Action action = () =>
-						{
-							mainFrame.Opacity = 1;
-							mainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-
-							subMainFrame.Opacity = 1;
-							subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-						};
-						this.Dispatcher.Invoke(action);
-
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						SetMouseDragingFlagEnable(false);
-						if (isMaskWindowShow)
-						{
-							maskWindow.SetWindowHide();
-							isMaskWindowShow = false;
-						}
-
-						targetIndex = index;
-						SetControlFramePosition(0);
-
-						break;
-					}
-			}
-		}
-
 		private void CallBackMainFrameB5(Behavior behavior)
 		{
-			CallBackMainFrameB(MainFrameB5, SubMainFrameB5, 4, behavior);
+			CallBackMainFrame(MainFrameB5, SubMainFrameB5, MainFrameB5, SubMainFrameB5, 4, behavior);
 		}
 
 		private void CallBackMainFrameB6(Behavior behavior)
 		{
-			CallBackMainFrameB(MainFrameB6, SubMainFrameB6, 5, behavior);
+			CallBackMainFrame(MainFrameB6, SubMainFrameB6, MainFrameB6, SubMainFrameB6, 5, behavior);
 		}
 
 		private void CallBackMainFrameB7(Behavior behavior)
 		{
-			CallBackMainFrameB(MainFrameB7, SubMainFrameB7, 6, behavior);
+			CallBackMainFrame(MainFrameB7, SubMainFrameB7, MainFrameB7, SubMainFrameB7, 6, behavior);
 		}
 
 		private void CallBackMainFrameB8(Behavior behavior)
 		{
-			CallBackMainFrameB(MainFrameB8, SubMainFrameB8, 7, behavior);
+			CallBackMainFrame(MainFrameB8, SubMainFrameB8, MainFrameB8, SubMainFrameB8, 7, behavior);
 		}
 
 		private void CallBackSubMainFrame(Button subMainFrame, Button subMainFrameB, uint index, double left, Behavior behavior)
@@ -1133,7 +1060,7 @@ namespace DisplayWidgetCenter
 						{
 							subMainFrameB.Opacity = 0.9;
 							subMainFrameB.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-							this.FramePageBorder.Margin = new Thickness(left, 2, 0, 0);
+							this.FramePageBorder.Margin = new Thickness(left, index < 4 ? 2 : 325, 0, 0);
 						}
 
 						this.FramePageBorder.Visibility = Visibility.Visible;
@@ -1187,67 +1114,24 @@ namespace DisplayWidgetCenter
 			CallBackSubMainFrame4(behavior);
 		}
 
-		private void CallBackSubMainFrameB(Button subMainFrame, uint index, double left, Behavior behavior)
-		{
-			switch (behavior)
-			{
-				case Behavior.Enter:
-					targetIndex = index;
-					if (isMaskWindowShow)
-					{
-						maskWindow.SetWindowHide();
-						isMaskWindowShow = false;
-					}
-
-					Action action = () =>
-					{
-						ResetMainFrameBackground();
-
-						subMainFrame.Opacity = 0.9;
-						subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#696969"));
-						this.FramePageBorder.Margin = new Thickness(left, 2, 0, 0);
-
-						this.FramePageBorder.Visibility = Visibility.Visible;
-					};
-					this.Dispatcher.Invoke(action);
-
-					break;
-				case Behavior.Leave:
-					{
-						Action action2 = () =>
-						{
-							subMainFrame.Opacity = 1;
-							subMainFrame.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#1e1e1e"));
-						};
-						this.Dispatcher.Invoke(action2);
-
-						break;
-					}
-				case Behavior.Up:
-					{
-						break;
-					}
-			}
-		}
-
 		private void CallBackSubMainFrameB5(Behavior behavior)
 		{
-			CallBackSubMainFrameB(SubMainFrameB5, 4, 0, behavior);
+			CallBackSubMainFrame(SubMainFrameB5, SubMainFrameB5, 4, 0, behavior);
 		}
 
 		private void CallBackSubMainFrameB6(Behavior behavior)
 		{
-			CallBackSubMainFrameB(SubMainFrameB6, 5, 133, behavior);
+			CallBackSubMainFrame(SubMainFrameB6, SubMainFrameB6, 5, 133, behavior);
 		}
 
 		private void CallBackSubMainFrameB7(Behavior behavior)
 		{
-			CallBackSubMainFrameB(SubMainFrameB7, 6, 266, behavior);
+			CallBackSubMainFrame(SubMainFrameB7, SubMainFrameB7, 6, 266, behavior);
 		}
 
 		private void CallBackSubMainFrameB8(Behavior behavior)
 		{
-			CallBackSubMainFrameB(SubMainFrameB8, 7, 399, behavior);
+			CallBackSubMainFrame(SubMainFrameB8, SubMainFrameB8, 7, 399, behavior);
 		}
 	}
 }
