@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Interop;
+using System.Windows.Media;
 
 namespace DisplayWidgetCenter
 {
@@ -39,7 +40,8 @@ namespace DisplayWidgetCenter
                 if (selfHandle != IntPtr.Zero && deviceNumber >= 1 && deviceNumber <= screens.Length)
                 {
                     System.Drawing.Rectangle area = screens[deviceNumber - 1].WorkingArea;
-                    WindowController.MoveWindow(selfHandle, area.Left + 20, area.Top + 20, (int)ActualWidth, (int)ActualHeight, true);
+                    Matrix toDevice = PresentationSource.FromVisual(this).CompositionTarget.TransformToDevice;
+                    WindowController.MoveWindow(selfHandle, area.Left + 20, area.Top + 20, (int)(ActualWidth * toDevice.M11), (int)(ActualHeight * toDevice.M22), true);
                 }
             };
             Dispatcher.Invoke(action);

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
+using System.Windows.Media;
 using System.Windows.Threading;
 
 namespace DisplayWidgetCenter
@@ -48,10 +49,6 @@ namespace DisplayWidgetCenter
             InitializeComponent();
 
             screenBounds = System.Windows.Forms.Screen.FromPoint(new System.Drawing.Point(x, y)).Bounds;
-            this.Left = screenBounds.Left;
-            this.Top = screenBounds.Top;
-            this.Width = screenBounds.Width;
-            this.Height = screenBounds.Height;
             ScreenRect.Rect = new Rect(0, 0, screenBounds.Width, screenBounds.Height);
 
             targetTimer.Interval = TimeSpan.FromMilliseconds(100);
@@ -65,6 +62,10 @@ namespace DisplayWidgetCenter
             // Let the mouse and the focus pass through the overlay
             selfHandle = new WindowInteropHelper(this).Handle;
             SetWindowLong(selfHandle, GWL_EXSTYLE, GetWindowLong(selfHandle, GWL_EXSTYLE) | WS_EX_TRANSPARENT | WS_EX_TOOLWINDOW | WS_EX_NOACTIVATE);
+
+            // Cover the monitor in pixels; the dimming rects are in pixels too, turned into WPF units by the window's DPI
+            WindowController.MoveWindow(selfHandle, screenBounds.Left, screenBounds.Top, screenBounds.Width, screenBounds.Height, true);
+            DimGeometry.Transform = new MatrixTransform(PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice);
         }
 
         protected override void OnClosed(EventArgs e)
