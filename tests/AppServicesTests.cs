@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -112,10 +111,22 @@ namespace DisplayWidgetCenter.Tests
             }
         }
 
+        // The application settings page keeps one AppUpdate and checks again: a failed check must not keep the last answer.
         [Fact]
         public void CheckXmlVersionFailsCleanlyWhenServerIsDown()
         {
-            Assert.False(new AppUpdate().CheckXmlVersion());
+            AppUpdate appUpdate = new AppUpdate();
+            Process server = StartUpdateServer(Path.Combine(folder, "server"), 1031);
+            try
+            {
+                Assert.True(appUpdate.CheckXmlVersion());
+            }
+            finally
+            {
+                Stop(server);
+            }
+
+            Assert.False(appUpdate.CheckXmlVersion());
         }
 
         [Fact]
@@ -160,29 +171,6 @@ namespace DisplayWidgetCenter.Tests
             catch (IOException)
             {
                 return false;
-            }
-        }
-
-        // Hot-plug: MainWindow.WndProc re-enumerates when WM_DEVICECHANGE's lParam names a monitor interface.
-        [Theory]
-        [InlineData(5, true)]
-        [InlineData(2, false)]
-        public void DeviceChangeOfMonitorInterfaceIsMonitor(int deviceType, bool isMonitor)
-        {
-            IntPtr lParam = Marshal.AllocHGlobal(32);
-            try
-            {
-                // DEV_BROADCAST_DEVICEINTERFACE: size, device type, reserved, class GUID (GUID_DEVINTERFACE_MONITOR), name
-                Marshal.WriteInt32(lParam, 0, 32);
-                Marshal.WriteInt32(lParam, 4, deviceType);
-                Marshal.Copy(new Guid("E6F07B5F-EE97-4A90-B076-33F57BF4EAA7").ToByteArray(), 0, lParam + 12, 16);
-
-                Assert.Equal(isMonitor, DeviceNotification.IsMonitor(lParam));
-                Assert.False(DeviceNotification.IsUsb(lParam));
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(lParam);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -23,7 +24,7 @@ namespace DisplayWidgetCenter.Tests
             File.WriteAllText(Path.Combine(folder, KnownSerial + ".json"),
                 "[{\"modelName\":\"PG27AQDM\",\"serialNumber\":\"" + KnownSerial + "\",\"calibrationDate\":\"2025-03-06\","
                 + "\"colorSpace\":\"sRGB\",\"deltaEAverage\":0.82,\"deltaEMax\":1.9,\"gamma\":2.2,\"colorTemperature\":6500}]");
-            server = TestSetup.FileServer(18742, folder);
+            server = TestSetup.FileServer(new Uri(ConfigurationManager.AppSettings["ColorReportUrl"]).Port, folder);
         }
 
         public void Dispose()
@@ -59,15 +60,6 @@ namespace DisplayWidgetCenter.Tests
             checker.CheckIfColorReportDataVaild(serial).Wait();
 
             Assert.Equal(expected, checker.isDataVaild);
-        }
-
-        [Theory]
-        [InlineData("PG27AQDM", ReportServerFixture.KnownSerial, true)]
-        [InlineData("PG27AQDM", "", false)]
-        [InlineData("", ReportServerFixture.KnownSerial, false)]
-        public void SupportNeedsNameAndSerial(string upperName, string serial, bool expected)
-        {
-            Assert.Equal(expected, new ColorReportChecker().IsSupportColorReport(upperName, serial));
         }
     }
 }

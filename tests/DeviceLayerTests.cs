@@ -11,7 +11,7 @@ namespace DisplayWidgetCenter.Tests
         private const string Rog = @"device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=M1LMQS000001;x=0;y=0;w=2560;h=1440;hz=144;hdr=1;"
             + "caps=(prot(monitor)model(PG27AQDM)vcp(10 12 E3 EF FD)mccs_ver(2.2));vcp=10:32/64 12:50/64 90:0/0 E3:100/1700 EF:56/201 FD:2/7F";
         private const string Dell = @"device=\\.\DISPLAY2;pnp=DEL4182;model=DELL U2720Q;serial=9CKWT83;x=2560;y=0;w=3840;h=2160;hz=60;hdr=0;"
-            + "caps=(prot(monitor)model(U2720Q)vcp(10 12)mccs_ver(2.1));vcp=10:4B/64 12:4B/64";
+            + "caps=(prot(monitor)model(U2720Q)vcp(10 12)mccs_ver(2.1));vcp=10:4B/64 12:3C/64";
 
         private readonly VCPAPI vcpAPI = new VCPAPI();
 
@@ -24,11 +24,10 @@ namespace DisplayWidgetCenter.Tests
 
             vcpAPI.SetBrightness(rog, 80);
 
-            Assert.False(vcpAPI.GetBrightness(rog, ref current, ref max));
-            Assert.Equal(80u, current);
-            Assert.Equal(100u, max);
+            Assert.Equal(80u, TestSetup.Vcp(rog, 0x10));
             Assert.False(vcpAPI.GetBrightness(TestSetup.PhysicalMonitorAt(4000, 1000), ref current, ref max));
             Assert.Equal(75u, current);
+            Assert.Equal(100u, max);
         }
 
         [Fact]

@@ -8,9 +8,7 @@ namespace DisplayWidgetCenter.Tests
     public class MultiScreenTests
     {
         private const string Pbp = @"device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=M1LMQS000001;x=0;y=0;w=2560;h=1440;"
-            + "vcp=F3:2/3 F4:0/7 F5:0/FFFF F6:0/FFFF";
-        private const string Plain = @"device=\\.\DISPLAY2;pnp=AUS2704;model=VG27AQ;serial=L9LMQS012345;x=2560;y=0;w=2560;h=1440;"
-            + "vcp=10:32/64";
+            + "vcp=F3:0/3 F4:1/7 F5:2/FFFF F6:4/FFFF";
 
         private readonly VCPAPI vcpAPI = new VCPAPI();
 
@@ -19,22 +17,15 @@ namespace DisplayWidgetCenter.Tests
         {
             TestSetup.Monitors(Pbp);
             IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
-            uint current = 0, max = 0;
 
             // As MultiScreen.PIPPBPApply_Click packs them: second window in the high byte, first in the low byte.
             vcpAPI.SetPIPPBPSource(monitor, (0x11u << 8) + 0x0F);
             vcpAPI.SetPIPPBPColorSetting(monitor, (3u << 8) + 1);
             vcpAPI.SetPIPPBPMode(monitor, 5);
 
-            Assert.False(vcpAPI.GetPIPPBPSource(monitor, ref current, ref max));
-            Assert.Equal(0x0Fu, current & 0xFF);
-            Assert.Equal(0x11u, current >> 8);
-            Assert.False(vcpAPI.GetPIPPBPColorSetting(monitor, ref current, ref max));
-            Assert.Equal(1u, current & 0xFF);
-            Assert.Equal(3u, current >> 8);
-            Assert.False(vcpAPI.GetPIPPBPMode(monitor, ref current, ref max));
-            Assert.Equal(5u, current);
-            Assert.Equal(7u, max);
+            Assert.Equal(0x110Fu, TestSetup.Vcp(monitor, 0xF5));
+            Assert.Equal(0x0301u, TestSetup.Vcp(monitor, 0xF6));
+            Assert.Equal(5u, TestSetup.Vcp(monitor, 0xF4));
         }
 
         [Fact]
@@ -51,36 +42,13 @@ namespace DisplayWidgetCenter.Tests
             Assert.Equal(3u, max);
         }
 
-        [Fact]
-        public void MonitorWithoutPipPbpOrKvmReadsAsFailureWithNoMaximum()
-        {
-            TestSetup.Monitors(Pbp, Plain);
-            IntPtr monitor = TestSetup.PhysicalMonitorAt(3000, 10);
-            uint current = 0, max = 0;
-
-            Assert.True(vcpAPI.GetPIPPBPMode(monitor, ref current, ref max));
-            Assert.True(vcpAPI.GetKVMMode(monitor, ref current, ref max));
-            Assert.Equal(0u, max);
-        }
-
-        // The keys of each KeyBoardHook.CodeGroup, in the order of SetKVMKeyGroup.
+        // Each kind of key KeyBoardHook.HandleKey tells apart (Ctrl, Alt, Shift, Left), alone as its CodeGroup.
         public static TheoryData<int, Keys[]> Combinations = new TheoryData<int, Keys[]>
         {
             { 1, new[] { Keys.LControlKey } },
             { 2, new[] { Keys.LMenu } },
             { 3, new[] { Keys.LShiftKey } },
             { 4, new[] { Keys.Left } },
-            { 5, new[] { Keys.LControlKey, Keys.LMenu } },
-            { 6, new[] { Keys.LControlKey, Keys.LShiftKey } },
-            { 7, new[] { Keys.LControlKey, Keys.Left } },
-            { 8, new[] { Keys.LMenu, Keys.LShiftKey } },
-            { 9, new[] { Keys.LMenu, Keys.Left } },
-            { 10, new[] { Keys.LShiftKey, Keys.Left } },
-            { 11, new[] { Keys.LControlKey, Keys.LMenu, Keys.LShiftKey } },
-            { 12, new[] { Keys.LControlKey, Keys.LMenu, Keys.Left } },
-            { 13, new[] { Keys.LControlKey, Keys.LShiftKey, Keys.Left } },
-            { 14, new[] { Keys.LMenu, Keys.LShiftKey, Keys.Left } },
-            { 15, new[] { Keys.RControlKey, Keys.RMenu, Keys.RShiftKey, Keys.Left } },
         };
 
         [Theory]

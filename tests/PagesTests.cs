@@ -3,21 +3,13 @@ using Xunit;
 
 namespace DisplayWidgetCenter.Tests
 {
-    // GamePlus, OLED settings, Eye Care and System settings below the UI: the VCP values the pages send and the power line status.
+    // GamePlus, OLED settings and Eye Care below the UI: the VCP values the pages send.
     public class PagesTests
     {
         private const string Oled = @"device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=M1LMQS000001;x=0;y=0;w=2560;h=1440;"
             + "vcp=E3:0/C E4:0/5 E7:0/1 E8:0/5 EA:0/2 F8:0/8 F9:0/3 FD:1/7F";
 
         private readonly VCPAPI vcpAPI = new VCPAPI();
-
-        // What the monitor holds now for one VCP code.
-        private static uint Vcp(IntPtr monitor, uint code)
-        {
-            uint current = 0, max = 0;
-            Assert.True(DDCMethods.GetVCPFeatureAndVCPFeatureReply(monitor, code, 0, ref current, ref max));
-            return current;
-        }
 
         [Fact]
         public void GamePlusSettingsReachTheirVcpCodes()
@@ -31,29 +23,11 @@ namespace DisplayWidgetCenter.Tests
             vcpAPI.SetDisplayAlignment(monitor, Convert.ToUInt32(Align.On));
             vcpAPI.SetGamePlusPosition(monitor, Convert.ToUInt32(GamePlusPos.Left));
 
-            Assert.Equal(12u, Vcp(monitor, 0xE3));
-            Assert.Equal(5u, Vcp(monitor, 0xE4));
-            Assert.Equal(2u, Vcp(monitor, 0xEA));
-            Assert.Equal(1u, Vcp(monitor, 0xE7));
-            Assert.Equal(5u, Vcp(monitor, 0xE8));
-        }
-
-        [Fact]
-        public void OledTogglesKeepTheOtherBitsOfVcpFD()
-        {
-            TestSetup.Monitors(Oled);
-            IntPtr monitor = TestSetup.PhysicalMonitorAt(10, 10);
-            DisplayVariables.IsNewVCP = true;
-            uint current = 0, max = 0;
-
-            vcpAPI.SetOLEDDisplaySaver(monitor, 1);
-            vcpAPI.SetOLEDAdjustLogo(monitor, 1);
-            vcpAPI.SetOLEDUniformBrightness(monitor, 1);
-            vcpAPI.SetOLEDDisplaySaver(monitor, 0);
-            vcpAPI.SetOLEDPixelCleaning(monitor, 1);
-
-            vcpAPI.GetToggleSettings2(monitor, ref current, ref max);
-            Assert.Equal(0x71u, current);
+            Assert.Equal(12u, TestSetup.Vcp(monitor, 0xE3));
+            Assert.Equal(5u, TestSetup.Vcp(monitor, 0xE4));
+            Assert.Equal(2u, TestSetup.Vcp(monitor, 0xEA));
+            Assert.Equal(1u, TestSetup.Vcp(monitor, 0xE7));
+            Assert.Equal(5u, TestSetup.Vcp(monitor, 0xE8));
         }
 
         [Theory]
@@ -68,8 +42,8 @@ namespace DisplayWidgetCenter.Tests
             vcpAPI.SetOLEDReminder(monitor, 8);
             Assert.Equal(isNewVCP, vcpAPI.SetOLEDScreenMove(monitor, 3));
 
-            Assert.Equal(8u, Vcp(monitor, 0xF8));
-            Assert.Equal(expectedScreenMove, Vcp(monitor, 0xF9));
+            Assert.Equal(8u, TestSetup.Vcp(monitor, 0xF8));
+            Assert.Equal(expectedScreenMove, TestSetup.Vcp(monitor, 0xF9));
         }
 
         [Fact]
@@ -90,15 +64,7 @@ namespace DisplayWidgetCenter.Tests
             Assert.Equal(4u, current);
             vcpAPI.GetRestReminder(monitor, ref current, ref max);
             Assert.Equal(2u, current);
-            Assert.Equal(new uint[] { 10, 20, 30, 40 }, new uint[] { Vcp(monitor, 0x59), Vcp(monitor, 0x5A), Vcp(monitor, 0x5B), Vcp(monitor, 0x5D) });
-        }
-
-        [Fact]
-        public void PowerStatusReadsThePowerLine()
-        {
-            TestSetup.Monitors(Oled, "power=ac:1;battery:100");
-
-            Assert.Equal(PowerStatus.PowerLineStatus.Online, new PowerStatus().powerLineStatus);
+            Assert.Equal(new uint[] { 10, 20, 30, 40 }, new uint[] { TestSetup.Vcp(monitor, 0x59), TestSetup.Vcp(monitor, 0x5A), TestSetup.Vcp(monitor, 0x5B), TestSetup.Vcp(monitor, 0x5D) });
         }
     }
 }

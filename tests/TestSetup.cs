@@ -42,6 +42,14 @@ namespace DisplayWidgetCenter.Tests
             return monitors[0].hPhysicalMonitor;
         }
 
+        // What the monitor holds now for one VCP code.
+        public static uint Vcp(IntPtr monitor, uint code)
+        {
+            uint current = 0, max = 0;
+            Assert.True(DDCMethods.GetVCPFeatureAndVCPFeatureReply(monitor, code, 0, ref current, ref max));
+            return current;
+        }
+
         // Starts stubs/fileserver.py on 127.0.0.1:port serving folder; dispose to stop it.
         public static Process FileServer(int port, string folder)
         {

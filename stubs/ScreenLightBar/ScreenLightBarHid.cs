@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 
 namespace ScreenLightBar
@@ -10,20 +9,18 @@ namespace ScreenLightBar
     /// Stand-in for the light bar's HID library (ScreenLightBarHid, a USB device): only the members the app calls.
     /// The attached light bars are described in the text file named by the environment variable DWC_LIGHTBARS,
     /// one a line, `key=value` fields separated by `;`, `#` starts a comment line:
-    ///   model=BRIVERIA ALB;serial=ALB000001;vid=0B05;pid=1AE8;limit=300
-    /// vid/pid (hex) default to 0B05/1AE8; limit (optional) is the power budget: over it, GetOverPowerState reports 1.
-    /// Each light bar keeps the colour-temperature light, the effect and the colour set on it.
+    ///   model=BRIVERIA ALB;serial=ALB000001;limit=300
+    /// limit (optional) is the power budget: over it, GetOverPowerState reports 1. EnumDevices answers every light bar
+    /// listed (the app asks only for the light bar's vid/pid, 0B05/1AE8).
+    /// Each light bar keeps the colour-temperature light and the colour set on it.
     /// </summary>
     public static class ScreenLightBarHid
     {
         private class LightBar
         {
             public ScreenLightBarDevice Device;
-            public int VendorId;
-            public int ProductId;
             public int PowerLimit;
             public byte CtGreen, CtBlue;
-            public string Effect = "Static";
             public byte R, G, B;
         }
 
@@ -70,8 +67,6 @@ namespace ScreenLightBar
 
                 string value;
                 lightBar.Device.ModelName = fields.TryGetValue("model", out value) ? value : "";
-                lightBar.VendorId = fields.TryGetValue("vid", out value) ? int.Parse(value, NumberStyles.HexNumber) : 0x0B05;
-                lightBar.ProductId = fields.TryGetValue("pid", out value) ? int.Parse(value, NumberStyles.HexNumber) : 0x1AE8;
                 lightBar.PowerLimit = fields.TryGetValue("limit", out value) ? int.Parse(value) : 0;
                 present.Add(serial);
             }
@@ -105,10 +100,7 @@ namespace ScreenLightBar
                 List<ScreenLightBarDevice> devices = new List<ScreenLightBarDevice>();
                 foreach (LightBar lightBar in lightBars.Values)
                 {
-                    if (lightBar.VendorId == vid && lightBar.ProductId == pid)
-                    {
-                        devices.Add(lightBar.Device);
-                    }
+                    devices.Add(lightBar.Device);
                 }
                 return devices.ToArray();
             }
@@ -176,7 +168,6 @@ namespace ScreenLightBar
                 {
                     return false;
                 }
-                lightBar.Effect = effect;
                 lightBar.R = r;
                 lightBar.G = g;
                 lightBar.B = b;

@@ -12,7 +12,7 @@ out=$(cd "$out" && pwd)
 lib=libdisplaystandin.so
 
 gcc -shared -fPIC -O2 -Wall -o "$out/$lib" "$here/display.c"
-for name in libuser32.so libUser32.so user32.dll User32.dll libdxva2.so dxva2.dll libkernel32.so libKernel32.so kernel32.dll Kernel32.dll; do
+for name in libuser32.so libUser32.so user32.dll User32.dll libdxva2.so dxva2.dll libkernel32.so; do
     ln -sf "$lib" "$out/$name"
 done
 

@@ -1,13 +1,13 @@
 /*
  * Stand-in for the Windows display stack and the attached monitors: the parts of user32 (EnumDisplayDevices,
- * MonitorFromPoint, GetCursorPos, EnumDisplaySettings, ChangeDisplaySettingsEx, the DisplayConfig calls),
+ * MonitorFromPoint, EnumDisplaySettings, ChangeDisplaySettingsEx, the DisplayConfig calls),
  * dxva2 (physical monitors, Get/SetVCPFeature), gdi32 (DDCCI*) and kernel32 (GetSystemPowerStatus) that the
  * programs call, answered from the monitors described in the file named by DWC_MONITORS.
  *
  * One monitor a line, `key=value` fields separated by `;`, `#` starts a comment:
  *   device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=M1LMQS000001;x=0;y=0;w=2560;h=1440;hz=144;hdr=1;
  *   caps=(prot(monitor)...);vcp=10:32/64 12:50/64
- * A line `power=ac:1;battery:100` answers GetSystemPowerStatus.
+ * A line `power=ac:1` answers GetSystemPowerStatus (the AC line: 1 online, 0 offline).
  * The description is read again when its time, size or content changes; the monitors then start afresh from it
  * (VCP values, mode, orientation, HDR state) and each monitor's EDID is written into Mono's file registry
  * (MONO_REGISTRY_PATH) at SYSTEM\CurrentControlSet\Enum\DISPLAY\<pnp>\<instance>\Device Parameters, value EDID.
@@ -63,7 +63,7 @@ typedef struct
 
 static Monitor monitors[MAX_MONITORS];
 static int monitor_count;
-static int power_known, power_ac = -1, power_battery = -1;
+static int power_known, power_ac = -1;
 
 static struct timespec loaded_mtime;
 static off_t loaded_size = -1;
@@ -129,10 +129,6 @@ static void parse_power(char *line)
         if (strncmp(tok, "ac:", 3) == 0)
         {
             power_ac = atoi(tok + 3);
-        }
-        else if (strncmp(tok, "battery:", 8) == 0)
-        {
-            power_battery = atoi(tok + 8);
         }
     }
 }
@@ -324,7 +320,7 @@ static void load(void)
     }
     monitor_count = 0;
     power_known = 0;
-    power_ac = power_battery = -1;
+    power_ac = -1;
     free(loaded_text);
     loaded_text = strdup(text);
     loaded_size = st.st_size;
@@ -455,7 +451,7 @@ static const char *hmonitor_adapter(void *hmonitor)
 }
 
 
-/* --- user32: devices, monitors, cursor --- */
+/* --- user32: devices, monitors --- */
 
 typedef struct
 {
@@ -519,7 +515,7 @@ typedef struct
     int32_t x, y;
 } POINT;
 
-/* flags: 0 = MONITOR_DEFAULTTONULL, 1 = MONITOR_DEFAULTTOPRIMARY, 2 = MONITOR_DEFAULTTONEAREST */
+/* flags: 0 = MONITOR_DEFAULTTONULL, 2 = MONITOR_DEFAULTTONEAREST */
 void *MonitorFromPoint(POINT pt, uint32_t flags)
 {
     load();
@@ -541,24 +537,7 @@ void *MonitorFromPoint(POINT pt, uint32_t flags)
     {
         return NULL;
     }
-    if (best_distance > 0 && flags == 1)
-    {
-        best = 0;
-    }
     return (void *)(intptr_t)(HMONITOR_BASE + adapter_index(monitors[best].device));
-}
-
-/* The cursor rests at the centre of the primary monitor. */
-int GetCursorPos(POINT *pt)
-{
-    load();
-    if (!pt || monitor_count == 0)
-    {
-        return 0;
-    }
-    pt->x = monitors[0].x + monitors[0].cur_w / 2;
-    pt->y = monitors[0].y + monitors[0].cur_h / 2;
-    return 1;
 }
 
 
@@ -616,35 +595,24 @@ static Monitor *monitor_of_device(const WCHAR *lpszDeviceName)
     return adapter_monitor(name, 0);
 }
 
-/* iModeNum: -1 current settings, -2 registry settings, 0.. the modes (the native mode in both orientations). */
+/* iModeNum: only -1, the current settings. */
 int EnumDisplaySettingsW(const WCHAR *lpszDeviceName, uint32_t iModeNum, DEVMODEW *dm)
 {
     load();
     Monitor *m = monitor_of_device(lpszDeviceName);
-    if (!m || !dm)
+    if (!m || !dm || iModeNum != 0xFFFFFFFFu)
     {
         return 0;
-    }
-    int w = m->cur_w, h = m->cur_h, orientation = m->orientation;
-    if (iModeNum != 0xFFFFFFFFu && iModeNum != 0xFFFFFFFEu)
-    {
-        if (iModeNum > 1)
-        {
-            return 0;
-        }
-        w = iModeNum == 0 ? m->w : m->h;
-        h = iModeNum == 0 ? m->h : m->w;
-        orientation = (int)iModeNum;
     }
     to_wide(dm->dmDeviceName, 32, m->device);
     dm->dmSize = (uint16_t)sizeof(DEVMODEW);
     dm->dmFields = DM_POSITION | DM_DISPLAYORIENTATION | DM_BITSPERPEL | DM_PELSWIDTH | DM_PELSHEIGHT | DM_DISPLAYFREQUENCY;
     dm->dmPositionX = m->x;
     dm->dmPositionY = m->y;
-    dm->dmDisplayOrientation = (uint32_t)orientation;
+    dm->dmDisplayOrientation = (uint32_t)m->orientation;
     dm->dmBitsPerPel = 32;
-    dm->dmPelsWidth = (uint32_t)w;
-    dm->dmPelsHeight = (uint32_t)h;
+    dm->dmPelsWidth = (uint32_t)m->cur_w;
+    dm->dmPelsHeight = (uint32_t)m->cur_h;
     dm->dmDisplayFrequency = (uint32_t)m->hz;
     return 1;
 }
@@ -716,43 +684,11 @@ typedef struct
 
 typedef struct
 {
-    int32_t infoType;
-    uint32_t id;
-    LUID adapterId;
-    union
-    {
-        struct
-        {
-            uint64_t pixelRate;
-            uint32_t hSyncNumerator, hSyncDenominator;
-            uint32_t vSyncNumerator, vSyncDenominator;
-            uint32_t activeCx, activeCy;
-            uint32_t totalCx, totalCy;
-            uint32_t videoStandard;
-            int32_t scanLineOrdering;
-        } target;
-        struct
-        {
-            uint32_t width, height;
-            int32_t pixelFormat;
-            int32_t x, y;
-        } source;
-    } info;
-} MODE_INFO;
-
-typedef struct
-{
     int32_t type;
     uint32_t size;
     LUID adapterId;
     uint32_t id;
 } DEVICE_INFO_HEADER;
-
-typedef struct
-{
-    DEVICE_INFO_HEADER header;
-    WCHAR viewGdiDeviceName[32];
-} SOURCE_DEVICE_NAME;
 
 typedef struct
 {
@@ -771,7 +707,6 @@ typedef struct
     DEVICE_INFO_HEADER header;
     uint32_t value;
     int32_t colorEncoding;
-    uint32_t bitsPerColorChannel;
 } ADVANCED_COLOR_INFO;
 
 typedef struct
@@ -780,7 +715,7 @@ typedef struct
     uint32_t value;
 } SET_ADVANCED_COLOR_STATE;
 
-/* The adapter's LUID and the path ids: source id = adapter index, target id = 0x100 + monitor index. */
+/* The adapter's LUID and the path's target id = 0x100 + monitor index. */
 #define ADAPTER_LUID 0x0000D2A1u
 #define TARGET_BASE 0x100u
 
@@ -797,7 +732,7 @@ int32_t GetDisplayConfigBufferSizes(uint32_t flags, uint32_t *numPathArrayElemen
 }
 
 int32_t QueryDisplayConfig(uint32_t flags, uint32_t *numPathArrayElements, PATH_INFO *paths,
-                           uint32_t *numModeInfoArrayElements, MODE_INFO *modes, void *currentTopologyId)
+                           uint32_t *numModeInfoArrayElements, void *modes, void *currentTopologyId)
 {
     load();
     if (!numPathArrayElements || !numModeInfoArrayElements || !paths || !modes)
@@ -810,53 +745,13 @@ int32_t QueryDisplayConfig(uint32_t flags, uint32_t *numPathArrayElements, PATH_
     }
     for (int i = 0; i < monitor_count; i++)
     {
-        Monitor *m = &monitors[i];
         PATH_INFO *p = &paths[i];
         memset(p, 0, sizeof(*p));
-        p->sourceInfo.adapterId.LowPart = ADAPTER_LUID;
-        p->sourceInfo.id = (uint32_t)adapter_index(m->device);
-        p->sourceInfo.modeInfoIdx = (uint32_t)(2 * i);
-        p->sourceInfo.statusFlags = 1;
         p->targetInfo.adapterId.LowPart = ADAPTER_LUID;
         p->targetInfo.id = TARGET_BASE + (uint32_t)i;
-        p->targetInfo.modeInfoIdx = (uint32_t)(2 * i + 1);
-        p->targetInfo.outputTechnology = 10;
-        p->targetInfo.rotation = m->orientation + 1;
-        p->targetInfo.scaling = 1;
-        p->targetInfo.refreshNumerator = (uint32_t)m->hz * 1000;
-        p->targetInfo.refreshDenominator = 1000;
-        p->targetInfo.scanLineOrdering = 1;
-        p->targetInfo.targetAvailable = 1;
-        p->targetInfo.statusFlags = 1;
-        p->flags = 1;
-
-        MODE_INFO *source = &modes[2 * i], *target = &modes[2 * i + 1];
-        memset(source, 0, sizeof(*source));
-        source->infoType = 1;
-        source->id = p->sourceInfo.id;
-        source->adapterId.LowPart = ADAPTER_LUID;
-        source->info.source.width = (uint32_t)m->cur_w;
-        source->info.source.height = (uint32_t)m->cur_h;
-        source->info.source.pixelFormat = 4;
-        source->info.source.x = m->x;
-        source->info.source.y = m->y;
-        memset(target, 0, sizeof(*target));
-        target->infoType = 2;
-        target->id = p->targetInfo.id;
-        target->adapterId.LowPart = ADAPTER_LUID;
-        target->info.target.vSyncNumerator = (uint32_t)m->hz * 1000;
-        target->info.target.vSyncDenominator = 1000;
-        target->info.target.activeCx = target->info.target.totalCx = (uint32_t)m->w;
-        target->info.target.activeCy = target->info.target.totalCy = (uint32_t)m->h;
-        target->info.target.pixelRate = (uint64_t)m->w * (uint64_t)m->h * (uint64_t)m->hz;
-        target->info.target.scanLineOrdering = 1;
     }
     *numPathArrayElements = (uint32_t)monitor_count;
     *numModeInfoArrayElements = (uint32_t)(2 * monitor_count);
-    if (currentTopologyId)
-    {
-        *(int32_t *)currentTopologyId = 4;
-    }
     return ERROR_SUCCESS;
 }
 
@@ -878,16 +773,6 @@ int32_t DisplayConfigGetDeviceInfo(DEVICE_INFO_HEADER *h)
     }
     switch (h->type)
     {
-    case 1: /* DISPLAYCONFIG_DEVICE_INFO_GET_SOURCE_NAME */
-    {
-        const char *name = adapter_name((int)h->id);
-        if (h->size < sizeof(SOURCE_DEVICE_NAME) || h->adapterId.LowPart != ADAPTER_LUID || !name)
-        {
-            return ERROR_INVALID_PARAMETER;
-        }
-        to_wide(((SOURCE_DEVICE_NAME *)h)->viewGdiDeviceName, 32, name);
-        return ERROR_SUCCESS;
-    }
     case 2: /* DISPLAYCONFIG_DEVICE_INFO_GET_TARGET_NAME */
     {
         Monitor *m = target_monitor(h);
@@ -895,18 +780,7 @@ int32_t DisplayConfigGetDeviceInfo(DEVICE_INFO_HEADER *h)
         {
             return ERROR_INVALID_PARAMETER;
         }
-        TARGET_DEVICE_NAME *t = (TARGET_DEVICE_NAME *)h;
-        unsigned char edid[128];
-        build_edid(m, edid);
-        t->flags = 0x1 | 0x4;
-        t->outputTechnology = 10;
-        t->edidManufactureId = (uint16_t)(edid[8] | edid[9] << 8);
-        t->edidProductCodeId = (uint16_t)(edid[10] | edid[11] << 8);
-        t->connectorInstance = 1;
-        to_wide(t->monitorFriendlyDeviceName, 64, m->model);
-        char path[200];
-        snprintf(path, sizeof(path), "\\\\?\\DISPLAY#%s#%s#{e6f07b5f-ee97-4a90-b076-33f57bf4eaa7}", m->pnp, m->instance);
-        to_wide(t->monitorDevicePath, 128, path);
+        to_wide(((TARGET_DEVICE_NAME *)h)->monitorFriendlyDeviceName, 64, m->model);
         return ERROR_SUCCESS;
     }
     case 9: /* DISPLAYCONFIG_DEVICE_INFO_GET_ADVANCED_COLOR_INFO */
@@ -919,7 +793,6 @@ int32_t DisplayConfigGetDeviceInfo(DEVICE_INFO_HEADER *h)
         ADVANCED_COLOR_INFO *c = (ADVANCED_COLOR_INFO *)h;
         c->value = (m->hdr_supported ? 0x1u : 0) | (m->hdr_enabled ? 0x2u : 0);
         c->colorEncoding = 0;
-        c->bitsPerColorChannel = m->hdr_enabled ? 10 : 8;
         return ERROR_SUCCESS;
     }
     default:
@@ -1119,28 +992,6 @@ int GetSystemPowerStatus(SYSTEM_POWER_STATUS *status)
     }
     memset(status, 0, sizeof(*status));
     status->ACLineStatus = power_known && power_ac >= 0 ? (uint8_t)(power_ac != 0) : 255;
-    if (!power_known)
-    {
-        status->BatteryFlag = 255;
-        status->BatteryLifePercent = 255;
-    }
-    else if (power_battery < 0)
-    {
-        status->BatteryFlag = 128;
-        status->BatteryLifePercent = 255;
-    }
-    else
-    {
-        int level = power_battery > 100 ? 100 : power_battery;
-        status->BatteryFlag = level > 66 ? 1 : (level < 5 ? 4 : (level < 33 ? 2 : 0));
-        if (power_ac == 1 && level < 100)
-        {
-            status->BatteryFlag |= 8;
-        }
-        status->BatteryLifePercent = (uint8_t)level;
-    }
-    status->BatteryLifeTime = 0xFFFFFFFFu;
-    status->BatteryFullLifeTime = 0xFFFFFFFFu;
     return 1;
 }
 

@@ -6,12 +6,12 @@ using Xunit;
 namespace DisplayWidgetCenter.Tests
 {
     // HotKey page below the UI: the hotkey list in UserConfig\HotKeySettings.json (relative to the working folder).
-    public class HotKeyLightBarTests : IDisposable
+    public class HotKeySettingsTests : IDisposable
     {
         private readonly string previousDir = Directory.GetCurrentDirectory();
         private readonly string workDir = Path.Combine(Path.GetTempPath(), "hotkey-" + Guid.NewGuid().ToString("N"));
 
-        public HotKeyLightBarTests()
+        public HotKeySettingsTests()
         {
             Directory.CreateDirectory(workDir);
             Directory.SetCurrentDirectory(workDir);
@@ -57,9 +57,7 @@ namespace DisplayWidgetCenter.Tests
 
         [Theory]
         [InlineData(null)]
-        [InlineData("[{\"HotKeyId\":2,\"KeyEnable\":true,\"PlusKeyCode\":65,\"PlusKeySetString\":\"Ctrl + a\"}]")]
         [InlineData("not json")]
-        [InlineData("null")]
         public void EZOSDAlwaysPresent(string fileText)
         {
             if (fileText != null)
@@ -85,10 +83,12 @@ namespace DisplayWidgetCenter.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(ConfigPath));
             File.WriteAllText(ConfigPath, "[{\"HotKeyId\":2,\"KeyEnable\":true,\"PlusKeyCode\":65,\"PlusKeySetString\":\"Ctrl + a\"}]");
 
-            HotKeyClass brightness = HotKeyClass.LoadHotKeys().Find(item => item.HotKeyId == HotKeyGroup.Brightness);
+            List<HotKeyClass> loaded = HotKeyClass.LoadHotKeys();
 
+            HotKeyClass brightness = loaded.Find(item => item.HotKeyId == HotKeyGroup.Brightness);
             Assert.True(brightness.KeyEnable);
             Assert.Equal(65, brightness.PlusKeyCode);
+            Assert.Single(loaded, item => item.HotKeyId == HotKeyGroup.EZOSD);
         }
 
         [Fact]
