@@ -81,6 +81,20 @@ namespace DisplayWidgetCenter.Tests
             Assert.Equal(0x02u, current);
         }
 
+        [Fact]
+        public void ToggleIsNotWrittenWhenItsRegisterCannotBeRead()
+        {
+            TestSetup.Monitors(Rog + ";ddcfail=1");
+            IntPtr rog = TestSetup.PhysicalMonitorAt(10, 10);
+            DisplayVariables.IsNewVCP = true;
+
+            bool isSet = vcpAPI.SetSniperOn(rog, 1);
+            DisplayVariables.IsNewVCP = false;
+
+            Assert.False(isSet);
+            Assert.Equal(0x02u, TestSetup.Vcp(rog, 0xFD));
+        }
+
         [Theory]
         [InlineData("EF:56/201", true, true)]
         [InlineData("EF:B3/102", true, false)]
@@ -111,12 +125,14 @@ namespace DisplayWidgetCenter.Tests
                 monitors.Select(m => m.GetModelName() + " " + m.GetSerialNumber()).ToArray());
         }
 
+        // VG27AQ's first HDR change fails and the retry succeeds.
         [Theory]
         [InlineData("PG27AQDM", true)]
         [InlineData("DELL U2720Q", false)]
+        [InlineData("VG27AQ", true)]
         public void HdrTurnsOnOnlyWhereSupported(string name, bool supported)
         {
-            TestSetup.Monitors(Rog, Dell);
+            TestSetup.Monitors(Rog, Dell, @"device=\\.\DISPLAY3;pnp=AUS2704;model=VG27AQ;serial=L9LMQS012345;x=6400;y=0;w=2560;h=1440;hdr=1;hdrfail=1");
             var hdrInfo = new HDRInfo();
 
             Assert.Equal(supported, hdrInfo.IsDeviceHDRSupport(name));

@@ -24,7 +24,9 @@ namespace DisplayWidgetCenter.Tests
             TestSetup.Monitors(
                 @"device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=S1LMQS000001;x=0;y=0;w=2560;h=1440",
                 @"device=\\.\DISPLAY2;pnp=DEL4321;model=DELL U2720Q;serial=CN0ABC;x=2560;y=0;w=3840;h=2160",
-                @"device=\\.\DISPLAY3;pnp=AUS32C1;model=PA32UCG;serial=R9LMTF012345;x=6400;y=0;w=3840;h=2160");
+                @"device=\\.\DISPLAY3;pnp=AUS32C1;model=PA32UCG;serial=R9LMTF012345;x=6400;y=0;w=3840;h=2160",
+                @"device=\\.\DISPLAY4;x=10240;y=0;w=1920;h=1080",
+                @"device=\\.\DISPLAY5;pnp=AUS24A1;model=VG249Q;serial=K1LMQS000002;edid=0;x=12160;y=0;w=1920;h=1080");
             string path = Path.Combine(Path.GetTempPath(), "systemInfo-" + Guid.NewGuid() + ".txt");
 
             Assert.Equal(0, Run($"-slient -path \"{path}\""));

@@ -7,6 +7,9 @@
  * One monitor a line, `key=value` fields separated by `;`, `#` starts a comment:
  *   device=\\.\DISPLAY1;pnp=AUS27AF;model=PG27AQDM;serial=M1LMQS000001;x=0;y=0;w=2560;h=1440;hz=144;hdr=1;
  *   caps=(prot(monitor)...);vcp=10:32/64 12:50/64
+ * A monitor without pnp (a virtual or remote display) has no device interface name and no EDID; edid=0 leaves the
+ * EDID value out of the monitor's registry key; hdrfail=N and ddcfail=N make its first N HDR state changes and
+ * DDC/CI reads fail (a busy link).
  * A line `power=ac:1` answers GetSystemPowerStatus (the AC line: 1 online, 0 offline).
  * The description is read again when its time, size or content changes; the monitors then start afresh from it
  * (VCP values, mode, orientation, HDR state) and each monitor's EDID is written into Mono's file registry
@@ -28,9 +31,11 @@
 #define STATUS_INVALID_PARAMETER 0xC000000Du
 #define STATUS_BUFFER_TOO_SMALL 0xC0000023u
 #define STATUS_GRAPHICS_DDCCI_VCP_NOT_SUPPORTED 0xC01E0584u
+#define STATUS_GRAPHICS_DDCCI_INVALID_DATA 0xC01E0585u
 #define STATUS_GRAPHICS_INVALID_PHYSICAL_MONITOR_HANDLE 0xC01E058Bu
 
 #define ERROR_SUCCESS 0
+#define ERROR_GEN_FAILURE 31
 #define ERROR_NOT_SUPPORTED 50
 #define ERROR_INVALID_PARAMETER 87
 #define ERROR_INSUFFICIENT_BUFFER 122
@@ -53,6 +58,9 @@ typedef struct
     char instance[32];
     int x, y, w, h, hz;
     int hdr_supported, hdr_enabled;
+    int no_edid;
+    int hdr_fail;
+    int ddc_fail;
     int orientation;
     int cur_w, cur_h;
     char *caps;
@@ -163,6 +171,9 @@ static void parse_monitor(char *line)
         else if (!strcmp(key, "h")) m->h = atoi(value);
         else if (!strcmp(key, "hz")) m->hz = atoi(value);
         else if (!strcmp(key, "hdr")) m->hdr_supported = atoi(value) != 0;
+        else if (!strcmp(key, "edid")) m->no_edid = atoi(value) == 0;
+        else if (!strcmp(key, "hdrfail")) m->hdr_fail = atoi(value);
+        else if (!strcmp(key, "ddcfail")) m->ddc_fail = atoi(value);
         else if (!strcmp(key, "caps")) m->caps = strdup(value);
         else if (!strcmp(key, "vcp")) parse_vcp(m, value);
     }
@@ -251,6 +262,10 @@ static void write_edids(void)
     for (int i = 0; i < monitor_count; i++)
     {
         Monitor *m = &monitors[i];
+        if (!m->pnp[0])
+        {
+            continue;
+        }
         char key[512], path[1024];
         snprintf(key, sizeof(key), "system/currentcontrolset/enum/display/%s/%s/device parameters", m->pnp, m->instance);
         lower(key);
@@ -273,7 +288,7 @@ static void write_edids(void)
         FILE *f = fopen(path, "w");
         if (f)
         {
-            fprintf(f, "<values>\n<value name=\"EDID\"\ntype=\"bytearray\">%s</value>\n</values>", text);
+            fprintf(f, m->no_edid ? "<values>\n</values>" : "<values>\n<value name=\"EDID\"\ntype=\"bytearray\">%s</value>\n</values>", text);
             fclose(f);
         }
     }
@@ -496,7 +511,11 @@ int EnumDisplayDevicesW(const WCHAR *lpDevice, uint32_t iDevNum, DISPLAY_DEVICEW
     to_wide(dd->DeviceName, 32, text);
     to_wide(dd->DeviceString, 128, "Generic PnP Monitor");
     dd->StateFlags = 0x1 | 0x2;
-    if (dwFlags & 0x1)
+    if ((dwFlags & 0x1) && !m->pnp[0])
+    {
+        text[0] = 0;
+    }
+    else if (dwFlags & 0x1)
     {
         snprintf(text, sizeof(text), "\\\\?\\DISPLAY#%s#%s#{e6f07b5f-ee97-4a90-b076-33f57bf4eaa7}", m->pnp, m->instance);
     }
@@ -820,6 +839,11 @@ int32_t DisplayConfigSetDeviceInfo(DEVICE_INFO_HEADER *h)
     {
         return ERROR_NOT_SUPPORTED;
     }
+    if (m->hdr_fail > 0)
+    {
+        m->hdr_fail--;
+        return ERROR_GEN_FAILURE;
+    }
     m->hdr_enabled = (((SET_ADVANCED_COLOR_STATE *)h)->value & 1) != 0;
     return ERROR_SUCCESS;
 }
@@ -917,6 +941,11 @@ uint32_t DDCCIGetVCPFeature(void *handle, uint32_t code, uint32_t codeType, uint
     if (!m)
     {
         return STATUS_GRAPHICS_INVALID_PHYSICAL_MONITOR_HANDLE;
+    }
+    if (m->ddc_fail > 0)
+    {
+        m->ddc_fail--;
+        return STATUS_GRAPHICS_DDCCI_INVALID_DATA;
     }
     code &= 0xFF;
     if (!m->has_vcp[code])

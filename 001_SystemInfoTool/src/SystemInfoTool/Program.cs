@@ -132,8 +132,15 @@ namespace SystemInfoTool
                     }
                 }                
 
-            } catch (Exception) {
-                Console.WriteLine("File path is not available, please check path.");
+            } catch (Exception ex) {
+                if (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException || ex is NotSupportedException)
+                {
+                    Console.WriteLine("File path is not available, please check path.");
+                }
+                else
+                {
+                    Console.WriteLine("Get system information failed: " + ex.Message);
+                }
                 // Return Error State
                 return -2;
             }
@@ -153,6 +160,12 @@ namespace SystemInfoTool
                 {
 
                     var splitedDeviceId = ddMon.DeviceId.Split('#');
+                    if (splitedDeviceId.Length < 3)
+                    {
+                        // No device interface name (virtual or remote display): no EDID to read
+                        id++;
+                        continue;
+                    }
                     var deviceKey
                         = string.Format(@"SYSTEM\CurrentControlSet\Enum\DISPLAY\{0}\{1}\Device Parameters", splitedDeviceId[1], splitedDeviceId[2]);
 
@@ -183,7 +196,7 @@ namespace SystemInfoTool
             MonitorInfo monitor = new MonitorInfo();
 
             // Verify that there are enough bytes before proceeding. 
-            if (edid.Length < 128)
+            if (edid == null || edid.Length < 128)
             {
                 return null;
             }

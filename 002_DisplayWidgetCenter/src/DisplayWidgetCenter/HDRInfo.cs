@@ -158,8 +158,9 @@ namespace DisplayWidgetCenter
                         if (apiErrorNum != 0)
                         {
                             apiErrorNum = DisplayConfigSetDeviceInfo(ref h); // retried once on failure
-                            Trace.WriteLine("[DisplayWidgetCenter::SetDeviceHDRStatus] DisplayConfigGetDeviceInfo Error =  " + apiErrorNum);
-                            return false;
+                            if (apiErrorNum != 0)
+                                Trace.WriteLine("[DisplayWidgetCenter::SetDeviceHDRStatus] DisplayConfigGetDeviceInfo Error =  " + apiErrorNum);
+                            return apiErrorNum == 0;
                         }
                         else
                         {

@@ -232,7 +232,7 @@ namespace DisplayWidgetCenter
                             DisplayVariables.InputSourceList.Add(InputSource);
                             DisplayVariables.TargetmodeEnableList.Add(false);
 
-                            DisplayVariables.DisplayHandle.Add(physicalMonitorArray[0].hPhysicalMonitor);
+                            DisplayVariables.DisplayHandle.Add(physicalMonitorArray[index].hPhysicalMonitor);
                             DisplayVariables.DisplayCursorX.Add(pointoNext.x - 1);
                             DisplayVariables.DisplayCursorY.Add(pointoNext.y - 1);
 
@@ -368,7 +368,7 @@ namespace DisplayWidgetCenter
             catch
             {
                 Trace.WriteLine("[DisplayWidgetCenter::SupportListParser] Error !");
-                return null;
+                return "";
             }
 
             return tempString;

@@ -65,6 +65,11 @@ namespace DisplayWidgetCenter
             if(DisplayVariables.IsNewVCP)
             { 
                 bRet = GetVCPFeatureInternal(hMonitor, dwVCPCode, ref currentValue, ref maximumValue);
+                if (bRet)
+                {
+                    // not read (DDC/CI: true is a failure): a write from zero would clear the other toggles
+                    return false;
+                }
                 if(dwNewValue == 0)
                 {
                     currentValue &= ~(uint)item;
