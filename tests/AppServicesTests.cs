@@ -35,7 +35,7 @@ namespace DisplayWidgetCenter.Tests
             get { return new Uri(ConfigurationManager.AppSettings["UpdateXmlUrl"]).Port; }
         }
 
-        private static Process StartUpdateServer(string serverFolder, int versionCode)
+        private static Process StartUpdateServer(string serverFolder, int versionCode, string options = "")
         {
             string baseUrl = "http://127.0.0.1:" + UpdateServerPort + "/";
             Directory.CreateDirectory(serverFolder);
@@ -46,7 +46,7 @@ namespace DisplayWidgetCenter.Tests
                 + "  <downloadLinkGlobal>" + baseUrl + "DisplayWidgetCenterSetup.msi</downloadLinkGlobal>\n"
                 + "  <downloadLinkChina>" + baseUrl + "setup.exe</downloadLinkChina>\n"
                 + "  <updateLevel>1</updateLevel>\n</DisplayWidgetCenter>\n");
-            return TestSetup.FileServer(UpdateServerPort, serverFolder);
+            return TestSetup.FileServer(UpdateServerPort, serverFolder, options);
         }
 
         private static void Stop(Process server)
@@ -129,11 +129,14 @@ namespace DisplayWidgetCenter.Tests
             Assert.False(appUpdate.CheckXmlVersion());
         }
 
-        [Fact]
-        public void DownloadSetupForMsiFetchesTheNamedFile()
+        // A server may send the file without its length: the download is done when the stream ends.
+        [Theory]
+        [InlineData("")]
+        [InlineData("nolength")]
+        public void DownloadSetupForMsiFetchesTheNamedFile(string serverOptions)
         {
             string serverFolder = Path.Combine(folder, "server");
-            Process server = StartUpdateServer(serverFolder, 1031);
+            Process server = StartUpdateServer(serverFolder, 1031, serverOptions);
             byte[] setup = Encoding.ASCII.GetBytes("MSI setup payload");
             File.WriteAllBytes(Path.Combine(serverFolder, "DisplayWidgetCenterSetup.msi"), setup);
             string target = Path.Combine(folder, "DisplayWidgetCenterSetup.msi");
@@ -150,6 +153,30 @@ namespace DisplayWidgetCenter.Tests
                 }
                 Assert.Equal((uint)AppUpdate.UpdateStep.MsiDownloadDone, appUpdate.UpdateStatus);
                 Assert.True(IsDownloaded(target, setup));
+            }
+            finally
+            {
+                Stop(server);
+            }
+        }
+
+        // A setup file that cannot be written (here a folder in its place) leaves the update undone, the app running.
+        [Fact]
+        public void DownloadSetupThatCannotBeSavedIsNotDone()
+        {
+            string serverFolder = Path.Combine(folder, "server");
+            Process server = StartUpdateServer(serverFolder, 1031);
+            File.WriteAllText(Path.Combine(serverFolder, "DisplayWidgetCenterSetup.msi"), "MSI setup payload");
+            Directory.CreateDirectory(Path.Combine(folder, "DisplayWidgetCenterSetup.msi"));
+            try
+            {
+                AppUpdate appUpdate = new AppUpdate();
+                Assert.True(appUpdate.CheckXmlVersion());
+
+                appUpdate.DownloadSetupForMsi(appUpdate.DUrl);
+                Thread.Sleep(1000);
+
+                Assert.Equal((uint)AppUpdate.UpdateStep.MsiDownloadReady, appUpdate.UpdateStatus);
             }
             finally
             {

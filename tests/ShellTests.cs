@@ -17,20 +17,30 @@ namespace DisplayWidgetCenter.Tests
             Directory.Delete(Path.GetDirectoryName(logFolder), true);
         }
 
-        [Fact]
-        public void LogOverFiveMegabytesMovesToOldLogReplacingOlderOnes()
+        // The debug log also tells where the old log went.
+        [Theory]
+        [InlineData(false, 1)]
+        [InlineData(true, 2)]
+        public void LogOverFiveMegabytesMovesToOldLogReplacingOlderOnes(bool isDebug, int lineCount)
         {
             Directory.CreateDirectory(Path.Combine(logFolder, "oldLog"));
             File.WriteAllText(Path.Combine(logFolder, "oldLog", "EncryptedLogs_20240101_000000.log"), "older");
             File.WriteAllText(Path.Combine(logFolder, "EncryptedLogs.log"), new string('x', 5 * 1024 * 1024 + 1));
 
-            LogEncryptHelper.SetupInformationLog(logFolder);
+            if (isDebug)
+            {
+                LogEncryptHelper.SetupDebugLog(logFolder);
+            }
+            else
+            {
+                LogEncryptHelper.SetupInformationLog(logFolder);
+            }
 
             string[] old = Directory.GetFiles(Path.Combine(logFolder, "oldLog"));
             Assert.Single(old);
             Assert.StartsWith("EncryptedLogs_", Path.GetFileName(old[0]));
             Assert.Equal(5 * 1024 * 1024 + 1, new FileInfo(old[0]).Length);
-            Assert.Single(File.ReadAllLines(Path.Combine(logFolder, "EncryptedLogs.log")));
+            Assert.Equal(lineCount, File.ReadAllLines(Path.Combine(logFolder, "EncryptedLogs.log")).Length);
         }
 
         [Fact]

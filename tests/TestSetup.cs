@@ -50,10 +50,10 @@ namespace DisplayWidgetCenter.Tests
             return current;
         }
 
-        // Starts stubs/fileserver.py on 127.0.0.1:port serving folder; dispose to stop it.
-        public static Process FileServer(int port, string folder)
+        // Starts stubs/fileserver.py on 127.0.0.1:port serving folder (options: "nolength"); dispose to stop it.
+        public static Process FileServer(int port, string folder, string options = "")
         {
-            var server = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Root, "stubs", "fileserver.py")}\" {port} \"{folder}\"")
+            var server = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(Root, "stubs", "fileserver.py")}\" {port} \"{folder}\" {options}")
             {
                 UseShellExecute = false
             });

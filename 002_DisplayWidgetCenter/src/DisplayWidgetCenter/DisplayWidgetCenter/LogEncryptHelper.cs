@@ -11,20 +11,18 @@ namespace DisplayWidgetCenter
         public static string LogMode = "INF";
 
         public static void SetupInformationLog(string logPath) {
-            LogCreateAndRolling(logPath);
-
             LogMode = "INF";
             Log.Logger = new LoggerConfiguration().MinimumLevel.Information().WriteTo.Console().WriteTo.Sink(new CustomLogSink((@Path.Combine(logPath, "EncryptedLogs.log")))).CreateLogger();
+            LogCreateAndRolling(logPath);
             DateTime now = DateTime.Now;
             Log.Information("[DisplayWidgetCenter::BtnConfirm_Click] -------------- App Start: " + now.ToString() + "---------------");
         }
 
         public static void SetupDebugLog(string logPath)
         {
-            LogCreateAndRolling(logPath);
-
             LogMode = "DBG";
             Log.Logger = new LoggerConfiguration().MinimumLevel.Debug().WriteTo.Console().WriteTo.Sink(new CustomLogSink((@Path.Combine(logPath, "EncryptedLogs.log")))).CreateLogger();
+            LogCreateAndRolling(logPath);
             DateTime now = DateTime.Now;
             Log.Information("[DisplayWidgetCenter::BtnConfirm_Click] -------------- App Debug Start: " + now.ToString() + "---------------");
         }

@@ -13,6 +13,7 @@ using System.Security.Policy;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.AccessControl;
 using System.Net.Http;
+using System.Runtime.InteropServices;
 
 namespace DisplayWidgetCenter
 {
@@ -242,44 +243,58 @@ namespace DisplayWidgetCenter
                     {
                         ThreadPool.QueueUserWorkItem(obj =>
                         {
-                            Stream stream = response.GetResponseStream();
-                            Stream saveFileStream = new FileStream(save_url, FileMode.Create);
-
-                            byte[] buffer = new byte[1024];
-                            long readLength = 0L;
-                            int length = stream.Read(buffer, 0, buffer.Length);
-                            while (length > 0)
+                            try
                             {
-                                saveFileStream.Write(buffer, 0, length);
-                                readLength += length;
-                                SetMsiProgress(readLength, totalLength);
-                                length = stream.Read(buffer, 0, buffer.Length);
-                            }
+                                long readLength = 0L;
+                                using (Stream stream = response.GetResponseStream())
+                                using (Stream saveFileStream = new FileStream(save_url, FileMode.Create))
+                                {
+                                    byte[] buffer = new byte[1024];
+                                    int length = stream.Read(buffer, 0, buffer.Length);
+                                    while (length > 0)
+                                    {
+                                        saveFileStream.Write(buffer, 0, length);
+                                        readLength += length;
+                                        length = stream.Read(buffer, 0, buffer.Length);
+                                    }
+                                }
 
-                            stream.Close();
-                            saveFileStream.Close();
+                                // the file is closed before the done step; without a content length (-1) the whole stream is the file
+                                SetMsiProgress(readLength, totalLength < 0 ? readLength : totalLength);
+                            }
+                            catch (Exception ex)
+                            {
+                                Trace.WriteLine("[DisplayWidgetCenter::DownloadHttpFile] DownloadHttpFile Fail " + ex.Message);
+                            }
                         }, null);
                     }
                     else if (save_url.Contains("setup"))
                     {
                         ThreadPool.QueueUserWorkItem(obj =>
                         {
-                            Stream stream = response.GetResponseStream();
-                            Stream saveFileStream = new FileStream(save_url, FileMode.Create);
-
-                            byte[] buffer = new byte[1024];
-                            long readLength = 0L;
-                            int length = stream.Read(buffer, 0, buffer.Length);
-                            while (length > 0)
+                            try
                             {
-                                saveFileStream.Write(buffer, 0, length);
-                                readLength += length;
-                                SetExeProgress(readLength, totalLength);
-                                length = stream.Read(buffer, 0, buffer.Length);
-                            }
+                                long readLength = 0L;
+                                using (Stream stream = response.GetResponseStream())
+                                using (Stream saveFileStream = new FileStream(save_url, FileMode.Create))
+                                {
+                                    byte[] buffer = new byte[1024];
+                                    int length = stream.Read(buffer, 0, buffer.Length);
+                                    while (length > 0)
+                                    {
+                                        saveFileStream.Write(buffer, 0, length);
+                                        readLength += length;
+                                        length = stream.Read(buffer, 0, buffer.Length);
+                                    }
+                                }
 
-                            stream.Close();
-                            saveFileStream.Close();
+                                // the file is closed before the done step; without a content length (-1) the whole stream is the file
+                                SetExeProgress(readLength, totalLength < 0 ? readLength : totalLength);
+                            }
+                            catch (Exception ex)
+                            {
+                                Trace.WriteLine("[DisplayWidgetCenter::DownloadHttpFile] DownloadHttpFile Fail " + ex.Message);
+                            }
                         }, null);
                     }
                 }
@@ -351,10 +366,17 @@ namespace DisplayWidgetCenter
                 {
                     try
                     {
-                        Process.Start(Path.Combine(extractPath, "setup.exe"));
-                        Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Execute Setup File Done");
+                        if (IsSignatureTrusted(Path.Combine(extractPath, "setup.exe")))
+                        {
+                            Process.Start(Path.Combine(extractPath, "setup.exe"));
+                            Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Execute Setup File Done");
 
-                        UpdateStatus = (uint)UpdateStep.ExeExcuteDone;
+                            UpdateStatus = (uint)UpdateStep.ExeExcuteDone;
+                        }
+                        else
+                        {
+                            Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Setup File Signature Not Trusted");
+                        }
                     }
                     catch
                     {
@@ -371,6 +393,58 @@ namespace DisplayWidgetCenter
                 System.Diagnostics.Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Crash!");
             }
         }
+
+        #region Authenticode
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        private struct WINTRUST_FILE_INFO
+        {
+            public uint cbStruct;
+            public string pcwszFilePath;
+            public IntPtr hFile;
+            public IntPtr pgKnownSubject;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct WINTRUST_DATA
+        {
+            public uint cbStruct;
+            public IntPtr pPolicyCallbackData;
+            public IntPtr pSIPClientData;
+            public uint dwUIChoice;
+            public uint fdwRevocationChecks;
+            public uint dwUnionChoice;
+            public IntPtr pFile;
+            public uint dwStateAction;
+            public IntPtr hWVTStateData;
+            public IntPtr pwszURLReference;
+            public uint dwProvFlags;
+            public uint dwUIContext;
+            public IntPtr pSignatureSettings;
+        }
+
+        private static readonly Guid WINTRUST_ACTION_GENERIC_VERIFY_V2 = new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE");
+
+        [DllImport("wintrust.dll", CharSet = CharSet.Unicode)]
+        private static extern int WinVerifyTrust(IntPtr hwnd, [MarshalAs(UnmanagedType.LPStruct)] Guid pgActionID, ref WINTRUST_DATA pWVTData);
+
+        // the downloaded setup runs only with a valid signature of a trusted publisher (no UI, a file)
+        private static bool IsSignatureTrusted(string file)
+        {
+            WINTRUST_FILE_INFO fileInfo = new WINTRUST_FILE_INFO { cbStruct = (uint)Marshal.SizeOf(typeof(WINTRUST_FILE_INFO)), pcwszFilePath = file };
+            IntPtr pFile = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WINTRUST_FILE_INFO)));
+            try
+            {
+                Marshal.StructureToPtr(fileInfo, pFile, false);
+                WINTRUST_DATA data = new WINTRUST_DATA { cbStruct = (uint)Marshal.SizeOf(typeof(WINTRUST_DATA)), dwUIChoice = 2, dwUnionChoice = 1, pFile = pFile };
+                return WinVerifyTrust(IntPtr.Zero, WINTRUST_ACTION_GENERIC_VERIFY_V2, ref data) == 0;
+            }
+            finally
+            {
+                Marshal.DestroyStructure(pFile, typeof(WINTRUST_FILE_INFO));
+                Marshal.FreeHGlobal(pFile);
+            }
+        }
+        #endregion
 
         public void DeleteSetupFile()   // delete update file
         {

@@ -32,7 +32,7 @@ namespace DisplayWidgetCenter
 
             try
             {
-                HttpResponseMessage response = await FactoryReportHelper.GetReportResponse(new List<string>() { serial });
+                using HttpResponseMessage response = await FactoryReportHelper.GetReportResponse(new List<string>() { serial });
 
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
