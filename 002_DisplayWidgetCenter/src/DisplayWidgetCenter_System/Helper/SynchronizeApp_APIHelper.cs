@@ -27,6 +27,7 @@ namespace DisplayWidgetCenter
         private SplendidGroup preMode = SplendidGroup.None;
         ProductLine DeviceType = ProductLine.NONE;
         private string processPath = "";
+        private Thread checkThread;
 
         public void SyncCheckerSettingsFromAppSyncPage(List<AppSyncHelper> appsyncList, MainWindow mainWin, IntPtr ptr, ProductLine device)
         {
@@ -46,8 +47,9 @@ namespace DisplayWidgetCenter
         {
             try
             {
-                Thread thread = new Thread(CheckAppSyncStatus);
-                thread.Start();
+                if (checkThread != null && checkThread.IsAlive) return;
+                checkThread = new Thread(CheckAppSyncStatus);
+                checkThread.Start();
             }
             catch
             {
@@ -101,7 +103,7 @@ namespace DisplayWidgetCenter
                 {
 
                     //get process name
-                    Process foregroundProcess = Process.GetProcessById(foregroundpid);
+                    using Process foregroundProcess = Process.GetProcessById(foregroundpid);
                     processName = foregroundProcess.ProcessName;
                     if (Environment.Is64BitOperatingSystem && !Environment.Is64BitProcess)
                     {
@@ -145,7 +147,7 @@ namespace DisplayWidgetCenter
                 {
                     // Allocate a buffer to store the process path
                     int bufferSize = 1024;
-                    IntPtr buffer = Marshal.AllocHGlobal(bufferSize);
+                    IntPtr buffer = Marshal.AllocHGlobal(bufferSize * sizeof(char));
 
                     try
                     {
@@ -210,7 +212,7 @@ namespace DisplayWidgetCenter
                 {
                     Log.Debug("[DisplayWidgetCenter::CompareForgroundWindowNameByProcess] ExeName: " + exeName + "  ,ProcessPath: " + processPath);
                     Log.Debug("[DisplayWidgetCenter::CompareForgroundWindowNameByProcess] SyncAppName: " + appSet.AppExeName + "  ,AppExePath: " + appSet.AppExePath);
-                    if (appSet.AppExeName.ToLower() == exeName.ToLower() || appSet.AppExePath.ToLower() == processPath.ToLower() || appSet.AppExeName.ToLower().Contains(exeName.ToLower()))
+                    if (appSet.AppExeName.ToLower() == exeName.ToLower() || appSet.AppExePath.ToLower() == processPath.ToLower() || appSet.AppExeName.ToLower().Split('-').Contains(exeName.ToLower()))
                     {
                         Log.Debug("[DisplayWidgetCenter::IsForegroundWindowInTatgetDisplay] Match found: " + appSet.AppName);
                         return appSet;
@@ -361,7 +363,7 @@ namespace DisplayWidgetCenter
 
                 if (!File.Exists(filePath))
                 {
-                    CreateAppSyncFile();
+                    return CreateAppSyncFile();
                 }
 
                 string json = File.ReadAllText(filePath);
@@ -433,7 +435,7 @@ namespace DisplayWidgetCenter
 
                 if (!File.Exists(filePath))
                 {
-                    LBCreateAppSyncFile();
+                    return LBCreateAppSyncFile();
                 }
 
                 string json = File.ReadAllText(filePath);
@@ -580,7 +582,7 @@ namespace DisplayWidgetCenter
             catch (Exception ex)
             {
                 Log.Error("[DisplayWidgetCenter::GetAppShortcuts] Error: " + ex.ToString());
-                return null;
+                return new List<AppItem>();
             }
         }
 
@@ -664,7 +666,7 @@ namespace DisplayWidgetCenter
                 if (Path.GetExtension(targetExEPath).Equals(".exe", StringComparison.OrdinalIgnoreCase))
                 {
 
-                    var icon = System.Drawing.Icon.ExtractAssociatedIcon(targetExEPath);
+                    using var icon = System.Drawing.Icon.ExtractAssociatedIcon(targetExEPath);
                     if (icon != null)
                     {
                         return Imaging.CreateBitmapSourceFromHIcon(icon.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
@@ -690,7 +692,7 @@ namespace DisplayWidgetCenter
                 if (Path.GetExtension(shortcutPath).Equals(".exe", StringComparison.OrdinalIgnoreCase))
                 {
 
-                    var icon = System.Drawing.Icon.ExtractAssociatedIcon(shortcutPath);
+                    using var icon = System.Drawing.Icon.ExtractAssociatedIcon(shortcutPath);
                     if (icon != null)
                     {
                         return Imaging.CreateBitmapSourceFromHIcon(icon.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
