@@ -259,54 +259,63 @@ namespace DisplayWidgetCenter
                     switch (mode)
                     {
                         case (uint)Preset.Native:
+                            NativeModeName.Visibility = System.Windows.Visibility.Visible;
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.sRGB:
+                            sRGBModeName.Visibility = System.Windows.Visibility.Visible;
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.AdobeRGB:
+                            AdobeRGBModeName.Visibility = System.Windows.Visibility.Visible;
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.Rec2020:
+                            Rec2020ModeName.Visibility = System.Windows.Visibility.Visible;
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.DCIP3:
+                            DCIP3ModeName.Visibility = System.Windows.Visibility.Visible;
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.DICOM:
+                            DICOMModeName.Visibility = System.Windows.Visibility.Visible;
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.Rec709:
+                            Rec709ModeName.Visibility = System.Windows.Visibility.Visible;
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.UserMode1:
+                            User1ModeName.Visibility = System.Windows.Visibility.Visible;
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.UserMode2:
+                            User2ModeName.Visibility = System.Windows.Visibility.Visible;
                             if (!CurrentSettings.IntialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);

@@ -255,11 +255,11 @@ namespace DisplayWidgetCenter
                         }
                         else if (DeviceStatus.DeviceTheme == ThemeStyle.Standard)
                         {
-                            ((MainViewModel)DataContext).ImageSource20 = new BitmapImage(new Uri("../UIContent/STD/briveria_dwc_standard_mode_style_icon_pbp_02_n@3x.png", UriKind.Relative));
+                            ((MainViewModel)DataContext).ImageSource20 = new BitmapImage(new Uri("../UIContent/STD/briveria_dwc_standard_mode_style_icon_pbp_03_n@3x.png", UriKind.Relative));
                         }
                         else if (DeviceStatus.DeviceTheme == ThemeStyle.ProArt)
                         {
-                            ((MainViewModel)DataContext).ImageSource20 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_mode_style_icon_pbp_02_n@3x.png", UriKind.Relative));
+                            ((MainViewModel)DataContext).ImageSource20 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_mode_style_icon_pbp_03_n@3x.png", UriKind.Relative));
                         }
                         break;
 

@@ -48,7 +48,7 @@ namespace DisplayWidgetCenter
                     ((MainViewModel)DataContext).ImageSource17 = new BitmapImage(new Uri("../UIContent/STD/briveria_dwc_mode_style_icon_pip_quadrant_4_n@3x.png", UriKind.Relative));
                     ((MainViewModel)DataContext).ImageSource18 = new BitmapImage(new Uri("../UIContent/STD/briveria_dwc_mode_style_icon_pbp_1_n@3x.png", UriKind.Relative));
                     ((MainViewModel)DataContext).ImageSource19 = new BitmapImage(new Uri("../UIContent/STD/briveria_dwc_mode_style_icon_pbp_2_n@3x.png", UriKind.Relative));
-                    ((MainViewModel)DataContext).ImageSource20 = new BitmapImage(new Uri("../UIContent/STD/briveria_dwc_standard_mode_style_icon_pbp_02_n@3x.png", UriKind.Relative));
+                    ((MainViewModel)DataContext).ImageSource20 = new BitmapImage(new Uri("../UIContent/STD/briveria_dwc_standard_mode_style_icon_pbp_03_n@3x.png", UriKind.Relative));
                 }
                 else
                 {
@@ -71,7 +71,7 @@ namespace DisplayWidgetCenter
                     ((MainViewModel)DataContext).ImageSource17 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_mode_style_icon_pip_quadrant_4_n@3x.png", UriKind.Relative));
                     ((MainViewModel)DataContext).ImageSource18 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_mode_style_icon_pbp_1_n@3x.png", UriKind.Relative));
                     ((MainViewModel)DataContext).ImageSource19 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_mode_style_icon_pbp_2_n@3x.png", UriKind.Relative));
-                    ((MainViewModel)DataContext).ImageSource20 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_mode_style_icon_pbp_02_n@3x.png", UriKind.Relative));
+                    ((MainViewModel)DataContext).ImageSource20 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_mode_style_icon_pbp_03_n@3x.png", UriKind.Relative));
                 }
                 else
                 {

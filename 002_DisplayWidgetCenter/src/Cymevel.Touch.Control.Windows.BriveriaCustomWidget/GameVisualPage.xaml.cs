@@ -41,7 +41,7 @@ namespace DisplayWidgetCenter
                         "Number is greater than connected displays.");
                 }
 
-                DISPLAY_DEVICE miraDev = new DISPLAY_DEVICE();
+                DISPLAY_DEVICE miraDev = d;
                 for (int i = 0; APIWrapper.EnumDisplayDevices(null, (uint)i, ref d, 0); i++)
                 {
                     Trace.WriteLine("[EnumDisplayDevices]: " + i + "   " + d.DeviceName + "  &  " + d.DeviceString);
@@ -96,7 +96,7 @@ namespace DisplayWidgetCenter
                         "Number is greater than connected displays.");
                 }
 
-                DISPLAY_DEVICE dlDev = new DISPLAY_DEVICE();
+                DISPLAY_DEVICE dlDev = d;
                 for (int i = 0; APIWrapper.EnumDisplayDevices(null, (uint)i, ref d, 0); i++)
                 {
                     Trace.WriteLine("[EnumDisplayDevices]: " + i + "   " + d.DeviceName + "  &  " + d.DeviceString);

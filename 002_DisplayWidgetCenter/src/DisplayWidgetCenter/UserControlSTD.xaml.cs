@@ -37,8 +37,8 @@ namespace DisplayWidgetCenter
         private void initialSetup ()
         {
 
-            float centerLeft = SpinnerWidth / 2;
-            float centerTop = SpinnerHeight / 2;
+            float centerLeft = SpinnerWidth / 2f;
+            float centerTop = SpinnerHeight / 2f;
             float radius = Math.Min (SpinnerHeight, SpinnerWidth) / 2f;
             const double PIE = (2 * Math.PI) / 16;
             EllipseN = newPos (centerLeft, centerTop - radius);
@@ -66,11 +66,11 @@ namespace DisplayWidgetCenter
 
         protected override void OnPropertyChanged (System.Windows.DependencyPropertyChangedEventArgs e)
         {
-            if (e.Property.Name == "Height")
+            if (e.Property.Name == "Height" && !double.IsNaN(Convert.ToDouble(e.NewValue)))
             {
                 SpinnerHeight = Convert.ToInt32(e.NewValue);
             }
-            if (e.Property.Name=="Width")
+            if (e.Property.Name=="Width" && !double.IsNaN(Convert.ToDouble(e.NewValue)))
             {
                 SpinnerWidth = Convert.ToInt32 (e.NewValue);
             }

@@ -226,8 +226,9 @@ namespace DisplayWidgetCenter
                 FirstInit = false;
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Trace.WriteLine("[DisplayWidgetCenter::ReEnumDeviceList] Error: " + ex.Message);
                 return false;
             }
         }

@@ -224,6 +224,7 @@ namespace DisplayWidgetCenter
                     }
                     else if (DeviceStatus.DeviceTheme == ThemeStyle.ProArt)
                     {
+                        CtrlCB.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#0f0f10"));
                         ((MainViewModel)DataContext).ImageSource21 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_hotkey_bg_icon_1_s@3x.png", UriKind.RelativeOrAbsolute));
                     }
                 });
@@ -245,6 +246,7 @@ namespace DisplayWidgetCenter
                     }
                     else if (DeviceStatus.DeviceTheme == ThemeStyle.ProArt)
                     {
+                        AltCB.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#0f0f10"));
                         ((MainViewModel)DataContext).ImageSource22 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_hotkey_bg_icon_1_s@3x.png", UriKind.RelativeOrAbsolute));
                     }
                 });
@@ -267,6 +269,7 @@ namespace DisplayWidgetCenter
                     }
                     else if (DeviceStatus.DeviceTheme == ThemeStyle.ProArt)
                     {
+                        ShiftCB.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#0f0f10"));
                         ((MainViewModel)DataContext).ImageSource23 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_hotkey_bg_icon_2_s@3x.png", UriKind.RelativeOrAbsolute));
                     }
 
@@ -288,6 +291,7 @@ namespace DisplayWidgetCenter
                     }
                     else if (DeviceStatus.DeviceTheme == ThemeStyle.ProArt)
                     {
+                        LeftCB.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#0f0f10"));
                         ((MainViewModel)DataContext).ImageSource24 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_hotkey_bg_icon_2_s@3x.png", UriKind.RelativeOrAbsolute));
                     }
 
@@ -408,12 +412,12 @@ namespace DisplayWidgetCenter
                             }
                             else if (DeviceStatus.DeviceTheme == ThemeStyle.Standard)
                             {
-                                ((MainViewModel)DataContext).ImageSource21 = new BitmapImage(new Uri("../UIContent/STD/briveria_dwc_standard_hotkey_bg_icon_1_d@3x.png", UriKind.RelativeOrAbsolute));
+                                ((MainViewModel)DataContext).ImageSource21 = new BitmapImage(new Uri("../UIContent/STD/briveria_dwc_standard_hotkey_bg_icon_1_n@3x.png", UriKind.RelativeOrAbsolute));
                                 CtrlCB.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#4d4d4d"));
                             }
                             else if (DeviceStatus.DeviceTheme == ThemeStyle.ProArt)
                             {
-                                ((MainViewModel)DataContext).ImageSource21 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_hotkey_bg_icon_1_d@3x.png", UriKind.RelativeOrAbsolute));
+                                ((MainViewModel)DataContext).ImageSource21 = new BitmapImage(new Uri("../UIContent/ProArt/briveria_dwc_standard_hotkey_bg_icon_1_n@3x.png", UriKind.RelativeOrAbsolute));
                                 CtrlCB.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ebebeb"));
                             }
                         });

@@ -138,6 +138,8 @@ namespace DisplayWidgetCenter
                         else
                             selectedIndex = 5;
                         #endregion
+                        //CASE 5 SWAPS THE GAINS ITSELF, SO THEY ARE NOT SWAPPED AGAIN BELOW
+                        bool isGainSwappedByColorTemp = false;
                         switch (PrevoiusSettings.ColorTemp)
                         {
                             case 0:
@@ -171,6 +173,7 @@ namespace DisplayWidgetCenter
                                     tempValue = ProArtColorBSlider.Value;
                                     ProArtColorBSlider.Value = PrevoiusSettings.BlueGain;
                                     PrevoiusSettings.BlueGain = tempValue;
+                                    isGainSwappedByColorTemp = true;
                                 }
                                 break;
                         }
@@ -217,17 +220,20 @@ namespace DisplayWidgetCenter
                         }
                         PrevoiusSettings.Gamma = selectedIndex;
 
-                        tempValue = ProArtColorRSlider.Value;
-                        ProArtColorRSlider.Value = PrevoiusSettings.RedGain;
-                        PrevoiusSettings.RedGain = tempValue;
+                        if (!isGainSwappedByColorTemp)
+                        {
+                            tempValue = ProArtColorRSlider.Value;
+                            ProArtColorRSlider.Value = PrevoiusSettings.RedGain;
+                            PrevoiusSettings.RedGain = tempValue;
 
-                        tempValue = ProArtColorGSlider.Value;
-                        ProArtColorGSlider.Value = PrevoiusSettings.GreenGain;
-                        PrevoiusSettings.GreenGain = tempValue;
+                            tempValue = ProArtColorGSlider.Value;
+                            ProArtColorGSlider.Value = PrevoiusSettings.GreenGain;
+                            PrevoiusSettings.GreenGain = tempValue;
 
-                        tempValue = ProArtColorBSlider.Value;
-                        ProArtColorBSlider.Value = PrevoiusSettings.BlueGain;
-                        PrevoiusSettings.BlueGain = tempValue;
+                            tempValue = ProArtColorBSlider.Value;
+                            ProArtColorBSlider.Value = PrevoiusSettings.BlueGain;
+                            PrevoiusSettings.BlueGain = tempValue;
+                        }
 
                         tempValue = ProArtOffsetRSlider.Value;
                         ProArtOffsetRSlider.Value = PrevoiusSettings.RedOffset;

@@ -402,8 +402,8 @@ namespace DisplayWidgetCenter
 
                 SetWindowPositionAndSize(windowHandle, xCoord, yCoord, width, height);
             }
-            catch {
-                Trace.WriteLine("[DisplayWidgetCenter::SetControlFramePosition] Error ");
+            catch (Exception ex) {
+                Trace.WriteLine("[DisplayWidgetCenter::SetControlFramePosition] Error: " + ex.Message);
             }
         }
 

@@ -311,12 +311,14 @@ namespace DisplayWidgetCenter
             this.currentEffectId = mode.AruaEffect;
 
             // Let's start with enable aura sliders
-            if (currentEffectId != AuraEffectId.Cycle)
+            if (currentEffectId != AuraEffectId.Cycle && currentEffectId != AuraEffectId.Dark)
             {
+                EnableAuraColor(true);
                 EnableAuraSliders(false);
             }
             else
             {
+                EnableAuraColor(false);
                 DisableAuraSliders();
             }
 
@@ -445,6 +447,7 @@ namespace DisplayWidgetCenter
             toMode.ModeId = PreviousSettings.Id;
             toMode.Brightness = PreviousSettings.Brightness;
             toMode.ColorTemp = PreviousSettings.ColorTemp;
+            toMode.AruaEffect = PreviousSettings.EffectId;
             toMode.AuraR = PreviousSettings.ColorR;
             toMode.AuraG = PreviousSettings.ColorG;
             toMode.AuraB = PreviousSettings.ColorB;
@@ -938,6 +941,10 @@ namespace DisplayWidgetCenter
             {
                 CycleRedLine.Visibility = Visibility.Visible;
             }
+            else if (AuraEffectDark.IsChecked == true)
+            {
+                DarkRedLine.Visibility = Visibility.Visible;
+            }
         }
         #region Color selecter events
         private void AuraDefaultColor_Checked(object sender, RoutedEventArgs e)
@@ -1286,16 +1293,16 @@ namespace DisplayWidgetCenter
                 catch (Exception ex)
                 {
                     Console.WriteLine(ex);
+                    modeList = CreatePresetModesFile(serialNum);
                 }
                 return modeList;
             }
 
             public static void SavePresetModes(List<PresetMode> modeList, string serialNum)
             {
-                string jsonPath = GetPresetModesFilePath(serialNum);
-
                 try
                 {
+                    string jsonPath = GetPresetModesFilePath(serialNum);
                     string jsonString = JsonSerializer.Serialize(modeList);
                     File.WriteAllText(jsonPath, jsonString);
                     

@@ -655,19 +655,25 @@ namespace DisplayWidgetCenter
                     return;
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                Trace.WriteLine("[DisplayWidgetCenter::Download_Click] SystemInfoTool failed: " + ex.Message);
+                SettingsControlGrid.Visibility = Visibility.Visible;
+                SetLoadingStyle(false);
             }
         }
         private void Process_Exited(object sender, EventArgs e)
         {
-            Trace.WriteLine("[DisplayWidgetCenter::btnClose_Click] result: " + ((Process)sender).ExitCode);
+            int exitCode = ((Process)sender).ExitCode;
+            ((Process)sender).Dispose();
+            Trace.WriteLine("[DisplayWidgetCenter::btnClose_Click] result: " + exitCode);
             Action action = () => {
                 SettingsControlGrid.Visibility = Visibility.Visible;
                 SetLoadingStyle(false);
 
-                CompleteWindow download_complete = new CompleteWindow(true, true, null, mainWindow.Height, mainWindow.Width, "");
+                CompleteWindow download_complete = (exitCode == 0)
+                    ? new CompleteWindow(true, true, null, mainWindow.Height, mainWindow.Width, "")
+                    : new CompleteWindow(false, false, null, mainWindow.Height, mainWindow.Width, "System information could not be saved (error code " + exitCode + ").");
                 download_complete.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 download_complete.Owner = App.Current.MainWindow;
                 download_complete.Show();

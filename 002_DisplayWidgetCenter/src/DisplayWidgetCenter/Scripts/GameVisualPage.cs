@@ -163,7 +163,7 @@ namespace DisplayWidgetCenter
                 RTS.IsChecked = false;
                 FPS.IsChecked = false;
                 MOBA.IsChecked = false;
-                User.IsChecked = false;
+                User2.IsChecked = false;
             };
             this.Dispatcher.Invoke(action);
 

@@ -298,7 +298,10 @@ namespace DisplayWidgetCenter
                         HideNumberWindows();
                     }
             }
-            catch{}
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.WriteLine("[DisplayWidgetCenter::Mouse_OnMouseActivity] Error: " + ex.Message);
+            }
         }
 
         private void CheckMultiFrameHover()

@@ -55,13 +55,27 @@ namespace DisplayWidgetCenter
                 }
             }
         }
+
+        // 1 while a check started by the timer is still running: a tick does not start a second one
+        private int isCheckingHDRPowerStatus = 0;
+
         private void HDR_PowerMode_CheckStatus(object sender, EventArgs e)
         {
             try
             {
-                if (mainWindow.WindowState == WindowState.Normal)
+                if (mainWindow.WindowState == WindowState.Normal && Interlocked.CompareExchange(ref isCheckingHDRPowerStatus, 1, 0) == 0)
                 {
-                    Thread HDR_PowerMode_CheckStatusProc = new Thread(ChcekHDRPowerStatus);
+                    Thread HDR_PowerMode_CheckStatusProc = new Thread(() =>
+                    {
+                        try
+                        {
+                            ChcekHDRPowerStatus();
+                        }
+                        finally
+                        {
+                            Interlocked.Exchange(ref isCheckingHDRPowerStatus, 0);
+                        }
+                    });
                     HDR_PowerMode_CheckStatusProc.Start();
                 }
             }
@@ -298,7 +312,7 @@ namespace DisplayWidgetCenter
                             isGetInfoSuccess = vcpAPI.GetSplendid(hMonitor, ref CurSpldMode, ref MaxSpldMode);
                             Trace.WriteLine("[DisplayWidgetLite::EnableAutoGetHDR] Delay 2sec, Re-Read Previous Mode: " + CurSpldMode.ToString() + ", " + isGetInfoSuccess.ToString());
 
-                            if (CurSpldMode > 0 && CurSpldMode < modeLimitation)
+                            if (CurSpldMode > 0 && CurSpldMode <= modeLimitation)
                             {
                                 break;
                             }

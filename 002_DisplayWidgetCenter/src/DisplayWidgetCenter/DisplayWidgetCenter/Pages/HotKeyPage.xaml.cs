@@ -231,8 +231,6 @@ namespace DisplayWidgetCenter
             EZOSDKeyText.IsEnabled = false;
             Thread iniThread = new Thread(HotKeyListGenerator);
             iniThread.Start();
-
-            isInitial = false;
         }
 
         public void CloseWindow()
@@ -275,6 +273,9 @@ namespace DisplayWidgetCenter
             };
 
             this.Dispatcher.Invoke(action);
+
+            // Handlers act only after the bound switches have taken their values
+            this.Dispatcher.Invoke(() => { isInitial = false; }, System.Windows.Threading.DispatcherPriority.Loaded);
         }
 
         private void InitialHotKeySetToDefault()
@@ -960,19 +961,19 @@ namespace DisplayWidgetCenter
 
                         HotKeyGroup modeConflictId = HotKeyGroup.None;
 
-                        if (keysetViewModel.HKPlusText == "")
+                        if (keysetViewModel.HKPlusCurrentKeyCode == 0)
                         {
                             isPlusNotEntered = true;
                             keysetViewModel.HKPlusText = DeviceStatus.DeviceLanguageDictionary["NotEnterd_String"] as string;
                         }
 
-                        if (keysetViewModel.HKMinusText == "")
+                        if (keysetViewModel.HKMinusCurrentKeyCode == 0)
                         {
                             isMinusNotEntered = true;
                             keysetViewModel.HKMinusText = DeviceStatus.DeviceLanguageDictionary["NotEnterd_String"] as string;
                         }
 
-                        if (keysetViewModel.HKPlusText != "" && keysetViewModel.HKMinusText != "")
+                        if (isPlusNotEntered == false || isMinusNotEntered == false)
                         {
                             isPlusNotEntered = false;
                             isMinusNotEntered = false;
@@ -1035,6 +1036,8 @@ namespace DisplayWidgetCenter
                     Console.WriteLine("----------- ItemCancel_Click for " + keysetViewModel.KeyName);
                     RollBackHotKeySettings(keysetViewModel);
                     ReSyncHotKeyFlagsFromString(keysetViewModel);
+                    // Each key press was saved: the rolled-back keys are saved again
+                    SaveSingleHotKeySettings(keysetViewModel);
 
                     SetHotKeySaveCancelBTNVisibility(keysetViewModel, false);
 
@@ -1447,6 +1450,7 @@ namespace DisplayWidgetCenter
 
         private string FindEZOSDSingleKey(KeyEventArgs e, string tempString)
         {
+            bool isKeyShown = true;
             #region for Row
             if ((e.Key >= Key.A) && (e.Key <= Key.Z))
             {
@@ -1526,13 +1530,14 @@ namespace DisplayWidgetCenter
                     case Key.AbntC2:
                     default:
                         e.Handled = true;
+                        isKeyShown = false;
                         break;
                 }
             }
             #endregion
 
             currentKey = e.Key;
-            if (e.Key == Key.Back)
+            if (e.Key == Key.Back || isKeyShown == false)
             {
                 currentKeyCode = 0;
             }
@@ -1827,6 +1832,7 @@ namespace DisplayWidgetCenter
 
         private string FindHotKeySingleKey(KeyEventArgs e, KeySetViewModel keysetViewModel, bool isPlusString, string tempString)
         {
+            bool isKeyShown = true;
             #region for Row
             if ((e.Key >= Key.A) && (e.Key <= Key.Z))
             {
@@ -1892,6 +1898,7 @@ namespace DisplayWidgetCenter
                     case Key.AbntC2:
                     default:
                         e.Handled = true;
+                        isKeyShown = false;
                         break;
                 }
             }
@@ -1905,7 +1912,7 @@ namespace DisplayWidgetCenter
             {
                 keysetViewModel.HKMinusCurrentKey = e.Key;
             }
-            if (e.Key == Key.Back)
+            if (e.Key == Key.Back || isKeyShown == false)
             {
                 if (isPlusString == true)
                 {

@@ -317,6 +317,7 @@ namespace DisplayWidgetCenter
         public void LoadTaskBar()
         {
             APPBARDATA pData = new APPBARDATA();
+            pData.cbSize = Marshal.SizeOf(typeof(APPBARDATA));
             Trace.WriteLine("[DisplayWidgetCenter::TaskBar] TaskBar Status: " + SHAppBarMessage(ABM_GETSTATE, ref pData).ToString());
 
             if (SHAppBarMessage(ABM_GETSTATE, ref pData) == 1)
@@ -342,6 +343,7 @@ namespace DisplayWidgetCenter
         private void AutoHide_Checked(object sender, RoutedEventArgs e)
         {
             APPBARDATA pData = new APPBARDATA();
+            pData.cbSize = Marshal.SizeOf(typeof(APPBARDATA));
 
             pData.lParam = 1;   //1: checked, 0: unchecked
             SHAppBarMessage(ABM_SETSTATE, ref pData);
@@ -358,6 +360,7 @@ namespace DisplayWidgetCenter
         private void AutoHide_Unchecked(object sender, RoutedEventArgs e)
         {
             APPBARDATA pData = new APPBARDATA();
+            pData.cbSize = Marshal.SizeOf(typeof(APPBARDATA));
 
             pData.lParam = 0;   //1: checked, 0: unchecked
             SHAppBarMessage(ABM_SETSTATE, ref pData);

@@ -50,7 +50,7 @@ namespace DisplayWidgetCenter
                 if (CheckInternet())
                 {
                     var seriesList = new List<string>() { series };
-                    HttpResponseMessage response = await FactoryReportHelper.GetReportResponse(seriesList);
+                    using HttpResponseMessage response = await FactoryReportHelper.GetReportResponse(seriesList);
 
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
@@ -67,8 +67,20 @@ namespace DisplayWidgetCenter
 
             if (CalibrationReportControl.ReportData != null)
             {
-                SaveColorReportAsPDF();
-                ShowCompleteWindow();
+                try
+                {
+                    SaveColorReportAsPDF();
+                    ShowCompleteWindow();
+                }
+                catch (Exception ex)
+                {
+                    var failWindow = new CompleteWindow(false, false, "", mainWindowHeight, mainWindowWidth, "The color report could not be saved: " + ex.Message)
+                    {
+                        WindowStartupLocation = WindowStartupLocation.CenterOwner,
+                        Owner = this
+                    };
+                    failWindow.Show();
+                }
             }
             else
             {

@@ -37,7 +37,6 @@ namespace DisplayWidgetCenter
         private ColorReportChecker colorReportChecker;
         private DisplayManager displayManager;
         private bool isDeviceListReady;
-        private bool isReportVaild;
         private bool ResizeInProcess = false;
 
         // 用於綁定的數據集合
@@ -295,7 +294,7 @@ namespace DisplayWidgetCenter
             }
             else if (DeviceStatus.DeviceTheme == ThemeStyle.ProArt)
             {
-                deviceViewModel.DisplayImageSource = "../UIContent/ProArt/briveria_dwc_rog_icon_lighting@3x.png";
+                deviceViewModel.DisplayImageSource = "../UIContent/ProArt/briveria_icon_monitor_n@3x.png";
                 deviceViewModel.USBImageSource = "../UIContent/ProArt/briveria_dwc_rog_icon_lighting@3x.png";
             }
         }
@@ -343,10 +342,12 @@ namespace DisplayWidgetCenter
             return colorReportChecker.IsSupportColorReport(deviceName, series);
         }
 
-        private async Task IsColorReportDataVaild(string series)
+        private async Task<bool> IsColorReportDataVaild(string series)
         {
-            await colorReportChecker.CheckIfColorReportDataVaild(series);
-            isReportVaild = colorReportChecker.isDataVaild;
+            // One checker per call: the checks of several monitors overlap
+            ColorReportChecker checker = new ColorReportChecker();
+            await checker.CheckIfColorReportDataVaild(series);
+            return checker.isDataVaild;
         }
 
         private async void SetColorReportVisibility(DeviceViewModel deviceViewModel)
@@ -376,7 +377,7 @@ namespace DisplayWidgetCenter
                 }
 
                 // Check if the report is avaible to download
-                await IsColorReportDataVaild(deviceViewModel.SerialNumber);
+                bool isReportVaild = await IsColorReportDataVaild(deviceViewModel.SerialNumber);
 
                 if (isReportVaild)
                 {
