@@ -241,67 +241,45 @@ namespace DisplayWidgetCenter
 
                     if (save_url.Contains("DisplayWidgetCenterSetup"))
                     {
-                        ThreadPool.QueueUserWorkItem(obj =>
-                        {
-                            try
-                            {
-                                long readLength = 0L;
-                                using (Stream stream = response.GetResponseStream())
-                                using (Stream saveFileStream = new FileStream(save_url, FileMode.Create))
-                                {
-                                    byte[] buffer = new byte[1024];
-                                    int length = stream.Read(buffer, 0, buffer.Length);
-                                    while (length > 0)
-                                    {
-                                        saveFileStream.Write(buffer, 0, length);
-                                        readLength += length;
-                                        length = stream.Read(buffer, 0, buffer.Length);
-                                    }
-                                }
-
-                                // the file is closed before the done step; without a content length (-1) the whole stream is the file
-                                SetMsiProgress(readLength, totalLength < 0 ? readLength : totalLength);
-                            }
-                            catch (Exception ex)
-                            {
-                                Trace.WriteLine("[DisplayWidgetCenter::DownloadHttpFile] DownloadHttpFile Fail " + ex.Message);
-                            }
-                        }, null);
+                        ThreadPool.QueueUserWorkItem(obj => SaveResponseToFile(response, save_url, totalLength, SetMsiProgress), null);
                     }
                     else if (save_url.Contains("setup"))
                     {
-                        ThreadPool.QueueUserWorkItem(obj =>
-                        {
-                            try
-                            {
-                                long readLength = 0L;
-                                using (Stream stream = response.GetResponseStream())
-                                using (Stream saveFileStream = new FileStream(save_url, FileMode.Create))
-                                {
-                                    byte[] buffer = new byte[1024];
-                                    int length = stream.Read(buffer, 0, buffer.Length);
-                                    while (length > 0)
-                                    {
-                                        saveFileStream.Write(buffer, 0, length);
-                                        readLength += length;
-                                        length = stream.Read(buffer, 0, buffer.Length);
-                                    }
-                                }
-
-                                // the file is closed before the done step; without a content length (-1) the whole stream is the file
-                                SetExeProgress(readLength, totalLength < 0 ? readLength : totalLength);
-                            }
-                            catch (Exception ex)
-                            {
-                                Trace.WriteLine("[DisplayWidgetCenter::DownloadHttpFile] DownloadHttpFile Fail " + ex.Message);
-                            }
-                        }, null);
+                        ThreadPool.QueueUserWorkItem(obj => SaveResponseToFile(response, save_url, totalLength, SetExeProgress), null);
                     }
                 }
             }
             catch
             {
                 Trace.WriteLine("[DisplayWidgetCenter::DownloadHttpFile] DownloadHttpFile Fail");
+            }
+        }
+
+        // Runs on a pool thread: writes the response to save_url, then reports the progress once the file is closed
+        private void SaveResponseToFile(WebResponse response, string save_url, double totalLength, Action<double, double> setProgress)
+        {
+            try
+            {
+                long readLength = 0L;
+                using (Stream stream = response.GetResponseStream())
+                using (Stream saveFileStream = new FileStream(save_url, FileMode.Create))
+                {
+                    byte[] buffer = new byte[1024];
+                    int length = stream.Read(buffer, 0, buffer.Length);
+                    while (length > 0)
+                    {
+                        saveFileStream.Write(buffer, 0, length);
+                        readLength += length;
+                        length = stream.Read(buffer, 0, buffer.Length);
+                    }
+                }
+
+                // without a content length (-1) the whole stream is the file
+                setProgress(readLength, totalLength < 0 ? readLength : totalLength);
+            }
+            catch (Exception ex)
+            {
+                Trace.WriteLine("[DisplayWidgetCenter::DownloadHttpFile] DownloadHttpFile Fail " + ex.Message);
             }
         }
 
