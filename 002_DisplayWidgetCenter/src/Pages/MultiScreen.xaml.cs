@@ -64,9 +64,9 @@ namespace DisplayWidgetCenter
             SetKVMSwitchStatus(KVMCB.IsChecked == true);
         }
 
-        public void InitialMode(bool isFisrtInit)
+        public void InitialMode(bool isFirstInit)
         {
-            if (isFisrtInit) MultiFrame.IsChecked = true;
+            if (isFirstInit) MultiFrame.IsChecked = true;
             else
             {
                 if (MultiFrameCB.IsChecked == true)
