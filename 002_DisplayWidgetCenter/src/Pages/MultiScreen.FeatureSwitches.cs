@@ -368,8 +368,8 @@ namespace DisplayWidgetCenter
             MultiFrameStyle13.IsEnabled = true;
             SetMultiFrameSwitchStatus(true);
 
-            multiFrameWindows = new MultiFrameWindow(this, DisplayVariables.AllScreensCnt, MultiFrameValue);
-            multiFrameWindows.Show();
+            multiFrameWindow = new MultiFrameWindow(this, DisplayVariables.AllScreensCnt, MultiFrameValue);
+            multiFrameWindow.Show();
         }
 
         private void MultiFrameFunc_Unchecked(object sender, RoutedEventArgs e)
@@ -389,7 +389,7 @@ namespace DisplayWidgetCenter
             MultiFrameStyle13.IsEnabled = false;
             SetMultiFrameSwitchStatus(false);
 
-            multiFrameWindows.Close();
+            multiFrameWindow.Close();
         }
 
         private void SetPIPPBPStyleStatus(Boolean isEnable)
@@ -569,7 +569,7 @@ namespace DisplayWidgetCenter
                 MultiFrameValue[0] = 1;
             }
 
-            multiFrameWindows.SetControlFrameUI(MultiFrameValue);
+            multiFrameWindow.SetControlFrameUI(MultiFrameValue);
             UserVariables.UMFrameValue1 = MultiFrameValue[0];
             UserVariables.UMFrameValue2 = MultiFrameValue[1];
             UserVariables.UMFrameValue3 = MultiFrameValue[2];

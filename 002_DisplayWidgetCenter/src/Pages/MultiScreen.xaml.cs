@@ -31,7 +31,7 @@ namespace DisplayWidgetCenter
         }
 
         MainWindow mainWindow;
-        MultiFrameWindow multiFrameWindows;
+        MultiFrameWindow multiFrameWindow;
         IntPtr hMonitor;
         bool isInitial;
         uint selectCount;
@@ -79,7 +79,7 @@ namespace DisplayWidgetCenter
 
         public void CloseMultiScreenWindow()
         {
-            if (multiFrameWindows != null) multiFrameWindows.Close();
+            if (multiFrameWindow != null) multiFrameWindow.Close();
             keyBoardHook.Stop();
         }
 
@@ -143,7 +143,7 @@ namespace DisplayWidgetCenter
                 MFValues[0] = 1;
             }
 
-            multiFrameWindows.SetControlFrameUI(MFValues);
+            multiFrameWindow.SetControlFrameUI(MFValues);
             
         }
 
