@@ -350,8 +350,8 @@ namespace DisplayWidgetCenter
         private void KeyBoardHook_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             uint CurKVMMode = 0;
-            uint CurKVMSelection = 0;
-            vcpAPI.GetKVMMode(hMonitor, ref CurKVMMode, ref CurKVMSelection);
+            uint MaxKVMMode = 0;
+            vcpAPI.GetKVMMode(hMonitor, ref CurKVMMode, ref MaxKVMMode);
             switch (CurKVMMode)
             {
                 case 2:
