@@ -353,117 +353,117 @@ namespace DisplayWidgetCenter
         {
             switch (DeviceStatus.DeviceLanguageCode)
             {
-                case 1:
+                case (uint)BRIVERIAMonitorControlLanguage.ChineseT:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 770, 97);
                     SwitchHotkeyLabel.Width = 70;
                     HotkeySetLabel.Margin = new Thickness(95, 106, 0, 0);
                     break;
-                case 2:
+                case (uint)BRIVERIAMonitorControlLanguage.English:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 720, 97);
                     SwitchHotkeyLabel.Width = 70;
                     HotkeySetLabel.Margin = new Thickness(95, 106, 0, 0);
                     break;
-                case 3:
+                case (uint)BRIVERIAMonitorControlLanguage.French:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 660, 97);
                     SwitchHotkeyLabel.Width = 160;
                     HotkeySetLabel.Margin = new Thickness(185, 106, 0, 0);
                     break;
-                case 4:
+                case (uint)BRIVERIAMonitorControlLanguage.German:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 600, 97);
                     SwitchHotkeyLabel.Width = 150;
                     HotkeySetLabel.Margin = new Thickness(175, 106, 0, 0);
                     break;
-                case 5:
+                case (uint)BRIVERIAMonitorControlLanguage.Italian:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 680, 97);
                     SwitchHotkeyLabel.Width = 70;
                     HotkeySetLabel.Margin = new Thickness(95, 106, 0, 0);
                     break;
-                case 6:
+                case (uint)BRIVERIAMonitorControlLanguage.Japanese:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 660, 97);
                     SwitchHotkeyLabel.Width = 80;
                     HotkeySetLabel.Margin = new Thickness(105, 106, 0, 0);
                     break;
-                case 7:
+                case (uint)BRIVERIAMonitorControlLanguage.Korean:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 590, 97);
                     SwitchHotkeyLabel.Width = 70;
                     HotkeySetLabel.Margin = new Thickness(95, 106, 0, 0);
                     break;
-                case 8:
+                case (uint)BRIVERIAMonitorControlLanguage.Portuguese:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 640, 97);
                     SwitchHotkeyLabel.Width = 120;
                     HotkeySetLabel.Margin = new Thickness(145, 106, 0, 0);
                     break;
-                case 9:
+                case (uint)BRIVERIAMonitorControlLanguage.Russian:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 550, 97);
                     SwitchHotkeyLabel.Width = 150;
                     HotkeySetLabel.Margin = new Thickness(175, 106, 0, 0);
                     break;
-                case 10:
+                case (uint)BRIVERIAMonitorControlLanguage.Spanish:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 610, 97);
                     SwitchHotkeyLabel.Width = 175;
                     HotkeySetLabel.Margin = new Thickness(200, 106, 0, 0);
                     break;
-                case 12:
+                case (uint)BRIVERIAMonitorControlLanguage.Türkçe:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 670, 97);
                     SwitchHotkeyLabel.Width = 100;
                     HotkeySetLabel.Margin = new Thickness(125, 106, 0, 0);
                     break;
-                case 13:
+                case (uint)BRIVERIAMonitorControlLanguage.ChineseS:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 740, 97);
                     SwitchHotkeyLabel.Width = 60;
                     HotkeySetLabel.Margin = new Thickness(85, 106, 0, 0);
                     break;
-                case 17:
+                case (uint)BRIVERIAMonitorControlLanguage.Croatian:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 670, 97);
                     SwitchHotkeyLabel.Width = 70;
                     HotkeySetLabel.Margin = new Thickness(95, 106, 0, 0);
                     break;
-                case 18:
+                case (uint)BRIVERIAMonitorControlLanguage.Czech:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 660, 97);
                     SwitchHotkeyLabel.Width = 140;
                     HotkeySetLabel.Margin = new Thickness(165, 106, 0, 0);
                     break;
-                case 20:
+                case (uint)BRIVERIAMonitorControlLanguage.Dutch:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 710, 97);
                     SwitchHotkeyLabel.Width = 70;
                     HotkeySetLabel.Margin = new Thickness(95, 106, 0, 0);
                     break;
-                case 26:
+                case (uint)BRIVERIAMonitorControlLanguage.Hungarian:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 660, 97);
                     SwitchHotkeyLabel.Width = 120;
                     HotkeySetLabel.Margin = new Thickness(145, 106, 0, 0);
                     break;
-                case 30:
+                case (uint)BRIVERIAMonitorControlLanguage.Polish:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 610, 97);
                     SwitchHotkeyLabel.Width = 120;
                     HotkeySetLabel.Margin = new Thickness(145, 106, 0, 0);
                     break;
-                case 31:
+                case (uint)BRIVERIAMonitorControlLanguage.Romanian:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 570, 97);
                     SwitchHotkeyLabel.Width = 160;
                     HotkeySetLabel.Margin = new Thickness(185, 106, 0, 0);
                     break;
-                case 35:
+                case (uint)BRIVERIAMonitorControlLanguage.Thai:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 710, 97);
                     SwitchHotkeyLabel.Width = 60;
                     HotkeySetLabel.Margin = new Thickness(85, 106, 0, 0);
                     break;
-                case 36:
+                case (uint)BRIVERIAMonitorControlLanguage.Ukrainian:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 660, 97);
                     SwitchHotkeyLabel.Width = 130;
                     HotkeySetLabel.Margin = new Thickness(155, 106, 0, 0);
                     break;
-                case 37:
+                case (uint)BRIVERIAMonitorControlLanguage.Vietnamese:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 610, 97);
                     SwitchHotkeyLabel.Width = 90;
                     HotkeySetLabel.Margin = new Thickness(115, 106, 0, 0);
                     break;
-                case 38:
+                case (uint)BRIVERIAMonitorControlLanguage.Indonesia:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 695, 97);
                     SwitchHotkeyLabel.Width = 80;
                     HotkeySetLabel.Margin = new Thickness(105, 106, 0, 0);
                     break;
-                case 39:
+                case (uint)BRIVERIAMonitorControlLanguage.Farsi:
                     SmartKVMBtn.Margin = new Thickness(0, 0, 630, 97);
                     SwitchHotkeyLabel.Width = 70;
                     HotkeySetLabel.Margin = new Thickness(95, 106, 0, 0);
