@@ -1980,44 +1980,44 @@ namespace DisplayWidgetCenter
             return tempString;
         }
 
-        private void ReSyncHotKeyFlagsFromString(KeySetViewModel keysetViewMode)
+        private void ReSyncHotKeyFlagsFromString(KeySetViewModel keysetViewModel)
         {
-            keysetViewMode.HKPlusCtrlPressed = false;
-            keysetViewMode.HKPlusAltPressed = false;
-            keysetViewMode.HKPlusShiftPressed = false;
+            keysetViewModel.HKPlusCtrlPressed = false;
+            keysetViewModel.HKPlusAltPressed = false;
+            keysetViewModel.HKPlusShiftPressed = false;
 
-            if (keysetViewMode.HKPlusText.Contains("Ctrl") == true)
+            if (keysetViewModel.HKPlusText.Contains("Ctrl") == true)
             {
-                keysetViewMode.HKPlusCtrlPressed = true;
+                keysetViewModel.HKPlusCtrlPressed = true;
             }
 
-            if (keysetViewMode.HKPlusText.Contains("Alt") == true)
+            if (keysetViewModel.HKPlusText.Contains("Alt") == true)
             {
-                keysetViewMode.HKPlusAltPressed = true;
+                keysetViewModel.HKPlusAltPressed = true;
             }
 
-            if (keysetViewMode.HKPlusText.Contains("Shift") == true)
+            if (keysetViewModel.HKPlusText.Contains("Shift") == true)
             {
-                keysetViewMode.HKPlusShiftPressed = true;
+                keysetViewModel.HKPlusShiftPressed = true;
             }
 
-            keysetViewMode.HKMinusCtrlPressed = false;
-            keysetViewMode.HKMinusAltPressed = false;
-            keysetViewMode.HKMinusShiftPressed = false;
+            keysetViewModel.HKMinusCtrlPressed = false;
+            keysetViewModel.HKMinusAltPressed = false;
+            keysetViewModel.HKMinusShiftPressed = false;
 
-            if (keysetViewMode.HKMinusText.Contains("Ctrl") == true)
+            if (keysetViewModel.HKMinusText.Contains("Ctrl") == true)
             {
-                keysetViewMode.HKMinusCtrlPressed = true;
+                keysetViewModel.HKMinusCtrlPressed = true;
             }
 
-            if (keysetViewMode.HKMinusText.Contains("Alt") == true)
+            if (keysetViewModel.HKMinusText.Contains("Alt") == true)
             {
-                keysetViewMode.HKMinusAltPressed = true;
+                keysetViewModel.HKMinusAltPressed = true;
             }
 
-            if (keysetViewMode.HKMinusText.Contains("Shift") == true)
+            if (keysetViewModel.HKMinusText.Contains("Shift") == true)
             {
-                keysetViewMode.HKMinusShiftPressed = true;
+                keysetViewModel.HKMinusShiftPressed = true;
             }
         }
 
