@@ -2023,10 +2023,10 @@ namespace DisplayWidgetCenter
 
         private void PlusTextBox_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            var PlusIBTN = sender as FrameworkElement;
-            if (PlusIBTN != null)
+            var plusTextBox = sender as FrameworkElement;
+            if (plusTextBox != null)
             {
-                var keysetViewModel = PlusIBTN.DataContext as KeySetViewModel;
+                var keysetViewModel = plusTextBox.DataContext as KeySetViewModel;
                 if (keysetViewModel != null)
                 {
                     Console.WriteLine("----------- PlusInputTextBox_PreviewKeyDown for " + keysetViewModel.KeyName);
@@ -2053,10 +2053,10 @@ namespace DisplayWidgetCenter
 
         private void MinusTextBox_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            var minusIBTN = sender as FrameworkElement;
-            if (minusIBTN != null)
+            var minusTextBox = sender as FrameworkElement;
+            if (minusTextBox != null)
             {
-                var keysetViewModel = minusIBTN.DataContext as KeySetViewModel;
+                var keysetViewModel = minusTextBox.DataContext as KeySetViewModel;
                 if (keysetViewModel != null)
                 {
                     Console.WriteLine("----------- MinusInputTextBox_PreviewKeyDown for " + keysetViewModel.KeyName);
