@@ -1075,9 +1075,7 @@ namespace DisplayWidgetCenter
 
         private void ApplyEZOSDKeySet(HotKeyGroup modeId)
         {
-            HotKeyClass mode = GetHotKeySettingFromList(modeId);
-
-            ApplyEZOSDSettings(mode);
+            ApplyEZOSDSettings(GetHotKeySettingFromList(modeId));
         }
 
         private void ApplyEZOSDSettings(HotKeyClass mode)
