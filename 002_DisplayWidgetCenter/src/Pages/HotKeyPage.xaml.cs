@@ -1941,10 +1941,10 @@ namespace DisplayWidgetCenter
             string tempString;
             if (isPlusString == true)
             {
-                int index = keysetViewModel.HKPlusText.ToString().LastIndexOf('+');
+                int index = keysetViewModel.HKPlusText.LastIndexOf('+');
                 if (index != -1)
                 {
-                    keysetViewModel.HKPlusText = keysetViewModel.HKPlusText.ToString().Substring(0, index).Trim();
+                    keysetViewModel.HKPlusText = keysetViewModel.HKPlusText.Substring(0, index).Trim();
                 }
                 else
                 {
@@ -1953,7 +1953,7 @@ namespace DisplayWidgetCenter
             }
             else
             {
-                int index = keysetViewModel.HKMinusText.ToString().LastIndexOf('+');
+                int index = keysetViewModel.HKMinusText.LastIndexOf('+');
                 if (index != -1)
                 {
                     keysetViewModel.HKMinusText = keysetViewModel.HKMinusText.Substring(0, index).Trim();
