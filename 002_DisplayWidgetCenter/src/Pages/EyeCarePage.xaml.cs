@@ -170,17 +170,17 @@ namespace DisplayWidgetCenter
                 BitmapFrame iconFrame = BitmapFrame.Create(iconSri.Stream);
 
                 myBrush.ImageSource = iconFrame;
-                BLFItmeBorder.Background = myBrush;
-                ColorItmeBorder.Background = myBrush;
-                RestItmeBorder.Background = myBrush;
+                BLFItemBorder.Background = myBrush;
+                ColorItemBorder.Background = myBrush;
+                RestItemBorder.Background = myBrush;
 
                 BLFImageBorder.Visibility = Visibility.Collapsed;
                 ColorImageBorder.Visibility = Visibility.Collapsed;
                 RestImageBorder.Visibility = Visibility.Collapsed;
 
-                BLFItmeBorder.Width = 968;
-                ColorItmeBorder.Width = 968;
-                RestItmeBorder.Width = 968;
+                BLFItemBorder.Width = 968;
+                ColorItemBorder.Width = 968;
+                RestItemBorder.Width = 968;
 
                 BLFBorder.BorderBrush = ROGBackgroundColor;
                 ColorBorder.BorderBrush = ROGBackgroundColor;
@@ -195,9 +195,9 @@ namespace DisplayWidgetCenter
                 RestBorder.CornerRadius = new CornerRadius(0);
 
 
-                BLFItmeBorder.Margin = new Thickness(0, 0, 0, 0);
-                ColorItmeBorder.Margin = new Thickness(0, 0, 0, 0);
-                RestItmeBorder.Margin = new Thickness(0, 0, 0, 0);
+                BLFItemBorder.Margin = new Thickness(0, 0, 0, 0);
+                ColorItemBorder.Margin = new Thickness(0, 0, 0, 0);
+                RestItemBorder.Margin = new Thickness(0, 0, 0, 0);
 
                 // Blue Filter
                 BlueFilterSlider.Width = 476;
@@ -242,13 +242,13 @@ namespace DisplayWidgetCenter
                 RestReminderCombo.Foreground = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#000000"));
                 RestReminderCombo.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#ffffff"));
 
-                BLFItmeBorder.Width = 884;
-                ColorItmeBorder.Width = 884;
-                RestItmeBorder.Width = 884;
+                BLFItemBorder.Width = 884;
+                ColorItemBorder.Width = 884;
+                RestItemBorder.Width = 884;
 
-                BLFItmeBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#ffffff"));
-                ColorItmeBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#ffffff"));
-                RestItmeBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#ffffff"));
+                BLFItemBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#ffffff"));
+                ColorItemBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#ffffff"));
+                RestItemBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#ffffff"));
 
                 BLFImageBorder.Visibility = Visibility.Visible;
                 ColorImageBorder.Visibility = Visibility.Visible;
@@ -270,13 +270,13 @@ namespace DisplayWidgetCenter
                 ColorBorder.CornerRadius = new CornerRadius(5);
                 RestBorder.CornerRadius = new CornerRadius(5);
 
-                BLFItmeBorder.BorderThickness = new Thickness(0);
-                ColorItmeBorder.BorderThickness = new Thickness(0);
-                RestItmeBorder.BorderThickness = new Thickness(0);
+                BLFItemBorder.BorderThickness = new Thickness(0);
+                ColorItemBorder.BorderThickness = new Thickness(0);
+                RestItemBorder.BorderThickness = new Thickness(0);
 
-                BLFItmeBorder.Margin = new Thickness(84, 0, 0, 0);
-                ColorItmeBorder.Margin = new Thickness(84, 0, 0, 0);
-                RestItmeBorder.Margin = new Thickness(84, 0, 0, 0);
+                BLFItemBorder.Margin = new Thickness(84, 0, 0, 0);
+                ColorItemBorder.Margin = new Thickness(84, 0, 0, 0);
+                RestItemBorder.Margin = new Thickness(84, 0, 0, 0);
 
                 // Blue Filter
                 BlueFilterSlider.Width = 394;
@@ -321,13 +321,13 @@ namespace DisplayWidgetCenter
                 RestReminderCombo.Foreground = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#ebebeb"));
                 RestReminderCombo.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#ffffff"));
 
-                BLFItmeBorder.Width = 884;
-                ColorItmeBorder.Width = 884;
-                RestItmeBorder.Width = 884;
+                BLFItemBorder.Width = 884;
+                ColorItemBorder.Width = 884;
+                RestItemBorder.Width = 884;
 
-                BLFItmeBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#1a000000"));
-                ColorItmeBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#1a000000"));
-                RestItmeBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#1a000000"));
+                BLFItemBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#1a000000"));
+                ColorItemBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#1a000000"));
+                RestItemBorder.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#1a000000"));
 
                 BLFImageBorder.Visibility = Visibility.Visible;
                 ColorImageBorder.Visibility = Visibility.Visible;
@@ -350,13 +350,13 @@ namespace DisplayWidgetCenter
                 ColorBorder.CornerRadius = new CornerRadius(5);
                 RestBorder.CornerRadius = new CornerRadius(5);
 
-                BLFItmeBorder.BorderThickness = new Thickness(0);
-                ColorItmeBorder.BorderThickness = new Thickness(0);
-                RestItmeBorder.BorderThickness = new Thickness(0);
+                BLFItemBorder.BorderThickness = new Thickness(0);
+                ColorItemBorder.BorderThickness = new Thickness(0);
+                RestItemBorder.BorderThickness = new Thickness(0);
 
-                BLFItmeBorder.Margin = new Thickness(84, 0, 0, 0);
-                ColorItmeBorder.Margin = new Thickness(84, 0, 0, 0);
-                RestItmeBorder.Margin = new Thickness(84, 0, 0, 0);
+                BLFItemBorder.Margin = new Thickness(84, 0, 0, 0);
+                ColorItemBorder.Margin = new Thickness(84, 0, 0, 0);
+                RestItemBorder.Margin = new Thickness(84, 0, 0, 0);
 
                 // Blue Filter
                 BlueFilterSlider.Width = 394;
