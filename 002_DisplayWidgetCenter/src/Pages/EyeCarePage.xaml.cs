@@ -405,11 +405,11 @@ namespace DisplayWidgetCenter
         {
             if ((DeviceStatus.DeviceLanguageCode == 4 || DeviceStatus.DeviceLanguageCode == 9 || DeviceStatus.DeviceLanguageCode == 36))
             {
-                BlueFilterDescrpteText.FontSize = 12;
+                BlueFilterDescripteText.FontSize = 12;
             }
             else
             {
-                BlueFilterDescrpteText.FontSize = 14;
+                BlueFilterDescripteText.FontSize = 14;
             }
         }
         private bool CheckIsSRGBMode()
