@@ -142,14 +142,14 @@ namespace DisplayWidgetCenter
                 this.GamePlusLabel.FontFamily = new FontFamily("SegoeUI");
                 this.GamePlusLabel.FontWeight = FontWeights.Bold;
 
-                //Border GamePlusItmes_Border
+                //Border GamePlusItems_Border
                 ImageBrush imgBrush;
                 imgBrush = new ImageBrush();
                 BitmapFrame frame1 = BitmapFrame.Create(Application.GetResourceStream(new Uri("UIContent/ROG/Card Background@3x.png", UriKind.Relative)).Stream);
                 imgBrush.ImageSource = frame1;
-                this.GamePlusItmes_Border.BorderBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#212121"));
-                this.GamePlusItmesGrid.Background = imgBrush;
-                this.GamePlusItmes_Border.CornerRadius = new CornerRadius(0, 0, 0, 0);     
+                this.GamePlusItems_Border.BorderBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#212121"));
+                this.GamePlusItemsGrid.Background = imgBrush;
+                this.GamePlusItems_Border.CornerRadius = new CornerRadius(0, 0, 0, 0);     
 
                 //Grid GV
                 this.GVGrid1.Visibility = Visibility.Visible;
@@ -191,10 +191,10 @@ namespace DisplayWidgetCenter
                 this.GamePlusLabel.FontFamily = new FontFamily("SegoeUI");
                 this.GamePlusLabel.FontWeight = FontWeights.Bold;
 
-                //Border GamePlusItmes_Border
-                this.GamePlusItmes_Border.BorderBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#dcdcdc"));
-                this.GamePlusItmes_Border.CornerRadius = new CornerRadius(5, 5, 5, 5);
-                this.GamePlusItmesGrid.Background = new SolidColorBrush(Colors.Transparent);
+                //Border GamePlusItems_Border
+                this.GamePlusItems_Border.BorderBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#dcdcdc"));
+                this.GamePlusItems_Border.CornerRadius = new CornerRadius(5, 5, 5, 5);
+                this.GamePlusItemsGrid.Background = new SolidColorBrush(Colors.Transparent);
 
                 //Grid GV
                 this.GVGrid1.Visibility = Visibility.Hidden;
@@ -237,9 +237,9 @@ namespace DisplayWidgetCenter
                 this.GamePlusLabel.FontWeight = FontWeights.Normal;
 
                 //Border
-                this.GamePlusItmes_Border.BorderBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#343842"));
-                this.GamePlusItmes_Border.CornerRadius = new CornerRadius(5, 5, 5, 5);
-                this.GamePlusItmesGrid.Background = new SolidColorBrush(Colors.Transparent);
+                this.GamePlusItems_Border.BorderBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#343842"));
+                this.GamePlusItems_Border.CornerRadius = new CornerRadius(5, 5, 5, 5);
+                this.GamePlusItemsGrid.Background = new SolidColorBrush(Colors.Transparent);
 
                  //Grid GV
                 this.GVGrid1.Visibility = Visibility.Hidden;
