@@ -278,7 +278,7 @@ namespace DisplayWidgetCenter
 
         public void LoadStatus()
         {
-            LoadCrosshareStyle(DisplayVariables.IsNewCrosshair);
+            LoadCrosshairStyle(DisplayVariables.IsNewCrosshair);
 
             LoadGamePlusCrosshair();
             LoadGamePlusTimer();
@@ -479,7 +479,7 @@ namespace DisplayWidgetCenter
             Dispatcher.Invoke(act);
         }
               
-        private void LoadCrosshareStyle(bool isNewType)
+        private void LoadCrosshairStyle(bool isNewType)
         {
             Action act = () =>
             {
