@@ -479,7 +479,7 @@ namespace DisplayWidgetCenter
 
         private void UpdateColorTempHid()
         {
-            if (IsIcreasingWhilePowerOverDrained())
+            if (IsIncreasingWhilePowerOverDrained())
             {
                 return;
             }
@@ -516,7 +516,7 @@ namespace DisplayWidgetCenter
 
         private void UpdateAuraHid()
         {
-            if (IsIcreasingWhilePowerOverDrained())
+            if (IsIncreasingWhilePowerOverDrained())
             {
                 return;
             }
@@ -562,7 +562,7 @@ namespace DisplayWidgetCenter
             }
         }
 
-        private bool IsIcreasingWhilePowerOverDrained()
+        private bool IsIncreasingWhilePowerOverDrained()
         {
             byte overState = 0;
 
@@ -616,10 +616,10 @@ namespace DisplayWidgetCenter
             };
             string text = (resourceDictionary["Warning_String"] as string);
             string msg = (resourceDictionary["ApplySettings_String"] as string); ;
-            string comfirmBtn = (resourceDictionary["Confirm_String"] as string);
+            string confirmBtn = (resourceDictionary["Confirm_String"] as string);
 
             OkCancelWindow window = new OkCancelWindow(mainWindow.Height, mainWindow.Width, OkCancelWindow.WindowId.ApplyWaring, text, msg);
-            window.ButtonOk.Content = comfirmBtn;
+            window.ButtonOk.Content = confirmBtn;
             window.ShowDialog();
             if (window.Result == OkCancelWindow.ResultType.Ok)
             {
@@ -913,7 +913,7 @@ namespace DisplayWidgetCenter
             appEvent.SendCountEvent(DateType.Month, "lightbar_effect", "Effect", currentEffectId.ToString(), "", "", 1);
 
         }
-        private void DisableAllRebLine()
+        private void DisableAllRedLines()
         {
             StaticRedLine.Visibility = Visibility.Hidden;
             BreathingRedLine.Visibility = Visibility.Hidden;
@@ -924,7 +924,7 @@ namespace DisplayWidgetCenter
 
         private void SyncRedLineByEffect()
         {
-            DisableAllRebLine();
+            DisableAllRedLines();
             if (AuraEffectStatic.IsChecked == true)
             {
                 StaticRedLine.Visibility = Visibility.Visible;
