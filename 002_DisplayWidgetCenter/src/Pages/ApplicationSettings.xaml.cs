@@ -28,8 +28,8 @@ namespace DisplayWidgetCenter
             MsiDownloadDone = 2,               //----- Update .msi完成
             ExeDownloadReady = 3,               //----- Update .exe準備進行中
             ExeDownloadDone = 4,               //----- Update .exe完成
-            ExeExcuteReady = 5,                //----- Update .exe新版本App啟動準備
-            ExeExcuteDone = 6                  //----- Update .exe新版本App啟動完成
+            ExeExecuteReady = 5,                //----- Update .exe新版本App啟動準備
+            ExeExecuteDone = 6                  //----- Update .exe新版本App啟動完成
         }
 
         LanguageManager languageManager = new LanguageManager();
@@ -238,7 +238,7 @@ namespace DisplayWidgetCenter
 
             int nThemeValue = ThemeCombo.SelectedIndex;
             int nTempLanValue = LanguageCombo.SelectedIndex;
-            int nTempUpateValue = UpdateCombo.SelectedIndex;
+            int nTempUpdateValue = UpdateCombo.SelectedIndex;
             UpgradeCategory.Clear();
             itemStr = (DeviceStatus.DeviceLanguageDictionary["AutoUpdate_String"]) as String;
             UpgradeCategory.Add(itemStr);
@@ -246,7 +246,7 @@ namespace DisplayWidgetCenter
             UpgradeCategory.Add(itemStr);
 
             UpdateCombo.ItemsSource = UpgradeCategory;
-            UpdateCombo.SelectedIndex = nTempUpateValue;
+            UpdateCombo.SelectedIndex = nTempUpdateValue;
 
             LanguageCategory.Clear();
             LanguageCategory.Add("English");
@@ -595,7 +595,7 @@ namespace DisplayWidgetCenter
         }
         private void UpdateStatusChecker(object sender, EventArgs e)
         {
-            if(appUpdate.UpdateStatus == (uint)UpdateStep.ExeExcuteDone)
+            if(appUpdate.UpdateStatus == (uint)UpdateStep.ExeExecuteDone)
             {
                 Trace.WriteLine("[DisplayWidgetCenter::UpdateDone] Update process Done, Close App");
 
