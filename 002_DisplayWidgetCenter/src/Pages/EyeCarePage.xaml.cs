@@ -403,7 +403,7 @@ namespace DisplayWidgetCenter
         }
         private void SetStringUI()
         {
-            if ((DeviceStatus.DeviceLanguageCode == 4 || DeviceStatus.DeviceLanguageCode == 9 || DeviceStatus.DeviceLanguageCode == 36))
+            if ((DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.German || DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Russian || DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Ukrainian))
             {
                 BlueFilterDescripteText.FontSize = 12;
             }
@@ -426,7 +426,7 @@ namespace DisplayWidgetCenter
                     break;
                 }
             }
-            if (value == 3)
+            if (value == (uint)GameVisualPage.Splendid.sRGB)
             {
                 isSRGB = true;
             }

@@ -185,7 +185,7 @@ namespace DisplayWidgetCenter
 
         private void SetStringUI()
         {
-            if (DeviceStatus.DeviceLanguageCode == 5 || DeviceStatus.DeviceLanguageCode == 20)
+            if (DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Italian || DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Dutch)
             {
                 DisplaySaverDescripte.Height = 56;
                 DisplaySaverText.Height = 56;
@@ -229,9 +229,9 @@ namespace DisplayWidgetCenter
                 ScreenMoveDescripte.Margin = new Thickness(0, 616, 0, 0);
                 ScreenMoveCombo.Margin = new Thickness(5, 648, 0, 0);
             }
-            else if (DeviceStatus.DeviceLanguageCode == 3 || DeviceStatus.DeviceLanguageCode == 4 || DeviceStatus.DeviceLanguageCode == 8 ||
-                DeviceStatus.DeviceLanguageCode == 9 || DeviceStatus.DeviceLanguageCode == 10 || DeviceStatus.DeviceLanguageCode == 12 || 
-                DeviceStatus.DeviceLanguageCode == 31 || DeviceStatus.DeviceLanguageCode == 36)
+            else if (DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.French || DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.German || DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Portuguese ||
+                DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Russian || DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Spanish || DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Türkçe || 
+                DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Romanian || DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Ukrainian)
             {
                 DisplaySaverDescripte.Height = 28;
                 DisplaySaverText.Height = 28;
