@@ -611,7 +611,7 @@ namespace DisplayWidgetCenter
             if (updateTimeOutCounter >= 10)
             {
                 updateTimeOutCounter = 0; //----- 關閉Counter
-                appUpdate.UpdateStatus = 0;
+                appUpdate.UpdateStatus = (uint)UpdateStep.Initial;
                 UpdateStatusTimer.Stop();
 
                 SettingsControlGrid.Visibility = Visibility.Visible;
