@@ -423,7 +423,7 @@ namespace DisplayWidgetCenter
                     PsText = DeviceStatus.DeviceLanguageDictionary["MainStreamSwitchMode_String"] as string;
                 }
                 string BtnText = DeviceStatus.DeviceLanguageDictionary["Confirm_String"] as string;
-                OkCancelWindow wPsWnd = new OkCancelWindow((double)mainWindow.Height, (double)mainWindow.Width, OkCancelWindow.WindowId.PowerSavingWindow, PsTitle, PsText);
+                OkCancelWindow wPsWnd = new OkCancelWindow(mainWindow.Height, mainWindow.Width, OkCancelWindow.WindowId.PowerSavingWindow, PsTitle, PsText);
                 wPsWnd.ButtonOk.Content = BtnText;
                 wPsWnd.ShowDialog();
 
