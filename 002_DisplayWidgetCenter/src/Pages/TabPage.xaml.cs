@@ -39,14 +39,14 @@ namespace DisplayWidgetCenter
                 MonitorName.IsEnabled = false;
             }
 
-            LockTabButtton(isEnable);
+            LockTabButton(isEnable);
         }
 
         /// <summary>
         /// Enable/Disable the Tab button.
         /// </summary>
         /// <param name="isEnable"></param>
-        private void LockTabButtton(bool isEnable)
+        private void LockTabButton(bool isEnable)
         {
             if (isEnable)
             {
