@@ -131,19 +131,15 @@ namespace DisplayWidgetCenter
 
                 if (DeviceStatus.DeviceLanguageCode == (uint)DeviceStatus.LanguageCode.spSP)
                 {
-                    Style radioStyleApplicationSP = myResourceDictionary["RadioButtonStyleApplicationSP"] as Style;
-                    ApplicationSettings.Style = radioStyleApplicationSP;
+                    ApplicationSettings.Style = myResourceDictionary["RadioButtonStyleApplicationSP"] as Style;
 
-                    Style radioStyleHelpSP = myResourceDictionary["RadioButtonStyleHelpSP"] as Style;
-                    Help.Style = radioStyleHelpSP;
+                    Help.Style = myResourceDictionary["RadioButtonStyleHelpSP"] as Style;
                 }
                 else
                 {
-                    Style radioStyleApplication = myResourceDictionary["RadioButtonStyleApplication"] as Style;
-                    ApplicationSettings.Style = radioStyleApplication;
+                    ApplicationSettings.Style = myResourceDictionary["RadioButtonStyleApplication"] as Style;
 
-                    Style radioStyleHelp = myResourceDictionary["RadioButtonStyleHelp"] as Style;
-                    Help.Style = radioStyleHelp;
+                    Help.Style = myResourceDictionary["RadioButtonStyleHelp"] as Style;
                 }
             }
             else if (DeviceStatus.DeviceTheme == ThemeStyle.Standard)
@@ -152,28 +148,22 @@ namespace DisplayWidgetCenter
 
                 if (DeviceStatus.DeviceLanguageCode == (uint)DeviceStatus.LanguageCode.spSP)
                 {
-                    Style radioStyleApplicationSP = myResourceDictionary["RadioButtonStyleApplicationSP"] as Style;
-                    ApplicationSettings.Style = radioStyleApplicationSP;
+                    ApplicationSettings.Style = myResourceDictionary["RadioButtonStyleApplicationSP"] as Style;
 
-                    Style radioStyleHelpSP = myResourceDictionary["RadioButtonStyleHelpSP"] as Style;
-                    Help.Style = radioStyleHelpSP;
+                    Help.Style = myResourceDictionary["RadioButtonStyleHelpSP"] as Style;
                 }
                 else if (DeviceStatus.DeviceLanguageCode == (uint)DeviceStatus.LanguageCode.deDE ||
                          DeviceStatus.DeviceLanguageCode == (uint)DeviceStatus.LanguageCode.de2DE)
                 {
-                    Style radioStyleApplicationSP = myResourceDictionary["RadioButtonStyleApplicationDE"] as Style;
-                    ApplicationSettings.Style = radioStyleApplicationSP;
+                    ApplicationSettings.Style = myResourceDictionary["RadioButtonStyleApplicationDE"] as Style;
 
-                    Style radioStyleHelpSP = myResourceDictionary["RadioButtonStyleHelpDE"] as Style;
-                    Help.Style = radioStyleHelpSP;
+                    Help.Style = myResourceDictionary["RadioButtonStyleHelpDE"] as Style;
                 }
                 else
                 {
-                    Style radioStyleApplication = myResourceDictionary["RadioButtonStyleApplication"] as Style;
-                    ApplicationSettings.Style = radioStyleApplication;
+                    ApplicationSettings.Style = myResourceDictionary["RadioButtonStyleApplication"] as Style;
 
-                    Style radioStyleHelp = myResourceDictionary["RadioButtonStyleHelp"] as Style;
-                    Help.Style = radioStyleHelp;
+                    Help.Style = myResourceDictionary["RadioButtonStyleHelp"] as Style;
                 }
             }
             else if (DeviceStatus.DeviceTheme == ThemeStyle.ProArt)
@@ -182,28 +172,22 @@ namespace DisplayWidgetCenter
 
                 if (DeviceStatus.DeviceLanguageCode == (uint)DeviceStatus.LanguageCode.spSP)
                 {
-                    Style radioStyleApplicationSP = myResourceDictionary["RadioButtonStyleApplicationSP"] as Style;
-                    ApplicationSettings.Style = radioStyleApplicationSP;
+                    ApplicationSettings.Style = myResourceDictionary["RadioButtonStyleApplicationSP"] as Style;
 
-                    Style radioStyleHelpSP = myResourceDictionary["RadioButtonStyleHelpSP"] as Style;
-                    Help.Style = radioStyleHelpSP;
+                    Help.Style = myResourceDictionary["RadioButtonStyleHelpSP"] as Style;
                 }
                 else if (DeviceStatus.DeviceLanguageCode == (uint)DeviceStatus.LanguageCode.deDE ||
                          DeviceStatus.DeviceLanguageCode == (uint)DeviceStatus.LanguageCode.de2DE)
                 {
-                    Style radioStyleApplicationSP = myResourceDictionary["RadioButtonStyleApplicationDE"] as Style;
-                    ApplicationSettings.Style = radioStyleApplicationSP;
+                    ApplicationSettings.Style = myResourceDictionary["RadioButtonStyleApplicationDE"] as Style;
 
-                    Style radioStyleHelpSP = myResourceDictionary["RadioButtonStyleHelpDE"] as Style;
-                    Help.Style = radioStyleHelpSP;
+                    Help.Style = myResourceDictionary["RadioButtonStyleHelpDE"] as Style;
                 }
                 else
                 {
-                    Style radioStyleApplication = myResourceDictionary["RadioButtonStyleApplication"] as Style;
-                    ApplicationSettings.Style = radioStyleApplication;
+                    ApplicationSettings.Style = myResourceDictionary["RadioButtonStyleApplication"] as Style;
 
-                    Style radioStyleHelp = myResourceDictionary["RadioButtonStyleHelp"] as Style;
-                    Help.Style = radioStyleHelp;
+                    Help.Style = myResourceDictionary["RadioButtonStyleHelp"] as Style;
                 }
             }
 
@@ -618,11 +602,9 @@ namespace DisplayWidgetCenter
                 {
                     mainWindow.CallFromPage(MainWindow.ControlBehavior.TabControl, MainWindow.ControlBehavior.HelpPage, (uint)MonitorName.SelectedIndex, MonitorName.SelectedItem.ToString(), true);
 
-                    string path = "https://www.vendor-support.example/support/FAQ/1050223";
-
                     Process.Start(new ProcessStartInfo
                     {
-                        FileName = path,
+                        FileName = "https://www.vendor-support.example/support/FAQ/1050223",
                         UseShellExecute = true,
                     });
                 }
