@@ -32,16 +32,16 @@ namespace DisplayWidgetCenter
                 int width = 0;
                 int height = 0;
 
-                bool scalething34over = false;
-                bool scalething32    = false;
+                bool isSuperUltraWide = false;
+                bool isUltraWide     = false;
 
                 double monAspectRatio = (double)monWidth / (double)monHeight;
 
                 if(monAspectRatio >= 3.4) {
-                    scalething34over = true;
+                    isSuperUltraWide = true;
                 }
                 else if(monAspectRatio >= 2.2 && monAspectRatio < 3.4) {
-                    scalething32 = true;
+                    isUltraWide = true;
                 }
 
                 switch(indexNumber)
@@ -89,7 +89,7 @@ namespace DisplayWidgetCenter
 
                     //16:9 ,32:9 and over Frame
                     case 31:
-                        if(scalething32) {
+                        if(isUltraWide) {
                             width = (monWidth * 16) / 21 + 12;
                             height = monHeight + 12;
 
@@ -106,7 +106,7 @@ namespace DisplayWidgetCenter
                         break;
 
                     case 32:
-                        if(scalething32) {
+                        if(isUltraWide) {
                             width = (monWidth * 5) / 21 + 12;
                             height = monHeight + 12;
 
@@ -123,7 +123,7 @@ namespace DisplayWidgetCenter
                         break;
 
                     case 41:
-                        if(scalething32) {
+                        if(isUltraWide) {
                             width = (monWidth * 5) / 21 + 12;
                             height = monHeight + 12;
 
@@ -140,7 +140,7 @@ namespace DisplayWidgetCenter
                         break;
 
                     case 42:
-                        if(scalething32) {
+                        if(isUltraWide) {
                             width = (monWidth * 16) / 21 + 12;
                             height = monHeight + 12;
 
@@ -291,7 +291,7 @@ namespace DisplayWidgetCenter
                         break;
 
                     case 111:
-                        if(scalething34over) {
+                        if(isSuperUltraWide) {
                             width = monWidth / 4 + 12;
                             height = monHeight + 12;
 
@@ -308,7 +308,7 @@ namespace DisplayWidgetCenter
                         break;
 
                     case 112:
-                         if(scalething34over) {
+                         if(isSuperUltraWide) {
                             width = (monWidth * 2) / 4 + 12;
                             height = monHeight + 12;
 
@@ -325,7 +325,7 @@ namespace DisplayWidgetCenter
                         break;
 
                     case 113:
-                        if(scalething34over) {
+                        if(isSuperUltraWide) {
                             width = monWidth / 4 + 12;
                             height = monHeight + 12;
 
