@@ -294,9 +294,9 @@ namespace DisplayWidgetCenter
                 System.Windows.Point mousePosition = PointFromScreen(new System.Windows.Point(cursorPosition.X, cursorPosition.Y));
 
                 System.Windows.Point buttonPositionInMainWindow = tbtn.TranslatePoint(new System.Windows.Point(0, 0), this);
-                Rect brdbr = new System.Windows.Rect(buttonPositionInMainWindow.X, buttonPositionInMainWindow.Y, tbtn.ActualWidth, tbtn.ActualHeight);
+                Rect buttonBounds = new System.Windows.Rect(buttonPositionInMainWindow.X, buttonPositionInMainWindow.Y, tbtn.ActualWidth, tbtn.ActualHeight);
 
-                if (brdbr.Contains(mousePosition))
+                if (buttonBounds.Contains(mousePosition))
                     isActive = true;
 
                 return isActive;
