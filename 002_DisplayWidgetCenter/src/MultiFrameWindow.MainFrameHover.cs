@@ -287,14 +287,13 @@ namespace DisplayWidgetCenter
         {
             try
             {
-                Button tbtn = button;
                 bool isActive = false;
 
                 System.Drawing.Point cursorPosition = winF.Cursor.Position;
                 System.Windows.Point mousePosition = PointFromScreen(new System.Windows.Point(cursorPosition.X, cursorPosition.Y));
 
-                System.Windows.Point buttonPositionInMainWindow = tbtn.TranslatePoint(new System.Windows.Point(0, 0), this);
-                Rect buttonBounds = new System.Windows.Rect(buttonPositionInMainWindow.X, buttonPositionInMainWindow.Y, tbtn.ActualWidth, tbtn.ActualHeight);
+                System.Windows.Point buttonPositionInMainWindow = button.TranslatePoint(new System.Windows.Point(0, 0), this);
+                Rect buttonBounds = new System.Windows.Rect(buttonPositionInMainWindow.X, buttonPositionInMainWindow.Y, button.ActualWidth, button.ActualHeight);
 
                 if (buttonBounds.Contains(mousePosition))
                     isActive = true;
