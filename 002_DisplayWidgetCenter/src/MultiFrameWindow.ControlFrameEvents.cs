@@ -35,7 +35,7 @@ namespace DisplayWidgetCenter
                 bool isSuperUltraWide = false;
                 bool isUltraWide     = false;
 
-                double monAspectRatio = (double)monWidth / (double)monHeight;
+                double monAspectRatio = (double)monWidth / monHeight;
 
                 if(monAspectRatio >= 3.4) {
                     isSuperUltraWide = true;

@@ -81,7 +81,7 @@ namespace DisplayWidgetCenter
 				Button controlFrameButton = null;
 				if (button != null)
 				{
-					controlFrameButton = button as Button;
+					controlFrameButton = button;
 				}
 				isHover = IsMouseHoverButton(controlFrameButton);
 

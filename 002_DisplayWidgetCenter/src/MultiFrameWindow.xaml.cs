@@ -353,7 +353,7 @@ namespace DisplayWidgetCenter
                 mousePoint.Y -= 80;
             }
 
-            Point newPosition = this.PointFromScreen(new Point((double)mousePoint.X, (double)mousePoint.Y));
+            Point newPosition = this.PointFromScreen(new Point(mousePoint.X, mousePoint.Y));
 
             double newX = newPosition.X, newY = newPosition.Y;
 
