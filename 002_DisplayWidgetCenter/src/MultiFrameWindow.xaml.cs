@@ -60,7 +60,7 @@ namespace DisplayWidgetCenter
         {
             selfHandle = new System.Windows.Interop.WindowInteropHelper(this).Handle;
 
-            Action showAction = delegate ()
+            Action hideAction = delegate ()
             {
                 Visibility = System.Windows.Visibility.Hidden;
                 Width = 1.0;
@@ -69,7 +69,7 @@ namespace DisplayWidgetCenter
                 Top = 1.0;
             };
 
-            Dispatcher.Invoke(showAction);
+            Dispatcher.Invoke(hideAction);
 
             SetMainFrameStyleByDisplayCount(totalMonitorCount);
             
