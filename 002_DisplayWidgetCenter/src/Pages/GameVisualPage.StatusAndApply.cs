@@ -69,7 +69,7 @@ namespace DisplayWidgetCenter
                     {
                         try
                         {
-                            ChcekHDRPowerStatus();
+                            CheckHDRPowerStatus();
                         }
                         finally
                         {
@@ -82,7 +82,7 @@ namespace DisplayWidgetCenter
             catch { }
         }
 
-        private void ChcekHDRPowerStatus()
+        private void CheckHDRPowerStatus()
         {
             bool isGetInfoSuccess = false;
             uint CurSpldMode = 0;
@@ -412,9 +412,9 @@ namespace DisplayWidgetCenter
                 DisplayVariables.IsSetHDRDone = false;
             }
 
-            ChcekPowerSaving(DisplayVariables.IsPowerSavingMode);
+            CheckPowerSaving(DisplayVariables.IsPowerSavingMode);
         }
-        private void ChcekPowerSaving(bool powerFlag)
+        private void CheckPowerSaving(bool powerFlag)
         {
             uint CurSpldMode = 0;
             uint MaxSpldMode = 0;
