@@ -15,7 +15,7 @@ namespace DisplayWidgetCenter
     public partial class GameVisualPage : BasePage
     {
 
-        private void SetSilderHeight()
+        private void SetSliderHeight()
         {
             int SliderHeight = 0;
 
@@ -279,13 +279,13 @@ namespace DisplayWidgetCenter
             BlueFilterSlider.Visibility = Visibility.Visible;
             BlueFilterValue.Visibility = Visibility.Visible;
 
-            SetSilderHeight();
-            SetSilderBarPosition();
+            SetSliderHeight();
+            SetSliderBarPosition();
         }
 
-        private void SetSilderBarPosition()
+        private void SetSliderBarPosition()
         {
-            // Keep every slider row as high as the ProArt theme's 32 px slider whatever SetSilderHeight chose.
+            // Keep every slider row as high as the ProArt theme's 32 px slider whatever SetSliderHeight chose.
             double vertical = (DeviceStatus.DeviceTheme == ThemeStyle.ProArt) ? 0 : (32 - 25) / 2.0;
             Thickness margin = new Thickness(0, vertical, 0, vertical);
 
