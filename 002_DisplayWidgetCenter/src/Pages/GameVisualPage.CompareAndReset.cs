@@ -30,16 +30,16 @@ namespace DisplayWidgetCenter
                         #region ProArt
 
                         tempValue = ProArtSharpnessSlider.Value;
-                        ProArtSharpnessSlider.Value = PrevoiusSettings.Sharpness;
-                        PrevoiusSettings.Sharpness = tempValue;
+                        ProArtSharpnessSlider.Value = PreviousSettings.Sharpness;
+                        PreviousSettings.Sharpness = tempValue;
 
                         tempValue = ProArtODSlider.Value;
-                        ProArtODSlider.Value = PrevoiusSettings.OD;
-                        PrevoiusSettings.OD = tempValue;
+                        ProArtODSlider.Value = PreviousSettings.OD;
+                        PreviousSettings.OD = tempValue;
 
                         tempValue = ProArtBlueFilterSlider.Value;
-                        ProArtBlueFilterSlider.Value = PrevoiusSettings.BlueFilter;
-                        PrevoiusSettings.BlueFilter = tempValue;
+                        ProArtBlueFilterSlider.Value = PreviousSettings.BlueFilter;
+                        PreviousSettings.BlueFilter = tempValue;
 
                         //INPUT RANGE: 0~4 COMBOBOX SELECT FUNCTION
                         #region INPUT RANGE COMBOBOX INDEX
@@ -54,7 +54,7 @@ namespace DisplayWidgetCenter
                         else if (ProArtInputRangeCombo.SelectedIndex == 4)
                             selectedIndex = 4;
                         #endregion
-                        switch (PrevoiusSettings.InputRange)
+                        switch (PreviousSettings.InputRange)
                         {
                             case 0:
                                 ProArtInputRangeCombo.SelectedIndex = 0;
@@ -72,7 +72,7 @@ namespace DisplayWidgetCenter
                                 ProArtInputRangeCombo.SelectedIndex = 4;
                                 break;
                         }
-                        PrevoiusSettings.InputRange = selectedIndex;
+                        PreviousSettings.InputRange = selectedIndex;
 
                         //ROTATION: 0~4 COMBOBOX SELECT FUNCTION
                         #region ROTATION COMBOBOX INDEX
@@ -87,7 +87,7 @@ namespace DisplayWidgetCenter
                         else if (ProArtRotationCombo.SelectedIndex == 4)
                             selectedIndex = 4;
                         #endregion
-                        switch (PrevoiusSettings.Orient)
+                        switch (PreviousSettings.Orient)
                         {
                             case 0:
                                 ProArtRotationCombo.SelectedIndex = 0;
@@ -105,23 +105,23 @@ namespace DisplayWidgetCenter
                                 ProArtRotationCombo.SelectedIndex = 4;
                                 break;
                         }
-                        PrevoiusSettings.Orient = selectedIndex;
+                        PreviousSettings.Orient = selectedIndex;
 
                         tempValue = ProArtBrightnessSlider.Value;
-                        ProArtBrightnessSlider.Value = PrevoiusSettings.Brightness;
-                        PrevoiusSettings.Brightness = tempValue;
+                        ProArtBrightnessSlider.Value = PreviousSettings.Brightness;
+                        PreviousSettings.Brightness = tempValue;
 
                         tempValue = ProArtContrastSlider.Value;
-                        ProArtContrastSlider.Value = PrevoiusSettings.Contrast;
-                        PrevoiusSettings.Contrast = tempValue;
+                        ProArtContrastSlider.Value = PreviousSettings.Contrast;
+                        PreviousSettings.Contrast = tempValue;
 
                         tempValue = ProArtSaturationSlider.Value;
-                        ProArtSaturationSlider.Value = PrevoiusSettings.Saturation;
-                        PrevoiusSettings.Saturation = tempValue;
+                        ProArtSaturationSlider.Value = PreviousSettings.Saturation;
+                        PreviousSettings.Saturation = tempValue;
 
                         tempValue = ProArtHueSlider.Value;
-                        ProArtHueSlider.Value = PrevoiusSettings.Hue;
-                        PrevoiusSettings.Hue = tempValue;
+                        ProArtHueSlider.Value = PreviousSettings.Hue;
+                        PreviousSettings.Hue = tempValue;
 
                         //COLOR TEMPERATURE: 0~5 COMBOBOX SELECT FUNCTION
                         #region COLOR TEMPERATURE COMBOBOX INDEX
@@ -140,7 +140,7 @@ namespace DisplayWidgetCenter
                         #endregion
                         //CASE 5 SWAPS THE GAINS ITSELF, SO THEY ARE NOT SWAPPED AGAIN BELOW
                         bool isGainSwappedByColorTemp = false;
-                        switch (PrevoiusSettings.ColorTemp)
+                        switch (PreviousSettings.ColorTemp)
                         {
                             case 0:
                                 ProArtColorTempCombo.SelectedIndex = 0;
@@ -160,24 +160,24 @@ namespace DisplayWidgetCenter
                             case 5:
                                 ProArtColorTempCombo.SelectedIndex = 5;
 
-                                if (!(PrevoiusSettings.RedGain == 0 && PrevoiusSettings.GreenGain == 0 && PrevoiusSettings.BlueGain == 0))
+                                if (!(PreviousSettings.RedGain == 0 && PreviousSettings.GreenGain == 0 && PreviousSettings.BlueGain == 0))
                                 {
                                     tempValue = ProArtColorRSlider.Value;
-                                    ProArtColorRSlider.Value = PrevoiusSettings.RedGain;
-                                    PrevoiusSettings.RedGain = tempValue;
+                                    ProArtColorRSlider.Value = PreviousSettings.RedGain;
+                                    PreviousSettings.RedGain = tempValue;
 
                                     tempValue = ProArtColorGSlider.Value;
-                                    ProArtColorGSlider.Value = PrevoiusSettings.GreenGain;
-                                    PrevoiusSettings.GreenGain = tempValue;
+                                    ProArtColorGSlider.Value = PreviousSettings.GreenGain;
+                                    PreviousSettings.GreenGain = tempValue;
 
                                     tempValue = ProArtColorBSlider.Value;
-                                    ProArtColorBSlider.Value = PrevoiusSettings.BlueGain;
-                                    PrevoiusSettings.BlueGain = tempValue;
+                                    ProArtColorBSlider.Value = PreviousSettings.BlueGain;
+                                    PreviousSettings.BlueGain = tempValue;
                                     isGainSwappedByColorTemp = true;
                                 }
                                 break;
                         }
-                        PrevoiusSettings.ColorTemp = selectedIndex;
+                        PreviousSettings.ColorTemp = selectedIndex;
 
                         //GAMMA: 0~4 COMBOBOX SELECT FUNCTION
                         #region GAMMA COMBOBOX INDEX
@@ -195,9 +195,9 @@ namespace DisplayWidgetCenter
                             selectedIndex = 0;
                         #endregion
                         //总结预设状态
-                        if (PrevoiusSettings.Gamma != 0)
+                        if (PreviousSettings.Gamma != 0)
                         {
-                            switch (PrevoiusSettings.Gamma)
+                            switch (PreviousSettings.Gamma)
                             {
                                 case 1:
                                     ProArtGammaCombo.SelectedIndex = 1;
@@ -218,38 +218,38 @@ namespace DisplayWidgetCenter
                             //当预设状态 == 0 的时候这里 索引位置处理
                             ProArtGammaCombo.SelectedIndex = 0;
                         }
-                        PrevoiusSettings.Gamma = selectedIndex;
+                        PreviousSettings.Gamma = selectedIndex;
 
                         if (!isGainSwappedByColorTemp)
                         {
                             tempValue = ProArtColorRSlider.Value;
-                            ProArtColorRSlider.Value = PrevoiusSettings.RedGain;
-                            PrevoiusSettings.RedGain = tempValue;
+                            ProArtColorRSlider.Value = PreviousSettings.RedGain;
+                            PreviousSettings.RedGain = tempValue;
 
                             tempValue = ProArtColorGSlider.Value;
-                            ProArtColorGSlider.Value = PrevoiusSettings.GreenGain;
-                            PrevoiusSettings.GreenGain = tempValue;
+                            ProArtColorGSlider.Value = PreviousSettings.GreenGain;
+                            PreviousSettings.GreenGain = tempValue;
 
                             tempValue = ProArtColorBSlider.Value;
-                            ProArtColorBSlider.Value = PrevoiusSettings.BlueGain;
-                            PrevoiusSettings.BlueGain = tempValue;
+                            ProArtColorBSlider.Value = PreviousSettings.BlueGain;
+                            PreviousSettings.BlueGain = tempValue;
                         }
 
                         tempValue = ProArtOffsetRSlider.Value;
-                        ProArtOffsetRSlider.Value = PrevoiusSettings.RedOffset;
-                        PrevoiusSettings.RedOffset = tempValue;
+                        ProArtOffsetRSlider.Value = PreviousSettings.RedOffset;
+                        PreviousSettings.RedOffset = tempValue;
 
                         tempValue = ProArtOffsetGSlider.Value;
-                        ProArtOffsetGSlider.Value = PrevoiusSettings.GreenOffset;
-                        PrevoiusSettings.GreenOffset = tempValue;
+                        ProArtOffsetGSlider.Value = PreviousSettings.GreenOffset;
+                        PreviousSettings.GreenOffset = tempValue;
 
                         tempValue = ProArtOffsetBSlider.Value;
-                        ProArtOffsetBSlider.Value = PrevoiusSettings.BlueOffset;
-                        PrevoiusSettings.BlueOffset = tempValue;
+                        ProArtOffsetBSlider.Value = PreviousSettings.BlueOffset;
+                        PreviousSettings.BlueOffset = tempValue;
 
                         tempValue = ProArtSignalSlider.Value;
-                        ProArtSignalSlider.Value = PrevoiusSettings.Signal;
-                        PrevoiusSettings.Signal = tempValue;
+                        ProArtSignalSlider.Value = PreviousSettings.Signal;
+                        PreviousSettings.Signal = tempValue;
 
                         //BACKLIGHT: 0~1 COMBOBOX SELECT FUNCTION
                         #region BACKLIGHT COMBOBOX INDEX
@@ -259,7 +259,7 @@ namespace DisplayWidgetCenter
                             selectedIndex = 1;
                         #endregion
                         //总结上一次状态
-                        switch (PrevoiusSettings.Backlight)
+                        switch (PreviousSettings.Backlight)
                         {
                             case 0:
                                 ProArtBacklightCombo.SelectedIndex = 0;
@@ -268,7 +268,7 @@ namespace DisplayWidgetCenter
                                 ProArtBacklightCombo.SelectedIndex = 1;
                                 break;
                         }
-                        PrevoiusSettings.Backlight = selectedIndex;
+                        PreviousSettings.Backlight = selectedIndex;
                         #endregion
                     }
                     else
@@ -277,38 +277,38 @@ namespace DisplayWidgetCenter
                         if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode)
                         {
                             tempValue = BrightnessSlider.Value;
-                            BrightnessSlider.Value = PrevoiusSettings.Brightness;
-                            PrevoiusSettings.Brightness = tempValue;
+                            BrightnessSlider.Value = PreviousSettings.Brightness;
+                            PreviousSettings.Brightness = tempValue;
                         }
                         else
                         {
                             tempValue = BrightnessSlider.Value;
-                            BrightnessSlider.Value = PrevoiusSettings.Brightness;
-                            PrevoiusSettings.Brightness = tempValue;
+                            BrightnessSlider.Value = PreviousSettings.Brightness;
+                            PreviousSettings.Brightness = tempValue;
 
                             tempValue = ContrastSlider.Value;
-                            ContrastSlider.Value = PrevoiusSettings.Contrast;
-                            PrevoiusSettings.Contrast = tempValue;
+                            ContrastSlider.Value = PreviousSettings.Contrast;
+                            PreviousSettings.Contrast = tempValue;
 
                             tempValue = SaturationSlider.Value;
-                            SaturationSlider.Value = PrevoiusSettings.Saturation;
-                            PrevoiusSettings.Saturation = tempValue;
+                            SaturationSlider.Value = PreviousSettings.Saturation;
+                            PreviousSettings.Saturation = tempValue;
 
                             tempValue = HueSlider.Value;
-                            HueSlider.Value = PrevoiusSettings.Hue;
-                            PrevoiusSettings.Hue = tempValue;
+                            HueSlider.Value = PreviousSettings.Hue;
+                            PreviousSettings.Hue = tempValue;
 
                             tempValue = ODSlider.Value;
-                            ODSlider.Value = PrevoiusSettings.OD;
-                            PrevoiusSettings.OD = tempValue;
+                            ODSlider.Value = PreviousSettings.OD;
+                            PreviousSettings.OD = tempValue;
 
                             tempValue = BlueFilterSlider.Value;
-                            BlueFilterSlider.Value = PrevoiusSettings.BlueFilter;
-                            PrevoiusSettings.BlueFilter = tempValue;
+                            BlueFilterSlider.Value = PreviousSettings.BlueFilter;
+                            PreviousSettings.BlueFilter = tempValue;
 
                             tempBoolean = ASCRCB_STD.IsChecked.Value;
-                            ASCRCB_STD.IsChecked = PrevoiusSettings.ASCR;
-                            PrevoiusSettings.ASCR = tempBoolean;
+                            ASCRCB_STD.IsChecked = PreviousSettings.ASCR;
+                            PreviousSettings.ASCR = tempBoolean;
 
                             //SHADOW BOOST: 0~3 COMBOBOX SELECT FUNCTION (ASCR: ON)
                             #region SHADOW BOOST COMBOBOX INDEX
@@ -321,7 +321,7 @@ namespace DisplayWidgetCenter
                             else
                                 selectedIndex = 3;
                             #endregion
-                            switch (PrevoiusSettings.ShadowBoost)
+                            switch (PreviousSettings.ShadowBoost)
                             {
                                 case 0:
                                     ShadowBoostCombo.SelectedIndex = 0;
@@ -336,7 +336,7 @@ namespace DisplayWidgetCenter
                                     ShadowBoostCombo.SelectedIndex = 3;
                                     break;
                             }
-                            PrevoiusSettings.ShadowBoost = selectedIndex;
+                            PreviousSettings.ShadowBoost = selectedIndex;
 
                             if (DeviceStatus.Series == ProductLine.Gaming)
                             {
@@ -359,7 +359,7 @@ namespace DisplayWidgetCenter
                                 else
                                     selectedIndex = 7;
                                 #endregion
-                                switch (PrevoiusSettings.ColorTemp)
+                                switch (PreviousSettings.ColorTemp)
                                 {
                                     case 0:
                                         GamingColorTempCombo.SelectedIndex = 0;
@@ -385,23 +385,23 @@ namespace DisplayWidgetCenter
                                     case 7:
                                         GamingColorTempCombo.SelectedIndex = 7;
 
-                                        if (!(PrevoiusSettings.RedGain == 0 && PrevoiusSettings.GreenGain == 0 && PrevoiusSettings.BlueGain == 0))
+                                        if (!(PreviousSettings.RedGain == 0 && PreviousSettings.GreenGain == 0 && PreviousSettings.BlueGain == 0))
                                         {
                                             tempValue = ColorRSlider.Value;
-                                            ColorRSlider.Value = PrevoiusSettings.RedGain;
-                                            PrevoiusSettings.RedGain = tempValue;
+                                            ColorRSlider.Value = PreviousSettings.RedGain;
+                                            PreviousSettings.RedGain = tempValue;
 
                                             tempValue = ColorGSlider.Value;
-                                            ColorGSlider.Value = PrevoiusSettings.GreenGain;
-                                            PrevoiusSettings.GreenGain = tempValue;
+                                            ColorGSlider.Value = PreviousSettings.GreenGain;
+                                            PreviousSettings.GreenGain = tempValue;
 
                                             tempValue = ColorBSlider.Value;
-                                            ColorBSlider.Value = PrevoiusSettings.BlueGain;
-                                            PrevoiusSettings.BlueGain = tempValue;
+                                            ColorBSlider.Value = PreviousSettings.BlueGain;
+                                            PreviousSettings.BlueGain = tempValue;
                                         }
                                         break;
                                 }
-                                PrevoiusSettings.ColorTemp = selectedIndex;
+                                PreviousSettings.ColorTemp = selectedIndex;
                             }
                             else
                             {
@@ -416,7 +416,7 @@ namespace DisplayWidgetCenter
                                 else
                                     selectedIndex = 3;
                                 #endregion
-                                switch (PrevoiusSettings.ColorTemp)
+                                switch (PreviousSettings.ColorTemp)
                                 {
                                     case 0:
                                         ColorTempCombo.SelectedIndex = 0;
@@ -430,23 +430,23 @@ namespace DisplayWidgetCenter
                                     case 3:
                                         ColorTempCombo.SelectedIndex = 3;
 
-                                        if (!(PrevoiusSettings.RedGain == 0 && PrevoiusSettings.GreenGain == 0 && PrevoiusSettings.BlueGain == 0))
+                                        if (!(PreviousSettings.RedGain == 0 && PreviousSettings.GreenGain == 0 && PreviousSettings.BlueGain == 0))
                                         {
                                             tempValue = ColorRSlider.Value;
-                                            ColorRSlider.Value = PrevoiusSettings.RedGain;
-                                            PrevoiusSettings.RedGain = tempValue;
+                                            ColorRSlider.Value = PreviousSettings.RedGain;
+                                            PreviousSettings.RedGain = tempValue;
 
                                             tempValue = ColorGSlider.Value;
-                                            ColorGSlider.Value = PrevoiusSettings.GreenGain;
-                                            PrevoiusSettings.GreenGain = tempValue;
+                                            ColorGSlider.Value = PreviousSettings.GreenGain;
+                                            PreviousSettings.GreenGain = tempValue;
 
                                             tempValue = ColorBSlider.Value;
-                                            ColorBSlider.Value = PrevoiusSettings.BlueGain;
-                                            PrevoiusSettings.BlueGain = tempValue;
+                                            ColorBSlider.Value = PreviousSettings.BlueGain;
+                                            PreviousSettings.BlueGain = tempValue;
                                         }
                                         break;
                                 }
-                                PrevoiusSettings.ColorTemp = selectedIndex;
+                                PreviousSettings.ColorTemp = selectedIndex;
                             }
                         }
                         #endregion

@@ -169,7 +169,7 @@ namespace DisplayWidgetCenter
 
             SaveSettings();
 
-            SaveCurrentSettingsToPrevoiusSettings();
+            SaveCurrentSettingsToPreviousSettings();
         }
 
         public void SetThemeStyle()

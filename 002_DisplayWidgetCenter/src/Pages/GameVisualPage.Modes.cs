@@ -494,7 +494,7 @@ namespace DisplayWidgetCenter
                 CurrentSettings.IntialFlag = false;
 
                 SaveSettings();
-                SaveCurrentSettingsToPrevoiusSettings();
+                SaveCurrentSettingsToPreviousSettings();
             });
         }
 

@@ -660,55 +660,55 @@ namespace DisplayWidgetCenter
         {
             if (DeviceStatus.Series == ProductLine.ProArt)
             {
-                PrevoiusSettings.Sharpness = ProArtSharpnessSlider.Value;
-                PrevoiusSettings.OD = ProArtODSlider.Value;
-                PrevoiusSettings.BlueFilter = ProArtBlueFilterSlider.Value;
-                PrevoiusSettings.InputRange = (uint)ProArtInputRangeCombo.SelectedIndex;
-                PrevoiusSettings.Orient = (uint)ProArtRotationCombo.SelectedIndex;
-                PrevoiusSettings.Brightness = ProArtBrightnessSlider.Value;
-                PrevoiusSettings.Contrast = ProArtContrastSlider.Value;
-                PrevoiusSettings.Saturation = ProArtSaturationSlider.Value;
-                PrevoiusSettings.Hue = ProArtHueSlider.Value;
-                PrevoiusSettings.ColorTemp = (uint)ProArtColorTempCombo.SelectedIndex;
-                PrevoiusSettings.Gamma = (uint)ProArtGammaCombo.SelectedIndex;
-                PrevoiusSettings.RedGain = ProArtColorRSlider.Value;
-                PrevoiusSettings.GreenGain = ProArtColorGSlider.Value;
-                PrevoiusSettings.BlueGain = ProArtColorBSlider.Value;
-                PrevoiusSettings.RedOffset = ProArtOffsetRSlider.Value;
-                PrevoiusSettings.GreenOffset = ProArtOffsetGSlider.Value;
-                PrevoiusSettings.BlueOffset = ProArtOffsetBSlider.Value;
+                PreviousSettings.Sharpness = ProArtSharpnessSlider.Value;
+                PreviousSettings.OD = ProArtODSlider.Value;
+                PreviousSettings.BlueFilter = ProArtBlueFilterSlider.Value;
+                PreviousSettings.InputRange = (uint)ProArtInputRangeCombo.SelectedIndex;
+                PreviousSettings.Orient = (uint)ProArtRotationCombo.SelectedIndex;
+                PreviousSettings.Brightness = ProArtBrightnessSlider.Value;
+                PreviousSettings.Contrast = ProArtContrastSlider.Value;
+                PreviousSettings.Saturation = ProArtSaturationSlider.Value;
+                PreviousSettings.Hue = ProArtHueSlider.Value;
+                PreviousSettings.ColorTemp = (uint)ProArtColorTempCombo.SelectedIndex;
+                PreviousSettings.Gamma = (uint)ProArtGammaCombo.SelectedIndex;
+                PreviousSettings.RedGain = ProArtColorRSlider.Value;
+                PreviousSettings.GreenGain = ProArtColorGSlider.Value;
+                PreviousSettings.BlueGain = ProArtColorBSlider.Value;
+                PreviousSettings.RedOffset = ProArtOffsetRSlider.Value;
+                PreviousSettings.GreenOffset = ProArtOffsetGSlider.Value;
+                PreviousSettings.BlueOffset = ProArtOffsetBSlider.Value;
             }
             else
             {
-                PrevoiusSettings.Brightness = BrightnessSlider.Value;
-                PrevoiusSettings.Contrast = ContrastSlider.Value;
-                PrevoiusSettings.OD = ODSlider.Value;
-                PrevoiusSettings.BlueFilter = BlueFilterSlider.Value;
-                PrevoiusSettings.ShadowBoost = (uint)ShadowBoostCombo.SelectedIndex;
-                PrevoiusSettings.Orient = (uint)RotationCombo.SelectedIndex;
-                PrevoiusSettings.Saturation = SaturationSlider.Value;
-                PrevoiusSettings.Hue = HueSlider.Value;
+                PreviousSettings.Brightness = BrightnessSlider.Value;
+                PreviousSettings.Contrast = ContrastSlider.Value;
+                PreviousSettings.OD = ODSlider.Value;
+                PreviousSettings.BlueFilter = BlueFilterSlider.Value;
+                PreviousSettings.ShadowBoost = (uint)ShadowBoostCombo.SelectedIndex;
+                PreviousSettings.Orient = (uint)RotationCombo.SelectedIndex;
+                PreviousSettings.Saturation = SaturationSlider.Value;
+                PreviousSettings.Hue = HueSlider.Value;
                 if (ASCRCB_STD.IsChecked == true)
                 {
-                    PrevoiusSettings.ASCR = true;
+                    PreviousSettings.ASCR = true;
                 }
-                else { PrevoiusSettings.ASCR = false; }
+                else { PreviousSettings.ASCR = false; }
                 if (DeviceStatus.Series == ProductLine.Gaming)
                 {
-                    PrevoiusSettings.ColorTemp = (uint)GamingColorTempCombo.SelectedIndex;
+                    PreviousSettings.ColorTemp = (uint)GamingColorTempCombo.SelectedIndex;
                 }
                 else if (DeviceStatus.Series == ProductLine.ProArt)
                 {
-                    PrevoiusSettings.ColorTemp = (uint)ProArtColorTempCombo.SelectedIndex;
+                    PreviousSettings.ColorTemp = (uint)ProArtColorTempCombo.SelectedIndex;
                 }
                 else
                 {
-                    PrevoiusSettings.ColorTemp = (uint)ColorTempCombo.SelectedIndex;
+                    PreviousSettings.ColorTemp = (uint)ColorTempCombo.SelectedIndex;
                 }
 
-                PrevoiusSettings.RedGain = ColorRSlider.Value;
-                PrevoiusSettings.GreenGain = ColorGSlider.Value;
-                PrevoiusSettings.BlueGain = ColorBSlider.Value;
+                PreviousSettings.RedGain = ColorRSlider.Value;
+                PreviousSettings.GreenGain = ColorGSlider.Value;
+                PreviousSettings.BlueGain = ColorBSlider.Value;
             }
             
             UserVariables.UIsSettingsChanged = false;
@@ -777,39 +777,39 @@ namespace DisplayWidgetCenter
             UserVariables.UIsPreviousOrNextMode = 1;
         }
 
-        private void SaveCurrentSettingsToPrevoiusSettings()
+        private void SaveCurrentSettingsToPreviousSettings()
         {
-            PrevoiusSettings.Brightness = CurrentSettings.Brightness;
-            PrevoiusSettings.Contrast = CurrentSettings.Contrast;
-            PrevoiusSettings.OD = CurrentSettings.OD;
-            PrevoiusSettings.BlueFilter = CurrentSettings.BlueFilter;
-            PrevoiusSettings.ShadowBoost = CurrentSettings.ShadowBoost;
-            PrevoiusSettings.Orient = CurrentSettings.Orient;
-            PrevoiusSettings.Saturation = CurrentSettings.Saturation;
-            PrevoiusSettings.Hue = CurrentSettings.Hue;
-            PrevoiusSettings.ASCR = CurrentSettings.ASCR;
-            PrevoiusSettings.ColorTemp = CurrentSettings.ColorTemp;
-            PrevoiusSettings.RedGain = CurrentSettings.RedGain;
-            PrevoiusSettings.GreenGain = CurrentSettings.GreenGain;
-            PrevoiusSettings.BlueGain = CurrentSettings.BlueGain;
-            PrevoiusSettings.Orient = CurrentSettings.Orient;
+            PreviousSettings.Brightness = CurrentSettings.Brightness;
+            PreviousSettings.Contrast = CurrentSettings.Contrast;
+            PreviousSettings.OD = CurrentSettings.OD;
+            PreviousSettings.BlueFilter = CurrentSettings.BlueFilter;
+            PreviousSettings.ShadowBoost = CurrentSettings.ShadowBoost;
+            PreviousSettings.Orient = CurrentSettings.Orient;
+            PreviousSettings.Saturation = CurrentSettings.Saturation;
+            PreviousSettings.Hue = CurrentSettings.Hue;
+            PreviousSettings.ASCR = CurrentSettings.ASCR;
+            PreviousSettings.ColorTemp = CurrentSettings.ColorTemp;
+            PreviousSettings.RedGain = CurrentSettings.RedGain;
+            PreviousSettings.GreenGain = CurrentSettings.GreenGain;
+            PreviousSettings.BlueGain = CurrentSettings.BlueGain;
+            PreviousSettings.Orient = CurrentSettings.Orient;
 
             if (DeviceStatus.Series == ProductLine.ProArt)
             {
-                PrevoiusSettings.Sharpness = CurrentSettings.Sharpness;
-                PrevoiusSettings.InputRange = CurrentSettings.InputRange;
-                PrevoiusSettings.Gamma = CurrentSettings.Gamma;
-                PrevoiusSettings.RedOffset = CurrentSettings.RedOffset;
-                PrevoiusSettings.GreenOffset = CurrentSettings.GreenOffset;
-                PrevoiusSettings.BlueOffset = CurrentSettings.BlueOffset;
-                PrevoiusSettings.Signal = CurrentSettings.Signal;
-                PrevoiusSettings.Backlight = CurrentSettings.Backlight;
+                PreviousSettings.Sharpness = CurrentSettings.Sharpness;
+                PreviousSettings.InputRange = CurrentSettings.InputRange;
+                PreviousSettings.Gamma = CurrentSettings.Gamma;
+                PreviousSettings.RedOffset = CurrentSettings.RedOffset;
+                PreviousSettings.GreenOffset = CurrentSettings.GreenOffset;
+                PreviousSettings.BlueOffset = CurrentSettings.BlueOffset;
+                PreviousSettings.Signal = CurrentSettings.Signal;
+                PreviousSettings.Backlight = CurrentSettings.Backlight;
             }
         }
         private void Apply_Click(object sender, RoutedEventArgs e)
         {
             SaveSettings();
-            SaveCurrentSettingsToPrevoiusSettings();
+            SaveCurrentSettingsToPreviousSettings();
             appEvent.SendCountEvent(DateType.Month, "click", "SaveButton", "GameVisual", "", "", 1);
         }
     }

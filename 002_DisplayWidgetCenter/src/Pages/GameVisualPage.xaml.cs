@@ -24,7 +24,7 @@ namespace DisplayWidgetCenter
         public System.Windows.Threading.DispatcherTimer StatusTimer = new System.Windows.Threading.DispatcherTimer();
         public System.Windows.Threading.DispatcherTimer PivotTimer = new System.Windows.Threading.DispatcherTimer();
         public UserSettings CurrentSettings = new UserSettings();
-        public UserSettings PrevoiusSettings = new UserSettings();
+        public UserSettings PreviousSettings = new UserSettings();
         private IntPtr hMonitor;
         private int screenCount;
         public bool IsReCheckPowerStatus;
