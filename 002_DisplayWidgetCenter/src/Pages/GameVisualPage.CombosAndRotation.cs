@@ -20,7 +20,7 @@ namespace DisplayWidgetCenter
     {
         private void GammaCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (CurrentSettings.IntialFlag)
+            if (CurrentSettings.InitialFlag)
                 return;
 
             if (ProArtGammaCombo.SelectedIndex >= 0)
@@ -56,7 +56,7 @@ namespace DisplayWidgetCenter
 
         private void BacklightCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (CurrentSettings.IntialFlag)
+            if (CurrentSettings.InitialFlag)
                 return;
 
             if (ProArtBacklightCombo.SelectedIndex >= 0)
@@ -80,7 +80,7 @@ namespace DisplayWidgetCenter
 
         private void InputRangeCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (CurrentSettings.IntialFlag)
+            if (CurrentSettings.InitialFlag)
                 return;
 
             if (ProArtInputRangeCombo.SelectedIndex >= 0)
@@ -116,7 +116,7 @@ namespace DisplayWidgetCenter
 
         private void ShadowBoostCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (CurrentSettings.IntialFlag)
+            if (CurrentSettings.InitialFlag)
                 return;
 
             if (ShadowBoostCombo.SelectedIndex >= 0)
@@ -149,7 +149,7 @@ namespace DisplayWidgetCenter
 
         private void ColorTempCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (CurrentSettings.IntialFlag)
+            if (CurrentSettings.InitialFlag)
                 return;
 
             if (DeviceStatus.Series == ProductLine.Gaming)

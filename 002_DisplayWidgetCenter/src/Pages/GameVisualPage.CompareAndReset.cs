@@ -874,7 +874,7 @@ namespace DisplayWidgetCenter
         private void Mode_Reset()
         {
             Trace.WriteLine("[DisplayWidgetCenter::Mode_Reset] Reload after reset");
-            CurrentSettings.IntialFlag = true;
+            CurrentSettings.InitialFlag = true;
             UserVariables.UIsSettingsChanged = false;
             LoadMode();
         }

@@ -63,56 +63,56 @@ namespace DisplayWidgetCenter
                     {
                         case 0x01:
                             CinemaModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x02:
                             SceneryModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x03:
                             sRGBModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x04:
                             USERModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x05:
                             RACINGModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag && !CurrentSettings.ResetFlag && DisplayVariables.IsEnableHDR == false)
+                            if (!CurrentSettings.InitialFlag && !CurrentSettings.ResetFlag && DisplayVariables.IsEnableHDR == false)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x06:
                             RTSModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x07:
                             FPSModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x08:
                             MOBAModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
@@ -127,56 +127,56 @@ namespace DisplayWidgetCenter
                     {
                         case 0x01:
                             TheaterModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x02:
                             SceneryModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x03:
                             sRGBModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x04:
                             STDModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x05:
                             GameModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag && !CurrentSettings.ResetFlag && DisplayVariables.IsEnableHDR == false)
+                            if (!CurrentSettings.InitialFlag && !CurrentSettings.ResetFlag && DisplayVariables.IsEnableHDR == false)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x06:
                             NightModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x07:
                             ReadingModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x08:
                             DarkModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
@@ -191,56 +191,56 @@ namespace DisplayWidgetCenter
                     {
                         case 0x01:
                             TheaterModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x02:
                             SceneryModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x03:
                             sRGBModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x04:
                             STDModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x05:
                             GameModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag && !CurrentSettings.ResetFlag && DisplayVariables.IsEnableHDR == false)
+                            if (!CurrentSettings.InitialFlag && !CurrentSettings.ResetFlag && DisplayVariables.IsEnableHDR == false)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x06:
                             NightModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x07:
                             ReadingModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case 0x08:
                             DarkModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
@@ -260,81 +260,81 @@ namespace DisplayWidgetCenter
                     {
                         case (uint)Preset.Native:
                             NativeModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.sRGB:
                             sRGBModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.AdobeRGB:
                             AdobeRGBModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.Rec2020:
                             Rec2020ModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.DCIP3:
                             DCIP3ModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.DICOM:
                             DICOMModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.Rec709:
                             Rec709ModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.UserMode1:
                             User1ModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.UserMode2:
                             User2ModeName.Visibility = System.Windows.Visibility.Visible;
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.HDRPQOptimized:
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.HDRPQClip:
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
                             break;
                         case (uint)Preset.HDRPQBasic:
-                            if (!CurrentSettings.IntialFlag)
+                            if (!CurrentSettings.InitialFlag)
                             {
                                 vcpAPI.SetSplendid(hMonitor, mode);
                             }
@@ -410,14 +410,14 @@ namespace DisplayWidgetCenter
                 isByPassCommand = true;
                 LoadMode();
                 isByPassCommand = false;
-                CurrentSettings.IntialFlag = false;
+                CurrentSettings.InitialFlag = false;
             }
         }
 
         private void ModeHandler()
         {
             Trace.WriteLine("[DisplayWidgetCenter::ModeHandler] PresentMode: " + CurrentSettings.PresentMode.ToString());
-            CurrentSettings.IntialFlag = true;
+            CurrentSettings.InitialFlag = true;
 
             LoadBrightness();
             LoadContrast();
@@ -491,7 +491,7 @@ namespace DisplayWidgetCenter
                 ControlGrid.Visibility = Visibility.Visible;
                 ApplyBtn.Visibility = Visibility.Visible;
                 SetLoadingStyle(false);
-                CurrentSettings.IntialFlag = false;
+                CurrentSettings.InitialFlag = false;
 
                 SaveSettings();
                 SaveCurrentSettingsToPreviousSettings();
@@ -812,7 +812,7 @@ namespace DisplayWidgetCenter
 
             ASCRStatus.Text = on_text;
 
-            if (!CurrentSettings.IntialFlag)
+            if (!CurrentSettings.InitialFlag)
             {
                 if (mainWindow.IsLoadAndSet)
                 {
@@ -827,7 +827,7 @@ namespace DisplayWidgetCenter
         {
             String off_text = DeviceStatus.DeviceLanguageDictionary["OFF_String"] as String;
             ASCRStatus.Text = off_text;
-            if (!CurrentSettings.IntialFlag)
+            if (!CurrentSettings.InitialFlag)
             {
                 if (mainWindow.IsLoadAndSet)
                 {
@@ -904,7 +904,7 @@ namespace DisplayWidgetCenter
 
         private void Brightness_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag) { return; } ;
+            if (CurrentSettings.InitialFlag) { return; } ;
             if (isByPassCommand) { return; } ;
             if (DeviceStatus.Series == ProductLine.ProArt)
             {
@@ -919,7 +919,7 @@ namespace DisplayWidgetCenter
 
         private void Contrast_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag) { return; } ;
+            if (CurrentSettings.InitialFlag) { return; } ;
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; } ;
             if (DeviceStatus.Series == ProductLine.ProArt)
@@ -936,7 +936,7 @@ namespace DisplayWidgetCenter
 
         private void Saturation_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag) { return; }
+            if (CurrentSettings.InitialFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; }
             if (DeviceStatus.Series == ProductLine.ProArt)
@@ -953,7 +953,7 @@ namespace DisplayWidgetCenter
 
         private void Hue_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag) { return; }
+            if (CurrentSettings.InitialFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; }
             if (DeviceStatus.Series == ProductLine.ProArt)
@@ -969,7 +969,7 @@ namespace DisplayWidgetCenter
 
         private void OD_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag) { return; }
+            if (CurrentSettings.InitialFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; }
             if (DeviceStatus.Series == ProductLine.ProArt)
@@ -994,7 +994,7 @@ namespace DisplayWidgetCenter
 
         private void ColorR_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag || CurrentSettings.NotRestoreFlag) { return; }
+            if (CurrentSettings.InitialFlag || CurrentSettings.NotRestoreFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; }
             if (DeviceStatus.Series == ProductLine.ProArt)
@@ -1010,7 +1010,7 @@ namespace DisplayWidgetCenter
 
         private void ColorG_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag || CurrentSettings.NotRestoreFlag) { return; }
+            if (CurrentSettings.InitialFlag || CurrentSettings.NotRestoreFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; } ;
 
@@ -1027,7 +1027,7 @@ namespace DisplayWidgetCenter
 
         private void ColorB_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag || CurrentSettings.NotRestoreFlag) { return; }
+            if (CurrentSettings.InitialFlag || CurrentSettings.NotRestoreFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; } ;
             if (DeviceStatus.Series == ProductLine.ProArt)
@@ -1043,7 +1043,7 @@ namespace DisplayWidgetCenter
 
         private void OffsetR_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag || CurrentSettings.NotRestoreFlag) { return; }
+            if (CurrentSettings.InitialFlag || CurrentSettings.NotRestoreFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; } ;
             vcpAPI.SetBlackLevelRed(hMonitor, (uint)ProArtOffsetRSlider.Value);
@@ -1052,7 +1052,7 @@ namespace DisplayWidgetCenter
 
         private void OffsetG_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag || CurrentSettings.NotRestoreFlag) { return; }
+            if (CurrentSettings.InitialFlag || CurrentSettings.NotRestoreFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; } ;
             vcpAPI.SetBlackLevelGreen(hMonitor, (uint)ProArtOffsetGSlider.Value);
@@ -1061,7 +1061,7 @@ namespace DisplayWidgetCenter
 
         private void OffsetB_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag || CurrentSettings.NotRestoreFlag) { return; }
+            if (CurrentSettings.InitialFlag || CurrentSettings.NotRestoreFlag) { return; }
             if (DisplayVariables.IsEnableHDR||DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; } ;
             vcpAPI.SetBlackLevelBlue(hMonitor, (uint)ProArtOffsetBSlider.Value);
@@ -1070,7 +1070,7 @@ namespace DisplayWidgetCenter
 
         private void BlueFilter_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag) { return; }
+            if (CurrentSettings.InitialFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; } ;
             if (DeviceStatus.Series == ProductLine.ProArt)
@@ -1088,7 +1088,7 @@ namespace DisplayWidgetCenter
 
         private void Sharpness_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag) { return; }
+            if (CurrentSettings.InitialFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; } ;
             vcpAPI.SetSharpness(hMonitor, (uint)ProArtSharpnessSlider.Value);
@@ -1099,7 +1099,7 @@ namespace DisplayWidgetCenter
 
         private void Signal_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            if (CurrentSettings.IntialFlag) { return; }
+            if (CurrentSettings.InitialFlag) { return; }
             if (DisplayVariables.IsEnableHDR || DisplayVariables.IsPowerSavingMode) { return; }
             if (isByPassCommand) { return; } ;
             vcpAPI.SetBlackLevelSignal(hMonitor, (uint)ProArtSignalSlider.Value);
@@ -1109,7 +1109,7 @@ namespace DisplayWidgetCenter
 
         private void Signal_Checked(object sender, RoutedEventArgs e)
         {
-            if (CurrentSettings.IntialFlag) { return; }
+            if (CurrentSettings.InitialFlag) { return; }
 
             ProArtSignalSlider.Visibility = System.Windows.Visibility.Visible;
             ProArtSignalValue.Visibility = System.Windows.Visibility.Visible;
@@ -1118,7 +1118,7 @@ namespace DisplayWidgetCenter
 
         private void Backlight_Checked(object sender, RoutedEventArgs e)
         {
-            if (CurrentSettings.IntialFlag) { return; }
+            if (CurrentSettings.InitialFlag) { return; }
 
             ProArtSignalSlider.Visibility = System.Windows.Visibility.Collapsed;
             ProArtSignalValue.Visibility = System.Windows.Visibility.Collapsed;

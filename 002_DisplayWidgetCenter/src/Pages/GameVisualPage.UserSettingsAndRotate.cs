@@ -24,8 +24,8 @@ namespace DisplayWidgetCenter
 
         public class UserSettings
         {
-            // Intial
-            public bool IntialFlag;
+            // Initial
+            public bool InitialFlag;
             public bool ResetFlag;
             public bool NotRestoreFlag;
 

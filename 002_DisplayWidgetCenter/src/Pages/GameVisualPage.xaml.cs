@@ -54,12 +54,12 @@ namespace DisplayWidgetCenter
         {
             if (isInitial)
             {
-                CurrentSettings.IntialFlag = true;
+                CurrentSettings.InitialFlag = true;
                 CurrentSettings.ResetFlag = false;
                 CurrentSettings.NotRestoreFlag = false;
             }
             else
-                CurrentSettings.IntialFlag = false;
+                CurrentSettings.InitialFlag = false;
         }
 
         public void SetTimerStatus(bool isEnable)
@@ -238,7 +238,7 @@ namespace DisplayWidgetCenter
 
         public void LoadStatus()
         {
-            CurrentSettings.IntialFlag = true;
+            CurrentSettings.InitialFlag = true;
             CurrentSettings.ResetFlag = false;
             CurrentSettings.NotRestoreFlag = false;
             if (isInitial) { Dispatcher.Invoke(() => Signal.IsChecked = true); isInitial = false; }
