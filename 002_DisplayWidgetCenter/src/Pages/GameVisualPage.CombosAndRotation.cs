@@ -374,11 +374,11 @@ namespace DisplayWidgetCenter
 
             if (DeviceStatus.DeviceName != null)
             {
-                var CurrentMoniotrName = DeviceStatus.DeviceName;
+                var CurrentMonitorName = DeviceStatus.DeviceName;
 
                 foreach (MainWindow.DeviceRotateInfo info in MainWindow.PresentMonitor.RotateList)
                 {
-                    if (CurrentMoniotrName.Contains(info.DeviceFriendName))
+                    if (CurrentMonitorName.Contains(info.DeviceFriendName))
                         DeviceIndex = info.DeviceIndex;
                 }
             }
@@ -586,11 +586,11 @@ namespace DisplayWidgetCenter
             {
                 if (DeviceStatus.DeviceName != null)
                 {
-                    var CurrentMoniotrName = DeviceStatus.DeviceName;
+                    var CurrentMonitorName = DeviceStatus.DeviceName;
 
                     foreach (MainWindow.DeviceRotateInfo info in MainWindow.PresentMonitor.RotateList)
                     {
-                        if (CurrentMoniotrName.Contains(info.DeviceFriendName))
+                        if (CurrentMonitorName.Contains(info.DeviceFriendName))
                             DeviceIndex = info.DeviceIndex;
                     }
                 }

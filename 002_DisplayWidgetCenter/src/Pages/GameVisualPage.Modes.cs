@@ -395,10 +395,10 @@ namespace DisplayWidgetCenter
             if (isByPassCommand) { return; }
             string text = DeviceStatus.DeviceLanguageDictionary["Warning_String"] as string;
             string msg = DeviceStatus.DeviceLanguageDictionary["ApplySettings_String"] as string;
-            string comfirmBtn = DeviceStatus.DeviceLanguageDictionary["Confirm_String"] as string;
+            string confirmBtn = DeviceStatus.DeviceLanguageDictionary["Confirm_String"] as string;
 
             OkCancelWindow window = new OkCancelWindow(mainWindow.Height, mainWindow.Width, OkCancelWindow.WindowId.ApplyWaring, text, msg);
-            window.ButtonOk.Content = comfirmBtn;
+            window.ButtonOk.Content = confirmBtn;
             window.ShowDialog();
             Trace.WriteLine("[DisplayWidgetCenter::CheckApplyStatus] Mode: " + mode.ToString() + ", Result: " + window.Result.ToString());
             if (window.Result == OkCancelWindow.ResultType.Ok)
