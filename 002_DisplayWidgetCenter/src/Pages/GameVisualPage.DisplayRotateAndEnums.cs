@@ -61,16 +61,16 @@ namespace DisplayWidgetCenter
                     switch (Orientation)
                     {
                         case Orientations.DEGREES_CW_0:
-                            dm.dmDisplayOrientation = 0;
+                            dm.dmDisplayOrientation = (int)DisplayOrientation.DMDO_DEFAULT;
                             break;
                         case Orientations.DEGREES_CW_90:
-                            dm.dmDisplayOrientation = 1;
+                            dm.dmDisplayOrientation = (int)DisplayOrientation.DMDO_90;
                             break;
                         case Orientations.DEGREES_CW_180:
-                            dm.dmDisplayOrientation = 2;
+                            dm.dmDisplayOrientation = (int)DisplayOrientation.DMDO_180;
                             break;
                         case Orientations.DEGREES_CW_270:
-                            dm.dmDisplayOrientation = 3;
+                            dm.dmDisplayOrientation = (int)DisplayOrientation.DMDO_270;
                             break;
                     }
                     rotateStatus = APIWrapper.ChangeDisplaySettingsEx(d.DeviceName, ref dm, IntPtr.Zero,
@@ -116,16 +116,16 @@ namespace DisplayWidgetCenter
                     switch (Orientation)
                     {
                         case Orientations.DEGREES_CW_0:
-                            dm.dmDisplayOrientation = 0;
+                            dm.dmDisplayOrientation = (int)DisplayOrientation.DMDO_DEFAULT;
                             break;
                         case Orientations.DEGREES_CW_90:
-                            dm.dmDisplayOrientation = 1;
+                            dm.dmDisplayOrientation = (int)DisplayOrientation.DMDO_90;
                             break;
                         case Orientations.DEGREES_CW_180:
-                            dm.dmDisplayOrientation = 2;
+                            dm.dmDisplayOrientation = (int)DisplayOrientation.DMDO_180;
                             break;
                         case Orientations.DEGREES_CW_270:
-                            dm.dmDisplayOrientation = 3;
+                            dm.dmDisplayOrientation = (int)DisplayOrientation.DMDO_270;
                             break;
                     }
                     rotateStatus = APIWrapper.ChangeDisplaySettingsEx(d.DeviceName, ref dm, IntPtr.Zero,
