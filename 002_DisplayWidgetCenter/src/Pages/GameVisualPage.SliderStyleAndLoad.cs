@@ -338,13 +338,13 @@ namespace DisplayWidgetCenter
                     {
                         switch (CurrentSettings.PresentMode)
                         {
-                            case 5120:
+                            case (uint)Preset.HDRPQOptimized:
                                 HDROptimal.IsChecked = true;
                                 break;
-                            case 5121:
+                            case (uint)Preset.HDRPQClip:
                                 HDROPTClip.IsChecked = true;
                                 break;
-                            case 5122:
+                            case (uint)Preset.HDRPQBasic:
                                 HDRBasic.IsChecked = true;
                                 break;
                             default:

@@ -155,9 +155,9 @@ namespace DisplayWidgetCenter
                             HDR.IsChecked = true;
                             switch (CurSpldMode)
                             {
-                                case 5120: HDROptimal.IsChecked = true; break;
-                                case 5121: HDROPTClip.IsChecked = true; break;
-                                case 5122: HDRBasic.IsChecked = true; break;
+                                case (uint)Preset.HDRPQOptimized: HDROptimal.IsChecked = true; break;
+                                case (uint)Preset.HDRPQClip: HDROPTClip.IsChecked = true; break;
+                                case (uint)Preset.HDRPQBasic: HDRBasic.IsChecked = true; break;
                                 default: HDROptimal.IsChecked = true; break;
                             }
                         };
