@@ -787,30 +787,22 @@ namespace DisplayWidgetCenter
 
         private void HDROptimal_Checked(object sender, RoutedEventArgs e)
         {
-            uint mode;
-            mode = (uint)Preset.HDRPQOptimized;
-            SetBehaviorBySaveStatus(mode);
+            SetBehaviorBySaveStatus((uint)Preset.HDRPQOptimized);
         }
 
         private void HDROPTClip_Checked(object sender, RoutedEventArgs e)
         {
-            uint mode;
-            mode = (uint)Preset.HDRPQClip;
-            SetBehaviorBySaveStatus(mode);
+            SetBehaviorBySaveStatus((uint)Preset.HDRPQClip);
         }
 
         private void HDRBasic_Checked(object sender, RoutedEventArgs e)
         {
-            uint mode;
-            mode = (uint)Preset.HDRPQBasic;
-            SetBehaviorBySaveStatus(mode);
+            SetBehaviorBySaveStatus((uint)Preset.HDRPQBasic);
         }
 
         private void ASCR_Checked(object sender, RoutedEventArgs e)
         {
-            String on_text = DeviceStatus.DeviceLanguageDictionary["ON_String"] as String;
-
-            ASCRStatus.Text = on_text;
+            ASCRStatus.Text = DeviceStatus.DeviceLanguageDictionary["ON_String"] as String;
 
             if (!CurrentSettings.InitialFlag)
             {
@@ -825,8 +817,7 @@ namespace DisplayWidgetCenter
 
         private void ASCR_Unchecked(object sender, RoutedEventArgs e)
         {
-            String off_text = DeviceStatus.DeviceLanguageDictionary["OFF_String"] as String;
-            ASCRStatus.Text = off_text;
+            ASCRStatus.Text = DeviceStatus.DeviceLanguageDictionary["OFF_String"] as String;
             if (!CurrentSettings.InitialFlag)
             {
                 if (mainWindow.IsLoadAndSet)

@@ -572,7 +572,7 @@ namespace DisplayWidgetCenter
                     for (int i = 0; i < 4; i++)
                     {
                         Thread.Sleep(MainWindow.PresentMonitor.Delay_Time);
-                        bool isGetInfoSucceeded = vcpAPI.GetSplendid(hMonitor, ref CurSpldMode, ref MaxSpldMode);
+                        vcpAPI.GetSplendid(hMonitor, ref CurSpldMode, ref MaxSpldMode);
 
                         if (vcpAPI.isSplendidValueOverRange(CurSpldMode) == false) break;
                         Thread.Sleep(MainWindow.PresentMonitor.Delay_Time);
