@@ -19,7 +19,7 @@ namespace DisplayWidgetCenter
         private VCPAPI vcpAPI = new VCPAPI();
         private HDRInfo getHDRInfo = new HDRInfo();
 
-        private void InitiGlobalVariables()
+        private void InitGlobalVariables()
         {
             DeviceInfo.DeviseType.Clear();
             DeviceInfo.Displaytptr.Clear();
@@ -73,10 +73,10 @@ namespace DisplayWidgetCenter
             var m_listDevice = new List<string>();
 
             MainWindow.DeviceInfoToDDC deviceToDDC = new MainWindow.DeviceInfoToDDC();
-            MainWindow.DeviceRotateInfo monirorinfo = new MainWindow.DeviceRotateInfo();
+            MainWindow.DeviceRotateInfo monitorInfo = new MainWindow.DeviceRotateInfo();
             #endregion
             m_listDevice.Clear();
-            InitiGlobalVariables();
+            InitGlobalVariables();
 
             /* https://stackoverflow.com/questions/1281266/reset-system-windows-forms-screen-allscreens-dynamically */
             /* https://stackoverflow.com/questions/1281266/reset-system-windows-forms-screen-allscreens-dynamically/1281830#1281830 */
@@ -103,7 +103,7 @@ namespace DisplayWidgetCenter
                 deviceToDDC.PhyMonitorIntptr = physicalMonitorCount > 0 ? physicalMonitorArray[0].hPhysicalMonitor : IntPtr.Zero;
                 tempString = "";
 
-                SupportList = GeCapability(deviceToDDC.PhyMonitorIntptr);
+                SupportList = GetCapability(deviceToDDC.PhyMonitorIntptr);
 
                 if (SupportList != null)
                 {
@@ -173,9 +173,9 @@ namespace DisplayWidgetCenter
                     DisplayVariables.DLMiraList.Add(0);
                 }
 
-                monirorinfo.DeviceFriendName = tempString;
-                monirorinfo.DeviceIndex = adapter_index;
-                MainWindow.PresentMonitor.RotateList.Add(monirorinfo);
+                monitorInfo.DeviceFriendName = tempString;
+                monitorInfo.DeviceIndex = adapter_index;
+                MainWindow.PresentMonitor.RotateList.Add(monitorInfo);
 
                 deviceToDDC.DeviceFriendName = monitor_count.ToString() + "." + tempString;
                 MainWindow.PresentMonitor.DeviceList.Add(deviceToDDC);
@@ -187,7 +187,7 @@ namespace DisplayWidgetCenter
                         deviceToDDC.PhyMonitorIntptr = physicalMonitorArray[index].hPhysicalMonitor;
                         tempString = "";
 
-                        SupportList = GeCapability(deviceToDDC.PhyMonitorIntptr);
+                        SupportList = GetCapability(deviceToDDC.PhyMonitorIntptr);
 
                         if (SupportList != null)
                         {
@@ -257,9 +257,9 @@ namespace DisplayWidgetCenter
                             DisplayVariables.DLMiraList.Add(0);
                         }
 
-                        monirorinfo.DeviceFriendName = tempString;
-                        monirorinfo.DeviceIndex = adapter_index;
-                        MainWindow.PresentMonitor.RotateList.Add(monirorinfo);
+                        monitorInfo.DeviceFriendName = tempString;
+                        monitorInfo.DeviceIndex = adapter_index;
+                        MainWindow.PresentMonitor.RotateList.Add(monitorInfo);
 
                         deviceToDDC.DeviceFriendName = monitor_count.ToString() + "." + tempString;
                         MainWindow.PresentMonitor.DeviceList.Add(deviceToDDC);
@@ -577,7 +577,7 @@ namespace DisplayWidgetCenter
             }
         }
         
-        private StringBuilder GeCapability(IntPtr ptr)
+        private StringBuilder GetCapability(IntPtr ptr)
         {
             uint MonitorTech = 0;
             uint CurrentValue = 0;
@@ -590,7 +590,7 @@ namespace DisplayWidgetCenter
 
                 Thread.Sleep(MainWindow.PresentMonitor.Delay_Time);
                 DDCMethods.GetVCPFeatureAndVCPFeatureReply(ptr, 0xEF, 0, ref MonitorTech, ref CurrentValue);
-                Trace.WriteLine("[DisplayWidgetCenter::GeCapability] MonitorPtr: " + ptr.ToString() + " SLValue: " + MonitorTech.ToString() + " Retry Count: " + count.ToString());
+                Trace.WriteLine("[DisplayWidgetCenter::GetCapability] MonitorPtr: " + ptr.ToString() + " SLValue: " + MonitorTech.ToString() + " Retry Count: " + count.ToString());
 
                 if ((vcpAPI.IsBRIVERIAVendor(MonitorTech)) || (MainWindow.IsDebugMode))
                 {
@@ -598,7 +598,7 @@ namespace DisplayWidgetCenter
 
                     Thread.Sleep(MainWindow.PresentMonitor.Delay_Time);
                     bool isSuccess = DDCMethods.DDCCIGetCapabilitiesStringLength(ptr, ref DeviceSupportLength);
-                    Trace.WriteLine("[DisplayWidgetCenter::GeCapability] SupportListLength: " + DeviceSupportLength.ToString());
+                    Trace.WriteLine("[DisplayWidgetCenter::GetCapability] SupportListLength: " + DeviceSupportLength.ToString());
 
                     if (isSuccess)
                     {
@@ -687,7 +687,7 @@ namespace DisplayWidgetCenter
             return DDCMethods.DestroyPhysicalMonitors(pdwNumberOfPhysicalMonitors, pPhysicalMonitorArray);
         }
 
-        public void DestoryDisplayHandlerProcess()
+        public void DestroyDisplayHandlerProcess()
         {
             var pPhysicalMonitorArray = new DDCStructures.PHYSICAL_MONITOR[MainWindow.PresentMonitor.DeviceList.Count];
 

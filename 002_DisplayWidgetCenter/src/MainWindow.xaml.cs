@@ -902,7 +902,7 @@ namespace DisplayWidgetCenter
                     if ((DisplayVariables.IsSetPBP == false) || ((int)wParam != DBT_DEVICEREMOVECOMPLETE))
                     {
                         isReEnum = true;
-                        displayManager.DestoryDisplayHandlerProcess();
+                        displayManager.DestroyDisplayHandlerProcess();
                         ReEnumDeviceList();
                     }
                 }
@@ -1071,7 +1071,7 @@ namespace DisplayWidgetCenter
 
         private void CloseMainWindowProcess()
         {
-            displayManager.DestoryDisplayHandlerProcess();
+            displayManager.DestroyDisplayHandlerProcess();
             pageOLEDSettings.CloseTargetMode();
             pageMultiScreen.CloseMultiScreenWindow();
             pageHotKeyPage.CloseWindow();
