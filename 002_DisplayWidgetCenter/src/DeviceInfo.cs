@@ -11,7 +11,7 @@ namespace DisplayWidgetCenter
         public static IList<string> ModelName = new List<string>();
         public static IList<string> SerialNumber = new List<string>();
 
-        public static IList<IntPtr> Displaytptr = new List<IntPtr>();
+        public static IList<IntPtr> DisplayIntptr = new List<IntPtr>();
 
         public static IList<Screen> ScreenIndex = new List<Screen>();
     }

@@ -22,7 +22,7 @@ namespace DisplayWidgetCenter
         private void InitGlobalVariables()
         {
             DeviceInfo.DeviseType.Clear();
-            DeviceInfo.Displaytptr.Clear();
+            DeviceInfo.DisplayIntptr.Clear();
             DeviceInfo.ModelName.Clear();
             DeviceInfo.ScreenIndex.Clear();
             MainWindow.PresentMonitor.DeviceList.Clear();
@@ -154,7 +154,7 @@ namespace DisplayWidgetCenter
 
                     /* For Setup Comm Usages*/
                     DeviceInfo.DeviseType.Add(DeviseType.Display);
-                    DeviceInfo.Displaytptr.Add(deviceToDDC.PhyMonitorIntptr);
+                    DeviceInfo.DisplayIntptr.Add(deviceToDDC.PhyMonitorIntptr);
                     DeviceInfo.ModelName.Add(tempString);
                     DeviceInfo.SerialNumber.Add(seriesNumber);
                     DeviceInfo.ScreenIndex.Add(Screen.AllScreens[aIndex]);
@@ -238,7 +238,7 @@ namespace DisplayWidgetCenter
 
                             /* For Setup Comm Usages*/
                             DeviceInfo.DeviseType.Add(DeviseType.Display);
-                            DeviceInfo.Displaytptr.Add(deviceToDDC.PhyMonitorIntptr);
+                            DeviceInfo.DisplayIntptr.Add(deviceToDDC.PhyMonitorIntptr);
                             DeviceInfo.ModelName.Add(tempString);
                             DeviceInfo.SerialNumber.Add(seriesNumber);
                             DeviceInfo.ScreenIndex.Add(Screen.AllScreens[aIndex]);

@@ -69,7 +69,7 @@ namespace DisplayWidgetCenter
                 DisplayVariables.SRGBTypeList.Add(false);
 
                 DeviceInfo.DeviseType.Add(DeviseType.USB);
-                DeviceInfo.Displaytptr.Add(IntPtr.Zero);
+                DeviceInfo.DisplayIntptr.Add(IntPtr.Zero);
                 DeviceInfo.ModelName.Add(devArray[i].ModelName);
                 DeviceInfo.SerialNumber.Add(devArray[i].SerialNumber);
                 DeviceInfo.ScreenIndex.Add(null);

@@ -131,7 +131,7 @@ namespace DisplayWidgetCenter
             {
                 if (DeviceInfo.DeviseType[index] == DeviseType.Display)
                 {
-                    hMonitor = DeviceInfo.Displaytptr[index];
+                    hMonitor = DeviceInfo.DisplayIntptr[index];
                     hdr = GetHDRStatus(DeviceInfo.ModelName[index]);
                     productLine = Utils.GetProductLine(DeviceInfo.ModelName[index]);
 
