@@ -139,7 +139,7 @@ namespace DisplayWidgetCenter
                     monitor_count++;
                     m_listDevice.Add(monitor_count.ToString() + "." + tempString);
 
-                    string seriesNumber = FindSeriesNumber(tempString, aIndex);
+                    string serialNumber = FindSerialNumber(tempString, aIndex);
 
                     DisplayVariables.IsBRIVERIADisplayList.Add(DisplayVariables.IsBRIVERIADisplay);
                     DisplayVariables.CrosshairTypeList.Add(DisplayVariables.IsNewCrosshair);
@@ -156,7 +156,7 @@ namespace DisplayWidgetCenter
                     DeviceInfo.DeviseType.Add(DeviseType.Display);
                     DeviceInfo.DisplayIntptr.Add(deviceToDDC.PhyMonitorIntptr);
                     DeviceInfo.ModelName.Add(tempString);
-                    DeviceInfo.SerialNumber.Add(seriesNumber);
+                    DeviceInfo.SerialNumber.Add(serialNumber);
                     DeviceInfo.ScreenIndex.Add(Screen.AllScreens[aIndex]);
                 }
                 else
@@ -223,7 +223,7 @@ namespace DisplayWidgetCenter
                             monitor_count++;
                             m_listDevice.Add(monitor_count.ToString() + "." + tempString);
 
-                            string seriesNumber = FindSeriesNumber(tempString, aIndex);
+                            string serialNumber = FindSerialNumber(tempString, aIndex);
 
                             DisplayVariables.IsBRIVERIADisplayList.Add(DisplayVariables.IsBRIVERIADisplay);
                             DisplayVariables.CrosshairTypeList.Add(DisplayVariables.IsNewCrosshair);
@@ -240,7 +240,7 @@ namespace DisplayWidgetCenter
                             DeviceInfo.DeviseType.Add(DeviseType.Display);
                             DeviceInfo.DisplayIntptr.Add(deviceToDDC.PhyMonitorIntptr);
                             DeviceInfo.ModelName.Add(tempString);
-                            DeviceInfo.SerialNumber.Add(seriesNumber);
+                            DeviceInfo.SerialNumber.Add(serialNumber);
                             DeviceInfo.ScreenIndex.Add(Screen.AllScreens[aIndex]);
                         }
                         else
@@ -315,32 +315,32 @@ namespace DisplayWidgetCenter
             return physicalMonitorArray;
         }
 
-        private string FindSeriesNumber(string tempString, int index)
+        private string FindSerialNumber(string tempString, int index)
         {
-            string SeriesNumber = GetSeriesNumberByDisplayName(tempString, index, false);
+            string SerialNumber = GetSerialNumberByDisplayName(tempString, index, false);
 
             try
             {
                 foreach (string value in DeviceInfo.SerialNumber)
                 {
-                    if (SeriesNumber == value)
+                    if (SerialNumber == value)
                     {
                         index += 1;
-                        SeriesNumber = GetSeriesNumberByDisplayName(tempString, index, true);
+                        SerialNumber = GetSerialNumberByDisplayName(tempString, index, true);
                     }
                 }
             }
             catch
             {
-                SeriesNumber = "";
-                Trace.WriteLine("[DisplayWidgetCenter::FindSeriesNumber] Error !! ");
+                SerialNumber = "";
+                Trace.WriteLine("[DisplayWidgetCenter::FindSerialNumber] Error !! ");
             }
 
-            return SeriesNumber;
+            return SerialNumber;
         }
 
 
-        private string GetSeriesNumberByDisplayName(string displayName, int index, bool isSearchNext)
+        private string GetSerialNumberByDisplayName(string displayName, int index, bool isSearchNext)
         {
             var monitorList = MonitorInfo.GetAllMonitor();
 
