@@ -297,8 +297,7 @@ namespace DisplayWidgetCenter
         private static IntPtr GetCurrentMonitor()
         {
             DDCStructures.tagPOINT point;
-            var foo = DDCMethods.GetCursorPos(out point);
-            if (!foo)
+            if (!DDCMethods.GetCursorPos(out point))
                 throw new Win32Exception(Marshal.GetLastWin32Error());
             return DDCMethods.MonitorFromPoint(point, 0);
         }
@@ -549,9 +548,7 @@ namespace DisplayWidgetCenter
                 System.Text.RegularExpressions.Match match = regex.Match(inputString);
 
                 // Check if the match is successful and the resulting group is not empty
-                bool isSupportASCR = match.Success && match.Groups.Count > 1 && match.Groups[1].Value.Contains("FD");
-
-                return isSupportASCR;
+                return match.Success && match.Groups.Count > 1 && match.Groups[1].Value.Contains("FD");
             }
             catch
             {
@@ -568,8 +565,7 @@ namespace DisplayWidgetCenter
                 System.Text.RegularExpressions.Match match = regex.Match(inputString);
 
                 // Check if the match is successful
-                bool isSupportOD = match.Success;
-                return isSupportOD;
+                return match.Success;
             }
             catch
             {
