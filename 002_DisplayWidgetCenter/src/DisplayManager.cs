@@ -585,7 +585,7 @@ namespace DisplayWidgetCenter
                 MonitorTech = 0;
 
                 Thread.Sleep(MainWindow.PresentMonitor.Delay_Time);
-                DDCMethods.GetVCPFeatureAndVCPFeatureReply(ptr, 0xEF, 0, ref MonitorTech, ref CurrentValue);
+                DDCMethods.GetVCPFeatureAndVCPFeatureReply(ptr, (uint)VCPTable.MonitorSupport, 0, ref MonitorTech, ref CurrentValue);
                 Trace.WriteLine("[DisplayWidgetCenter::GetCapability] MonitorPtr: " + ptr.ToString() + " SLValue: " + MonitorTech.ToString() + " Retry Count: " + count.ToString());
 
                 if ((vcpAPI.IsBRIVERIAVendor(MonitorTech)) || (MainWindow.IsDebugMode))

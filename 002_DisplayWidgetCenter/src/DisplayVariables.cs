@@ -61,7 +61,7 @@ namespace DisplayWidgetCenter
     static class DeviceStatus
     {
         public static string DeviceName = "";
-        public static uint DeviceLanguageCode = 2;
+        public static uint DeviceLanguageCode = (uint)BRIVERIAMonitorControlLanguage.English;
         public static ResourceDictionary DeviceLanguageDictionary = null;
         public static ThemeStyle DeviceTheme = ThemeStyle.ROG;
         public static ProductLine Series = ProductLine.Gaming;
