@@ -196,7 +196,7 @@ namespace DisplayWidgetCenter
             public string monitorFriendlyDeviceName;
 
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
-            public string monitorDevicePat;
+            public string monitorDevicePath;
         }
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
