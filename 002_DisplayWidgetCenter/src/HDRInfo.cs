@@ -253,7 +253,7 @@ namespace DisplayWidgetCenter
             {
                 get
                 {
-                    return ((long)this.HighPart << 32) | (long)this.LowPart;
+                    return ((long)this.HighPart << 32) | this.LowPart;
                 }
             }
             public override string ToString()
