@@ -14,8 +14,7 @@ namespace DisplayWidgetCenter
             LogMode = "INF";
             Log.Logger = new LoggerConfiguration().MinimumLevel.Information().WriteTo.Console().WriteTo.Sink(new CustomLogSink((@Path.Combine(logPath, "EncryptedLogs.log")))).CreateLogger();
             LogCreateAndRolling(logPath);
-            DateTime now = DateTime.Now;
-            Log.Information("[DisplayWidgetCenter::BtnConfirm_Click] -------------- App Start: " + now.ToString() + "---------------");
+            Log.Information("[DisplayWidgetCenter::BtnConfirm_Click] -------------- App Start: " + DateTime.Now.ToString() + "---------------");
         }
 
         public static void SetupDebugLog(string logPath)
@@ -23,8 +22,7 @@ namespace DisplayWidgetCenter
             LogMode = "DBG";
             Log.Logger = new LoggerConfiguration().MinimumLevel.Debug().WriteTo.Console().WriteTo.Sink(new CustomLogSink((@Path.Combine(logPath, "EncryptedLogs.log")))).CreateLogger();
             LogCreateAndRolling(logPath);
-            DateTime now = DateTime.Now;
-            Log.Information("[DisplayWidgetCenter::BtnConfirm_Click] -------------- App Debug Start: " + now.ToString() + "---------------");
+            Log.Information("[DisplayWidgetCenter::BtnConfirm_Click] -------------- App Debug Start: " + DateTime.Now.ToString() + "---------------");
         }
 
         private static void LogCreateAndRolling(string logPath)
