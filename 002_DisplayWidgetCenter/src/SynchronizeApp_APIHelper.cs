@@ -73,7 +73,7 @@ namespace DisplayWidgetCenter
             {
                 return;
             }
-            AppSyncHelper appSet = CompareForgroundWindowNameByProcess(processName);
+            AppSyncHelper appSet = CompareForegroundWindowNameByProcess(processName);
             if (appSet == null)
             {
                 return;
@@ -88,17 +88,17 @@ namespace DisplayWidgetCenter
             {
                 string processName = "";
                 string exeName = "";
-                IntPtr currentForgroundWindow = IntPtr.Zero;
+                IntPtr currentForegroundWindow = IntPtr.Zero;
                 //get foreground window
                 processPath = "";
-                currentForgroundWindow = GetForegroundWindow();
+                currentForegroundWindow = GetForegroundWindow();
 
-                if (!IsForegroundWindowInTatgetDisplay(currentForgroundWindow))
+                if (!IsForegroundWindowInTargetDisplay(currentForegroundWindow))
                 {
 
                     return "";
                 }
-                GetWindowThreadProcessId(currentForgroundWindow, out int foregroundpid);
+                GetWindowThreadProcessId(currentForegroundWindow, out int foregroundpid);
                 if (foregroundpid != 0)
                 {
 
@@ -178,7 +178,7 @@ namespace DisplayWidgetCenter
             throw new Exception("Failed to retrieve process path.");
         }
 
-        private bool IsForegroundWindowInTatgetDisplay(IntPtr ptr)
+        private bool IsForegroundWindowInTargetDisplay(IntPtr ptr)
         {
             try
             {
@@ -192,29 +192,29 @@ namespace DisplayWidgetCenter
 
                 if (cfName == targetName) isInTarget = true;
                 else isInTarget = false;
-                Log.Debug("[DisplayWidgetCenter::IsForegroundWindowInTatgetDisplay] ------- Is Foreground App in TatgetDisplay: " + isInTarget.ToString());
+                Log.Debug("[DisplayWidgetCenter::IsForegroundWindowInTargetDisplay] ------- Is Foreground App in TatgetDisplay: " + isInTarget.ToString());
                 return isInTarget;
             }
             catch (Exception ex)
             {
-                Log.Error("[DisplayWidgetCenter::IsForegroundWindowInTatgetDisplay] Error: " + ex.ToString());
+                Log.Error("[DisplayWidgetCenter::IsForegroundWindowInTargetDisplay] Error: " + ex.ToString());
                 return false;
             }
 
         }
 
-        private AppSyncHelper CompareForgroundWindowNameByProcess(string exeName)
+        private AppSyncHelper CompareForegroundWindowNameByProcess(string exeName)
         {
             try
             {
-                Log.Debug("[DisplayWidgetCenter::CompareForgroundWindowNameByProcess] ----------------------------------------- ");
+                Log.Debug("[DisplayWidgetCenter::CompareForegroundWindowNameByProcess] ----------------------------------------- ");
                 foreach (AppSyncHelper appSet in appSyncList)
                 {
-                    Log.Debug("[DisplayWidgetCenter::CompareForgroundWindowNameByProcess] ExeName: " + exeName + "  ,ProcessPath: " + processPath);
-                    Log.Debug("[DisplayWidgetCenter::CompareForgroundWindowNameByProcess] SyncAppName: " + appSet.AppExeName + "  ,AppExePath: " + appSet.AppExePath);
+                    Log.Debug("[DisplayWidgetCenter::CompareForegroundWindowNameByProcess] ExeName: " + exeName + "  ,ProcessPath: " + processPath);
+                    Log.Debug("[DisplayWidgetCenter::CompareForegroundWindowNameByProcess] SyncAppName: " + appSet.AppExeName + "  ,AppExePath: " + appSet.AppExePath);
                     if (appSet.AppExeName.ToLower() == exeName.ToLower() || appSet.AppExePath.ToLower() == processPath.ToLower() || appSet.AppExeName.ToLower().Split('-').Contains(exeName.ToLower()))
                     {
-                        Log.Debug("[DisplayWidgetCenter::IsForegroundWindowInTatgetDisplay] Match found: " + appSet.AppName);
+                        Log.Debug("[DisplayWidgetCenter::IsForegroundWindowInTargetDisplay] Match found: " + appSet.AppName);
                         return appSet;
                     }
 
@@ -224,7 +224,7 @@ namespace DisplayWidgetCenter
             }
             catch
             {
-                Log.Error("[DisplayWidgetCenter::CompareForgroundWindowNameByProcess] Error !!");
+                Log.Error("[DisplayWidgetCenter::CompareForegroundWindowNameByProcess] Error !!");
                 return null;
             }
         }
