@@ -11,7 +11,7 @@ namespace DisplayWidgetCenter
 {
     public class LBScheduleManager
     {
-        public static bool IsFirstTimeCreatLBScheduleJsonFile = false;
+        public static bool IsFirstTimeCreateLBScheduleJsonFile = false;
         public LBScheduleManager() { }
         public LBScheduleManager(int scheduleID, string scheduleName, SplendidGroup modeName, int modeIndex, int startIndex, int endIndex, int startTime, int endTime, bool isScheduleEnable, string gridBackground)
         {
@@ -71,7 +71,7 @@ namespace DisplayWidgetCenter
                 new LBScheduleManager(9, "", SplendidGroup.None, 0, 0, 0, 0, 0, false, "#FF000000"),
                 new LBScheduleManager(10, "", SplendidGroup.None, 0, 0, 0, 0, 0, false, "#FF000000"),
             };
-            IsFirstTimeCreatLBScheduleJsonFile = true;
+            IsFirstTimeCreateLBScheduleJsonFile = true;
             SaveScheduleSettings(listLBSchedules);
             return listLBSchedules;
         }
@@ -86,7 +86,7 @@ namespace DisplayWidgetCenter
             try
             {
                 string configPath = GetScheduleFilePath();
-                IsFirstTimeCreatLBScheduleJsonFile = false;
+                IsFirstTimeCreateLBScheduleJsonFile = false;
 
                 if (!File.Exists(configPath))
                 {

@@ -297,7 +297,7 @@ namespace DisplayWidgetCenter
         public string AppExePath { get; set; }
         private string targetExEPath = "";
         private List<AppItem> tempAppList = new List<AppItem>();
-        public static bool IsFirstTimeCreatDisplayAppSyncJsonFile = false;
+        public static bool IsFirstTimeCreateDisplayAppSyncJsonFile = false;
         public class AppItem
         {
             public string Description { get; set; }
@@ -346,7 +346,7 @@ namespace DisplayWidgetCenter
                 new AppSyncHelper(9,"",SplendidGroup.None,"",""),
                 new AppSyncHelper(10,"",SplendidGroup.None,"","")
             };
-            AppSyncHelper.IsFirstTimeCreatDisplayAppSyncJsonFile = true;
+            AppSyncHelper.IsFirstTimeCreateDisplayAppSyncJsonFile = true;
 
             SaveAppSyncSettings(appsyncSetting);
 
@@ -359,7 +359,7 @@ namespace DisplayWidgetCenter
             {
                 string filePath = GetAppSyncFilePath();
 
-                IsFirstTimeCreatDisplayAppSyncJsonFile = false;
+                IsFirstTimeCreateDisplayAppSyncJsonFile = false;
 
                 if (!File.Exists(filePath))
                 {
@@ -419,7 +419,7 @@ namespace DisplayWidgetCenter
                 new AppSyncHelper(9,"",SplendidGroup.None,"",""),
                 new AppSyncHelper(10,"",SplendidGroup.None,"","")
             };
-            IsFirstTimeCreatDisplayAppSyncJsonFile = true;
+            IsFirstTimeCreateDisplayAppSyncJsonFile = true;
             LBSaveAppSyncSettings(appsyncSetting);
 
             return appsyncSetting;
@@ -431,7 +431,7 @@ namespace DisplayWidgetCenter
             {
                 string filePath = LBGetAppSyncFilePath();
 
-                IsFirstTimeCreatDisplayAppSyncJsonFile = false;
+                IsFirstTimeCreateDisplayAppSyncJsonFile = false;
 
                 if (!File.Exists(filePath))
                 {
