@@ -486,10 +486,10 @@ namespace DisplayWidgetCenter
                 AppItem noneItem = new AppItem() { Description = noneText, IconImage = null, OriginDescription = noneText, ShortcutFileName = "none", TargetExeName = "none", TargetExePath = "none", TargetIconPath = "none" };
                 noneAppList.Add(noneItem);
 
-                List<AppItem> appsDic = GetAppShortcuts(folderPath);
-                List<AppItem> appsUwpDic = GetAppShortcuts(roamingFolderPath);
+                List<AppItem> commonApps = GetAppShortcuts(folderPath);
+                List<AppItem> roamingApps = GetAppShortcuts(roamingFolderPath);
 
-                List<AppItem> appShortcutsList = appsDic.Concat(appsUwpDic).Distinct().ToList();
+                List<AppItem> appShortcutsList = commonApps.Concat(roamingApps).Distinct().ToList();
 
                 // 對 List<AppItem> 進行排序
                 appShortcutsList.Sort((x, y) => x.Description.CompareTo(y.Description));
