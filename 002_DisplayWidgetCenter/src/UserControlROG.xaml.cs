@@ -3,11 +3,11 @@ using System.Windows.Controls;
 namespace DisplayWidgetCenter
 {
     /// <summary>
-    /// Interaction logic for UserControl1.xaml
+    /// Interaction logic for UserControlROG.xaml
     /// </summary>
-    public partial class UserControl1 : UserControl
+    public partial class UserControlROG : UserControl
     {
-        public UserControl1()
+        public UserControlROG()
         {
             InitializeComponent();
         }
