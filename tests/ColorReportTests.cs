@@ -57,9 +57,9 @@ namespace DisplayWidgetCenter.Tests
         {
             var checker = new ColorReportChecker();
 
-            checker.CheckIfColorReportDataVaild(serial).Wait();
+            checker.CheckIfColorReportDataValid(serial).Wait();
 
-            Assert.Equal(expected, checker.isDataVaild);
+            Assert.Equal(expected, checker.isDataValid);
         }
     }
 }

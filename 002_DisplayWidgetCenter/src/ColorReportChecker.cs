@@ -15,7 +15,7 @@ namespace DisplayWidgetCenter
     public class ColorReportChecker
     {
         #region Fields
-        public bool isDataVaild = false;
+        public bool isDataValid = false;
         #endregion
 
         #region Methods
@@ -25,10 +25,10 @@ namespace DisplayWidgetCenter
             return !string.IsNullOrEmpty(upperName) && !string.IsNullOrWhiteSpace(serial);
         }
 
-        // Sets isDataVaild: the service answered 200 with at least one report for the serial.
-        public async Task CheckIfColorReportDataVaild(string serial)
+        // Sets isDataValid: the service answered 200 with at least one report for the serial.
+        public async Task CheckIfColorReportDataValid(string serial)
         {
-            isDataVaild = false;
+            isDataValid = false;
 
             try
             {
@@ -37,12 +37,12 @@ namespace DisplayWidgetCenter
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     var reportDatas = await FactoryReportHelper.ParsingReportFromResponse(response);
-                    isDataVaild = reportDatas != null && reportDatas.Any();
+                    isDataValid = reportDatas != null && reportDatas.Any();
                 }
             }
             catch (Exception ex)
             {
-                Trace.WriteLine("[DisplayWidgetCenter::CheckIfColorReportDataVaild] " + ex.Message);
+                Trace.WriteLine("[DisplayWidgetCenter::CheckIfColorReportDataValid] " + ex.Message);
             }
         }
         #endregion

@@ -342,12 +342,12 @@ namespace DisplayWidgetCenter
             return colorReportChecker.IsSupportColorReport(deviceName, series);
         }
 
-        private async Task<bool> IsColorReportDataVaild(string series)
+        private async Task<bool> IsColorReportDataValid(string series)
         {
             // One checker per call: the checks of several monitors overlap
             ColorReportChecker checker = new ColorReportChecker();
-            await checker.CheckIfColorReportDataVaild(series);
-            return checker.isDataVaild;
+            await checker.CheckIfColorReportDataValid(series);
+            return checker.isDataValid;
         }
 
         private async void SetColorReportVisibility(DeviceViewModel deviceViewModel)
@@ -377,9 +377,9 @@ namespace DisplayWidgetCenter
                 }
 
                 // Check if the report is avaible to download
-                bool isReportVaild = await IsColorReportDataVaild(deviceViewModel.SerialNumber);
+                bool isReportValid = await IsColorReportDataValid(deviceViewModel.SerialNumber);
 
-                if (isReportVaild)
+                if (isReportValid)
                 {
                     deviceViewModel.ButtonVisibility = Visibility.Visible;
                 }
