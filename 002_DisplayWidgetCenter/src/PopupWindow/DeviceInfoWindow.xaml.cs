@@ -117,7 +117,7 @@ namespace DisplayWidgetCenter
             DEVMODE dEVMODE;
             ProductLine productLine;
             string resolution = "";
-            string reshRate = "";
+            string refreshRate = "";
             string gameVisual = "";
             string inputSelect = "";
             string brightnessLevel = "";
@@ -142,7 +142,7 @@ namespace DisplayWidgetCenter
 
                     dEVMODE = displayManager.GetDisplayData(DeviceInfo.ScreenIndex[index]);
                     resolution = dEVMODE.dmPelsWidth.ToString() + " x " + dEVMODE.dmPelsHeight.ToString();
-                    reshRate = dEVMODE.dmDisplayFrequency.ToString();
+                    refreshRate = dEVMODE.dmDisplayFrequency.ToString();
                 }
                 else if (DeviceInfo.DeviseType[index] == DeviseType.USB)
                 {
@@ -152,13 +152,13 @@ namespace DisplayWidgetCenter
                     inputSelect = "No Support";
                     hdr = "No Support";
                     resolution = "No Support";
-                    reshRate = "No Support";
+                    refreshRate = "No Support";
                 }
 
                 AddDeviceData(
                       index + 1
                     , DeviceInfo.ModelName[index], DeviceInfo.SerialNumber[index]
-                    , resolution, reshRate
+                    , resolution, refreshRate
                     , gameVisual, inputSelect, brightnessLevel, hdr, fwVersion
                     );
             }
@@ -242,7 +242,7 @@ namespace DisplayWidgetCenter
                 DisplayName = displayName,
                 SerialNumber = serialNumber,
                 Resolution = resolution,
-                ResfreshRate = refreshRate,
+                RefreshRate = refreshRate,
                 GameVisual = gameVisual,
                 InputSelect = inputSelect,
                 BrightnessLevel = brightnessLevel,
@@ -449,7 +449,7 @@ namespace DisplayWidgetCenter
 
                     if (CheckReportIsExist(deviceViewModel.DisplayName, deviceViewModel.SerialNumber))
                     {
-                        ProcessColorPrport(deviceViewModel.DisplayName, deviceViewModel.SerialNumber);
+                        ProcessColorReport(deviceViewModel.DisplayName, deviceViewModel.SerialNumber);
                     }
                     else
                     {
@@ -480,7 +480,7 @@ namespace DisplayWidgetCenter
                     var displayName = "DisplayName:";
                     var serialNumber = DeviceStatus.DeviceLanguageDictionary["SerialNumber_String"] as string;
                     var resolution = DeviceStatus.DeviceLanguageDictionary["Resolution_String"] as string;
-                    var resfreshRate = DeviceStatus.DeviceLanguageDictionary["ResfreshRate_String"] as string;
+                    var refreshRate = DeviceStatus.DeviceLanguageDictionary["ResfreshRate_String"] as string;
                     var gameVisual = DeviceStatus.DeviceLanguageDictionary["GameVisual2_String"] as string;
                     var inputSelect = DeviceStatus.DeviceLanguageDictionary["InputSelect_String"] as string;
                     var brightnessLevel = DeviceStatus.DeviceLanguageDictionary["BrightnessLevel_String"] as string;
@@ -490,7 +490,7 @@ namespace DisplayWidgetCenter
                     var content = displayName + "\"" + deviceViewModel.DisplayName + "\"" + Environment.NewLine +
                                   serialNumber + "\"" + deviceViewModel.SerialNumber + "\"" + Environment.NewLine +
                                   resolution + "\"" + deviceViewModel.Resolution + "\"" + Environment.NewLine +
-                                  resfreshRate + "\"" + deviceViewModel.ResfreshRate + "\"" + Environment.NewLine +
+                                  refreshRate + "\"" + deviceViewModel.RefreshRate + "\"" + Environment.NewLine +
                                   gameVisual + "\"" + deviceViewModel.GameVisual + "\"" + Environment.NewLine +
                                   inputSelect + "\"" + deviceViewModel.InputSelect + "\"" + Environment.NewLine +
                                   brightnessLevel + "\"" + deviceViewModel.BrightnessLevel + "\"" + Environment.NewLine +
@@ -523,7 +523,7 @@ namespace DisplayWidgetCenter
         }
 
         // open colorReport
-        private void ProcessColorPrport(string displayName, string series)
+        private void ProcessColorReport(string displayName, string series)
         {
             string czebJobName;
 
@@ -742,7 +742,7 @@ namespace DisplayWidgetCenter
                 if (senderRect != null)
                 {
                     double tmpWidth = e.GetPosition(mainWindow).X;
-                    double tmpHight = e.GetPosition(mainWindow).Y;
+                    double tmpHeight = e.GetPosition(mainWindow).Y;
 
                     senderRect.CaptureMouse();
                     if (senderRect.Name.ToLower().Contains("bottomrightsizegrip"))
@@ -769,14 +769,14 @@ namespace DisplayWidgetCenter
 
                     if (senderRect.Name.ToLower().Contains("toprightsizegrip"))
                     {
-                        tmpHight -= 5;
-                        mainWindow.Top += tmpHight;
-                        tmpHight = mainWindow.Height - tmpHight;
+                        tmpHeight -= 5;
+                        mainWindow.Top += tmpHeight;
+                        tmpHeight = mainWindow.Height - tmpHeight;
 
 
-                        if (tmpHight > 0)
+                        if (tmpHeight > 0)
                         {
-                            mainWindow.Height = tmpHight;
+                            mainWindow.Height = tmpHeight;
                             mainWindow.Width = mainWindow.Height * 1.5647;
                         }
                     }
@@ -800,7 +800,7 @@ namespace DisplayWidgetCenter
             public string DisplayName { get; set; }
             public string SerialNumber { get; set; }
             public string Resolution { get; set; }
-            public string ResfreshRate { get; set; }
+            public string RefreshRate { get; set; }
             public string GameVisual { get; set; }
             public string InputSelect { get; set; }
             public string BrightnessLevel { get; set; }
