@@ -26,14 +26,14 @@ namespace DisplayWidgetCenter
 
         private uint LargeSource = 0, SmallSource = 0, LargeMode = 0, SmallMode = 0;
 
-        public PIPPBPWindow(MultiScreen MultiWindow, IntPtr briveria, uint functionNmber, double height, double width)
+        public PIPPBPWindow(MultiScreen MultiWindow, IntPtr briveria, uint functionNumber, double height, double width)
         {
             InitializeComponent();
             this.multiScreen = MultiWindow;
             this.hMonitor = briveria;
             mainHeight = height;
             mainWidth = width;
-            this.number = functionNmber;
+            this.number = functionNumber;
             LoadMode();
             SetThemeStyle();
             SetModeNameByDevice();
@@ -285,10 +285,10 @@ namespace DisplayWidgetCenter
                 SourceCombo2.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ffffff"));
 
                 //外框樣式
-                ConerUL.Visibility=Visibility.Visible;
-                ConerUR.Visibility = Visibility.Visible;
-                ConerDL.Visibility = Visibility.Visible;
-                ConerDR.Visibility = Visibility.Visible;
+                CornerUL.Visibility=Visibility.Visible;
+                CornerUR.Visibility = Visibility.Visible;
+                CornerDL.Visibility = Visibility.Visible;
+                CornerDR.Visibility = Visibility.Visible;
             }
             //為Standard主題的樣式
             else if(DeviceStatus.DeviceTheme==ThemeStyle.Standard)
@@ -313,10 +313,10 @@ namespace DisplayWidgetCenter
                 SourceCombo2.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#000000"));
 
                 //外框樣式
-                ConerUL.Visibility = Visibility.Hidden;
-                ConerUR.Visibility = Visibility.Hidden;
-                ConerDL.Visibility = Visibility.Hidden;
-                ConerDR.Visibility = Visibility.Hidden;
+                CornerUL.Visibility = Visibility.Hidden;
+                CornerUR.Visibility = Visibility.Hidden;
+                CornerDL.Visibility = Visibility.Hidden;
+                CornerDR.Visibility = Visibility.Hidden;
             }
             //為ProArt主題的樣式
             else if(DeviceStatus.DeviceTheme == ThemeStyle.ProArt)
@@ -342,10 +342,10 @@ namespace DisplayWidgetCenter
                 SourceCombo2.Foreground = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#ebebeb"));
 
                 //外框樣式
-                ConerUL.Visibility = Visibility.Hidden;
-                ConerUR.Visibility = Visibility.Hidden;
-                ConerDL.Visibility = Visibility.Hidden;
-                ConerDR.Visibility = Visibility.Hidden;
+                CornerUL.Visibility = Visibility.Hidden;
+                CornerUR.Visibility = Visibility.Hidden;
+                CornerDL.Visibility = Visibility.Hidden;
+                CornerDR.Visibility = Visibility.Hidden;
             }
         }
 
