@@ -35,7 +35,7 @@ namespace DisplayWidgetCenter
         public string ChinaDUrl;
         public string CurrentVersion;
         public string UpdateVersion;
-        public enum UpdateStep { Initial, MsiDownloadReady, MsiDownloadDone, ExeDownloadReady, ExeDownloadDone, ExeExcuteReady, ExeExcuteDone };
+        public enum UpdateStep { Initial, MsiDownloadReady, MsiDownloadDone, ExeDownloadReady, ExeDownloadDone, ExeExecuteReady, ExeExecuteDone };
 
         public AppUpdate()
         {
@@ -322,7 +322,7 @@ namespace DisplayWidgetCenter
             try
             {
                 string extractPath = null;
-                UpdateStatus = (uint)UpdateStep.ExeExcuteReady;
+                UpdateStatus = (uint)UpdateStep.ExeExecuteReady;
                 System.Diagnostics.Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Start to ExtractZip");
 
                 bool land = await Task.Run(() =>
@@ -349,7 +349,7 @@ namespace DisplayWidgetCenter
                             Process.Start(Path.Combine(extractPath, "setup.exe"));
                             Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Execute Setup File Done");
 
-                            UpdateStatus = (uint)UpdateStep.ExeExcuteDone;
+                            UpdateStatus = (uint)UpdateStep.ExeExecuteDone;
                         }
                         else
                         {
