@@ -21,7 +21,7 @@ namespace DisplayWidgetCenter
     {
         private string xmlUrl = @"https://updates.example/App/DisplayWidgetCenter/version.xml";
         private string currentDirectory;
-        private string zipFile;
+        private string msiFile;
         private string exeFile;
         private string versionCode;
         private string versionSize;
@@ -190,13 +190,13 @@ namespace DisplayWidgetCenter
             {
                 UpdateStatus = (uint)UpdateStep.MsiDownloadReady;
                 currentDirectory = Directory.GetCurrentDirectory();
-                zipFile = Path.Combine(currentDirectory, ("DisplayWidgetCenterSetup.msi"));
+                msiFile = Path.Combine(currentDirectory, ("DisplayWidgetCenterSetup.msi"));
 
-                if (File.Exists(zipFile))    // check dispaky have old file, delete before increase
+                if (File.Exists(msiFile))    // check dispaky have old file, delete before increase
                 {
-                    File.Delete(zipFile);
+                    File.Delete(msiFile);
                 }
-                DownloadHttpFile(http_file_url, zipFile);   // download zipfile
+                DownloadHttpFile(http_file_url, msiFile);   // download zipfile
             }
             catch
             {
@@ -325,7 +325,7 @@ namespace DisplayWidgetCenter
                 UpdateStatus = (uint)UpdateStep.ExeExecuteReady;
                 System.Diagnostics.Trace.WriteLine("[DisplayWidgetCenter::ExtractApp] Start to ExtractZip");
 
-                bool land = await Task.Run(() =>
+                bool isExtracted = await Task.Run(() =>
                 {
                     try
                     {
@@ -340,7 +340,7 @@ namespace DisplayWidgetCenter
                     }
                 });
 
-                if (land == true)
+                if (isExtracted == true)
                 {
                     try
                     {

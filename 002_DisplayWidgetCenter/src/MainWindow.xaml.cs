@@ -653,12 +653,12 @@ namespace DisplayWidgetCenter
         private void InitialDisplaySettings()
         {
             
-            bool isNotSupport = false;
+            bool isSupported = false;
 
             for (int t = 0; t <= 3; t++)
             {
-                isNotSupport = displayManager.CheckDisplaySupportStatus();
-                if (isNotSupport)
+                isSupported = displayManager.CheckDisplaySupportStatus();
+                if (isSupported)
                 {                    
                     Action action = () => { DisplayVariables.IsHDRNative = getHDRInfo.IsDeviceHDRSupport((string)pageTab.MonitorName.SelectedItem); };                    
                     Dispatcher.Invoke(action);
@@ -668,10 +668,10 @@ namespace DisplayWidgetCenter
             }
 
 
-            if (isNotSupport || IsDebugMode || DeviceStatus.Series == ProductLine.LightBar)
+            if (isSupported || IsDebugMode || DeviceStatus.Series == ProductLine.LightBar)
             {
                 
-                isNotSupport = true;
+                isSupported = true;
                 IsLoadAndSet = false;
                 SupportState();
                 IsLoadAndSet = true;

@@ -114,7 +114,7 @@ namespace DisplayWidgetCenter
 
         private void CollectDeviceData()
         {
-            DEVMODE dEVMODE;
+            DEVMODE devMode;
             ProductLine productLine;
             string resolution = "";
             string refreshRate = "";
@@ -140,9 +140,9 @@ namespace DisplayWidgetCenter
                     inputSelect = GetInputSource(hMonitor);
                     fwVersion = GetFWVersion(hMonitor);
 
-                    dEVMODE = displayManager.GetDisplayData(DeviceInfo.ScreenIndex[index]);
-                    resolution = dEVMODE.dmPelsWidth.ToString() + " x " + dEVMODE.dmPelsHeight.ToString();
-                    refreshRate = dEVMODE.dmDisplayFrequency.ToString();
+                    devMode = displayManager.GetDisplayData(DeviceInfo.ScreenIndex[index]);
+                    resolution = devMode.dmPelsWidth.ToString() + " x " + devMode.dmPelsHeight.ToString();
+                    refreshRate = devMode.dmDisplayFrequency.ToString();
                 }
                 else if (DeviceInfo.DeviseType[index] == DeviseType.USB)
                 {
@@ -525,10 +525,10 @@ namespace DisplayWidgetCenter
         // open colorReport
         private void ProcessColorReport(string displayName, string series)
         {
-            string czebJobName;
+            string reportPath;
 
-            czebJobName = System.IO.Path.Combine(System.IO.Path.Combine(Directory.GetCurrentDirectory(), "ColorReport"), displayName + "_" + series + ".pdf");
-            Process myProcess = Process.Start(czebJobName);
+            reportPath = System.IO.Path.Combine(System.IO.Path.Combine(Directory.GetCurrentDirectory(), "ColorReport"), displayName + "_" + series + ".pdf");
+            Process myProcess = Process.Start(reportPath);
         }
 
         private void PopupCompleteWindow()

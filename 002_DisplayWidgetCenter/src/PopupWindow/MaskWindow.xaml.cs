@@ -25,7 +25,7 @@ namespace DisplayWidgetCenter
             mainframeHandle = handler;
         }
 
-        private void MainWindow_Loaded(object sender, RoutedEventArgs e)
+        private void MaskWindow_Loaded(object sender, RoutedEventArgs e)
         {
             selfHandle = new WindowInteropHelper(this).Handle;
             this.SetWindowHide();

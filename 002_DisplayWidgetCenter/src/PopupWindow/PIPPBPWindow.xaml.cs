@@ -26,11 +26,11 @@ namespace DisplayWidgetCenter
 
         private uint LargeSource = 0, SmallSource = 0, LargeMode = 0, SmallMode = 0;
 
-        public PIPPBPWindow(MultiScreen MultiWindow, IntPtr briveria, uint functionNumber, double height, double width)
+        public PIPPBPWindow(MultiScreen MultiWindow, IntPtr monitor, uint functionNumber, double height, double width)
         {
             InitializeComponent();
             this.multiScreen = MultiWindow;
-            this.hMonitor = briveria;
+            this.hMonitor = monitor;
             mainHeight = height;
             mainWidth = width;
             this.number = functionNumber;
