@@ -25,17 +25,17 @@ namespace DisplayWidgetCenter
         private double mainWindowHeight;
         private double mainWindowWidth;
         private string modelName = "";
-        private string seriesNumber = "";
+        private string serialNumber = "";
         private bool ResizeInProcess = false;
 
-        public ColorReportWindow(string name, string series, double height, double width)
+        public ColorReportWindow(string name, string serial, double height, double width)
         {
             InitializeComponent();
             mainWindowHeight = height;
             mainWindowWidth = width;
             modelName = name;
-            seriesNumber = series;
-            GetColorReportFromServer(series);
+            serialNumber = serial;
+            GetColorReportFromServer(serial);
         }
 
         private bool CheckInternet()
@@ -43,14 +43,14 @@ namespace DisplayWidgetCenter
             return NetworkInterface.GetIsNetworkAvailable();
         }
 
-        private async void GetColorReportFromServer(string series)
+        private async void GetColorReportFromServer(string serial)
         {
             try
             {
                 if (CheckInternet())
                 {
-                    var seriesList = new List<string>() { series };
-                    using HttpResponseMessage response = await FactoryReportHelper.GetReportResponse(seriesList);
+                    var serialList = new List<string>() { serial };
+                    using HttpResponseMessage response = await FactoryReportHelper.GetReportResponse(serialList);
 
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
@@ -115,7 +115,7 @@ namespace DisplayWidgetCenter
             {
                 System.IO.Directory.CreateDirectory(fileFolder);
             }
-            string fileName = System.IO.Path.Combine(fileFolder, modelName + "_" + seriesNumber + ".pdf");
+            string fileName = System.IO.Path.Combine(fileFolder, modelName + "_" + serialNumber + ".pdf");
             using (var document = new PdfDocument())
             {
                 PdfPage page = document.AddPage();

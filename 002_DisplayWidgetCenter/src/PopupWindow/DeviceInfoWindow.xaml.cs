@@ -337,16 +337,16 @@ namespace DisplayWidgetCenter
             deviceViewModel.LeftMargin = leftMargin;
         }
 
-        private bool IsSupportColorReport(string deviceName, string series)
+        private bool IsSupportColorReport(string deviceName, string serial)
         {
-            return colorReportChecker.IsSupportColorReport(deviceName, series);
+            return colorReportChecker.IsSupportColorReport(deviceName, serial);
         }
 
-        private async Task<bool> IsColorReportDataValid(string series)
+        private async Task<bool> IsColorReportDataValid(string serial)
         {
             // One checker per call: the checks of several monitors overlap
             ColorReportChecker checker = new ColorReportChecker();
-            await checker.CheckIfColorReportDataValid(series);
+            await checker.CheckIfColorReportDataValid(serial);
             return checker.isDataValid;
         }
 
@@ -508,7 +508,7 @@ namespace DisplayWidgetCenter
         }
 
         // check if the colorReport is ready
-        private bool CheckReportIsExist(string displayName, string series)
+        private bool CheckReportIsExist(string displayName, string serial)
         {
             string path = System.IO.Path.Combine(Directory.GetCurrentDirectory(), "ColorReport");
 
@@ -519,15 +519,15 @@ namespace DisplayWidgetCenter
             }
 
             // Check file
-            return File.Exists(System.IO.Path.Combine(path, displayName + "_" + series + ".pdf"));
+            return File.Exists(System.IO.Path.Combine(path, displayName + "_" + serial + ".pdf"));
         }
 
         // open colorReport
-        private void ProcessColorReport(string displayName, string series)
+        private void ProcessColorReport(string displayName, string serial)
         {
             string reportPath;
 
-            reportPath = System.IO.Path.Combine(System.IO.Path.Combine(Directory.GetCurrentDirectory(), "ColorReport"), displayName + "_" + series + ".pdf");
+            reportPath = System.IO.Path.Combine(System.IO.Path.Combine(Directory.GetCurrentDirectory(), "ColorReport"), displayName + "_" + serial + ".pdf");
             Process myProcess = Process.Start(reportPath);
         }
 
