@@ -10,8 +10,7 @@ namespace DisplayWidgetCenter
         public static string GetMethod()
         {
             var frame = new StackTrace();
-            string caller = frame.GetFrame(1).GetMethod().Name;
-            return caller;
+            return frame.GetFrame(1).GetMethod().Name;
         }
 
         public static bool IsOledDevice(string modelName)

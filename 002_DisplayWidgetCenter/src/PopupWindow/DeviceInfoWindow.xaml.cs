@@ -180,8 +180,7 @@ namespace DisplayWidgetCenter
                 isProArtHDR10_ON = true;
             }
 
-            var splendidMode = vcpAPI.GetSplendidModeFromTable(caVCP_SplendidMode, deviceType, isProArtHDR10_ON);
-            return splendidMode;
+            return vcpAPI.GetSplendidModeFromTable(caVCP_SplendidMode, deviceType, isProArtHDR10_ON);
         }
 
         private string GetBrightnessValue(IntPtr hMonitor)
@@ -205,8 +204,7 @@ namespace DisplayWidgetCenter
 
             vcpAPI.GetInputSelect(hMonitor, ref sourceType, ref maxValue);
 
-            var selectedSource = vcpAPI.GetSourceTypeFromTable(sourceType);
-            return selectedSource;
+            return vcpAPI.GetSourceTypeFromTable(sourceType);
         }
 
         private string GetFWVersion(IntPtr hMonitor)
@@ -528,7 +526,7 @@ namespace DisplayWidgetCenter
             string reportPath;
 
             reportPath = System.IO.Path.Combine(System.IO.Path.Combine(Directory.GetCurrentDirectory(), "ColorReport"), displayName + "_" + serial + ".pdf");
-            Process myProcess = Process.Start(reportPath);
+            Process.Start(reportPath);
         }
 
         private void PopupCompleteWindow()
