@@ -74,7 +74,7 @@ namespace DisplayWidgetCenter
                 bool is32Ratio = false;
                 bool is21Ratio = false;
                 //1. monitor A ratio check is ultra lagrge    
-                double aTargetRatio = (double)ParentWidth / (double)ParentHeight;
+                double aTargetRatio = (double)ParentWidth / ParentHeight;
                 if (aTargetRatio >= 3.4)
                 {
                     is32Ratio = true;

@@ -50,15 +50,15 @@ namespace DisplayWidgetCenter
         {
             uint tempValue = 0, pCurrentMode = 0;
             vcpAPI.GetPIPPBPColorSetting(hMonitor, ref tempValue, ref pCurrentMode);
-            LargeMode = (uint)(tempValue & 0xFF);
-            SmallMode = (uint)(tempValue >> 8);
+            LargeMode = tempValue & 0xFF;
+            SmallMode = tempValue >> 8;
 
             GetGameVisualIndexByValue(0, LargeMode);
             GetGameVisualIndexByValue(1, SmallMode);
 
             vcpAPI.GetPIPPBPSource(hMonitor, ref tempValue, ref pCurrentMode);
-            LargeSource = (uint)(tempValue & 0xFF);
-            SmallSource = (uint)(tempValue >> 8);
+            LargeSource = tempValue & 0xFF;
+            SmallSource = tempValue >> 8;
 
             GetInputSourceIndexByValue(1, LargeSource);
             GetInputSourceIndexByValue(2, SmallSource);
