@@ -279,45 +279,45 @@ namespace DisplayWidgetCenter
         private void SetStringUI()
         {
             if (
-                DeviceStatus.DeviceLanguageCode == 8 ||
-                DeviceStatus.DeviceLanguageCode == 10 ||
-                DeviceStatus.DeviceLanguageCode == 12 ||
-                DeviceStatus.DeviceLanguageCode == 30)
+                DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Portuguese ||
+                DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Spanish ||
+                DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Türkçe ||
+                DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Polish)
             {
                 BlueFilterLabel.FontSize = 13;
                 ColorTempLabel.FontSize = 14;
             }
-            else if (DeviceStatus.DeviceLanguageCode == 3 || DeviceStatus.DeviceLanguageCode == 31)
+            else if (DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.French || DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Romanian)
             {
                 BlueFilterLabel.FontSize = 10;
                 ColorTempLabel.FontSize = 10;
             }
-            else if (DeviceStatus.DeviceLanguageCode == 7)
+            else if (DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Korean)
             {
                 BlueFilterLabel.FontSize = 13;
                 ColorTempLabel.FontSize = 14;
             }
-            else if (DeviceStatus.DeviceLanguageCode == 9)
+            else if (DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Russian)
             {
                 BlueFilterLabel.FontSize = 13;
                 ColorTempLabel.FontSize = 12;
             }
-            else if (DeviceStatus.DeviceLanguageCode == 17)
+            else if (DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Croatian)
             {
                 BlueFilterLabel.FontSize = 10;
                 ColorTempLabel.FontSize = 12;
             }
-            else if (DeviceStatus.DeviceLanguageCode == 18)
+            else if (DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Czech)
             {
                 BlueFilterLabel.FontSize = 11;
                 ColorTempLabel.FontSize = 14;
             }
-            else if (DeviceStatus.DeviceLanguageCode == 36)
+            else if (DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Ukrainian)
             {
                 BlueFilterLabel.FontSize = 11.5;
                 ColorTempLabel.FontSize = 10;
             }
-            else if (DeviceStatus.DeviceLanguageCode == 39)
+            else if (DeviceStatus.DeviceLanguageCode == (uint)BRIVERIAMonitorControlLanguage.Farsi)
             {
                 BlueFilterLabel.FontSize = 12.5;
                 ColorTempLabel.FontSize = 14;
