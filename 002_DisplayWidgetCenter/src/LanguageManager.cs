@@ -69,7 +69,7 @@ namespace DisplayWidgetCenter
             GetResourceDictionary();
         }
 
-        public ResourceDictionary GetResourceDictionaryByComBoBoxIndex(int index)
+        public ResourceDictionary GetResourceDictionaryByComboBoxIndex(int index)
         {
             DeviceStatus.DeviceLanguageCode = (uint)ComboBoxLanguages[Math.Max(index, 0)];
             GetResourceDictionary();

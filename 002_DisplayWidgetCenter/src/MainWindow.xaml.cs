@@ -135,7 +135,7 @@ namespace DisplayWidgetCenter
 
         //below for checking EndUser Computer OS THEME
         public static bool ThemeByModel = false;
-        public static bool ThemeByModeBackup = false;
+        public static bool ThemeByModelBackup = false;
         public static ThemeStyle ThemeBackup = ThemeStyle.ROG;
 
         #endregion

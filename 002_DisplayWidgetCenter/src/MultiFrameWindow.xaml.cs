@@ -56,7 +56,7 @@ namespace DisplayWidgetCenter
             Topmost = true;
         }
 
-        private void MainWindow_Loaded(object sender, RoutedEventArgs e)
+        private void MultiFrameWindow_Loaded(object sender, RoutedEventArgs e)
         {
             selfHandle = new System.Windows.Interop.WindowInteropHelper(this).Handle;
 

@@ -392,7 +392,7 @@ namespace DisplayWidgetCenter
         private void Language_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // <<<<< Add Last language setting >>>>>
-            this.Resources.MergedDictionaries.Add(languageManager.GetResourceDictionaryByComBoBoxIndex(LanguageCombo.SelectedIndex));
+            this.Resources.MergedDictionaries.Add(languageManager.GetResourceDictionaryByComboBoxIndex(LanguageCombo.SelectedIndex));
 
             SetComboBoxLanguage();
 
@@ -413,7 +413,7 @@ namespace DisplayWidgetCenter
             {
                 if (ThemeCombo.IsEnabled == false)
                 {
-                    MainWindow.ThemeByModel = MainWindow.ThemeByModeBackup;
+                    MainWindow.ThemeByModel = MainWindow.ThemeByModelBackup;
                     DeviceStatus.DeviceTheme = MainWindow.ThemeBackup;
                     ThemeCombo.IsEnabled = true;
 

@@ -397,7 +397,7 @@ namespace DisplayWidgetCenter
             string msg = DeviceStatus.DeviceLanguageDictionary["ApplySettings_String"] as string;
             string confirmBtn = DeviceStatus.DeviceLanguageDictionary["Confirm_String"] as string;
 
-            OkCancelWindow window = new OkCancelWindow(mainWindow.Height, mainWindow.Width, OkCancelWindow.WindowId.ApplyWaring, text, msg);
+            OkCancelWindow window = new OkCancelWindow(mainWindow.Height, mainWindow.Width, OkCancelWindow.WindowId.ApplyWarning, text, msg);
             window.ButtonOk.Content = confirmBtn;
             window.ShowDialog();
             Trace.WriteLine("[DisplayWidgetCenter::CheckApplyStatus] Mode: " + mode.ToString() + ", Result: " + window.Result.ToString());

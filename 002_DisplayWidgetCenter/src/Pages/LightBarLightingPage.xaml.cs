@@ -618,7 +618,7 @@ namespace DisplayWidgetCenter
             string msg = (resourceDictionary["ApplySettings_String"] as string); ;
             string confirmBtn = (resourceDictionary["Confirm_String"] as string);
 
-            OkCancelWindow window = new OkCancelWindow(mainWindow.Height, mainWindow.Width, OkCancelWindow.WindowId.ApplyWaring, text, msg);
+            OkCancelWindow window = new OkCancelWindow(mainWindow.Height, mainWindow.Width, OkCancelWindow.WindowId.ApplyWarning, text, msg);
             window.ButtonOk.Content = confirmBtn;
             window.ShowDialog();
             if (window.Result == OkCancelWindow.ResultType.Ok)

@@ -356,7 +356,7 @@ namespace DisplayWidgetCenter
             if (DeviceStatus.Series == ProductLine.LightBar)
             {
                 MainWindow.ThemeBackup = DeviceStatus.DeviceTheme;
-                MainWindow.ThemeByModeBackup = MainWindow.ThemeByModel;
+                MainWindow.ThemeByModelBackup = MainWindow.ThemeByModel;
                 MainWindow.ThemeByModel = true;
                 mainWindow.CallFromPage(MainWindow.ControlBehavior.TabControl, MainWindow.ControlBehavior.SetAutoTheme, 1u, MonitorName.SelectedItem.ToString(), true);
             }

@@ -12,7 +12,7 @@ namespace DisplayWidgetCenter
         {
             PowerSavingWindow,
             PowerSettingWindow,
-            ApplyWaring
+            ApplyWarning
         }
 
         public enum ResultType
